@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty placeholder type with no members.
+/// </summary>
+public class FightUICommonPart
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no members; only an empty constructor.
+/// </summary>
+public class ResConst
+{
+	public ResConst () {}
+}

@@ -1,0 +1,8 @@
+public class TagConstants
+{
+
+    public const string PLAYER = "Player";
+    public const string ENEMY = "enemy";
+    public const string TERRAIN = "terrain";
+    
+}

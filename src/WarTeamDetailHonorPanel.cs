@@ -1,0 +1,19 @@
+using UnityEngine;
+using LZ4Sharp;
+/// <summary>
+/// Honours panel; its members have no behaviour yet.
+/// </summary>
+public class WarTeamDetailHonorPanel : UIItemBase,IWarSystemPanel {
+
+    public void refreshInfo(object sender)
+    {
+    }
+
+    public void addEvent()
+    {
+    }
+
+    public void removeEvent()
+    {
+    }
+}
