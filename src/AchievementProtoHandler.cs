@@ -1,4 +1,5 @@
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// Turns achievement messages from the server into updates on the player's achievement manager.

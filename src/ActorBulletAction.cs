@@ -126,7 +126,7 @@ public class ActorBulletAction : MonoBehaviour {
 		}
 	}
 	CacheParticle getHurtEffectInPool ( GameObject hPre ){
-		CacheParticle hFlyPart = PoolObjManager.getGameObj<CacheParticle>(hPre);
+		CacheParticle hFlyPart = PoolObjManager.getGameObj<CacheParticle>(hPre, null, null);
 		hFlyPart.mTransform.parent = PoolObjManager.getPoolObjParent ("poolparent_bulletHurt");
 		return hFlyPart;
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// Paged list of followed teams; clicking a team opens its detail panel.

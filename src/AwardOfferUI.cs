@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// Queue of notice popups. Only the first notice in the list is visible, and the window closes when

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// Singleton holding research chests (slots 1 to 4), the periodic time chest, the points chest and

@@ -1,16 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using SimpleDelegate = com.game.module.core.SimpleDelegate;
 using UnityEngine;
-using NetMessage;
-using Mail;
-using Team;
-using Hero;
-using Bag;
-using Equip;
-using User;
-using Point;
 /// <summary>
 /// 邮件界面
 /// </summary>

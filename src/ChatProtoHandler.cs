@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// Handles chat server messages and rate-limits outgoing chat.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using AutoProtoClass;
 
 /// <summary>
 /// Sends chat server heartbeats and keeps the last 12 round-trip delays.

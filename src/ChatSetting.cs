@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using ErrorCode;
-using NetMessage;
 
 /// <summary>
 /// 聊天设置

@@ -1,13 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ErrorCode;
-using NetMessage;
-using Friend;
-using Hero;
-using Bag;
-using Equip;
-using SimpleDelegate = com.game.module.core.SimpleDelegate;
 /// <summary>
 /// 聊天 tip
 /// </summary>

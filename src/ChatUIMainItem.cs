@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// Used to show the chat detail,update by proto or system message

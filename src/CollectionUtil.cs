@@ -7,7 +7,7 @@ using UnityEngine;
 /// Static helpers for lists, arrays, dictionaries and random picks; none of them keep state between
 /// calls.
 /// </summary>
-public class CollectionUtil
+public static class CollectionUtil
 {
     /// <summary>
     /// Returns default(T) when the key is absent instead of throwing.
@@ -311,7 +311,7 @@ public class CollectionUtil
     {
         return UnityEngine.Random.Range(a, b);
     }
-    public static T tryGetItemAt<T>(T[] array, int idx)
+    public static T tryGetItemAt<T>(this T[] array, int idx)
     {
         if (idx < 0 || idx >= array.Length)
         {
@@ -319,7 +319,7 @@ public class CollectionUtil
         }
         return array[idx];
     }
-    public static T tryGetItemAt<T>(IList<T> array, int idx)
+    public static T tryGetItemAt<T>(this IList<T> array, int idx)
     {
         if (idx < 0 || idx >= array.Count)
         {
@@ -380,7 +380,7 @@ public class CollectionUtil
     /// Each pass bubbles the item that sorts first toward index i. It swaps only when func is
     /// greater than 0, so equal items keep their order.
     /// </summary>
-    public static void PaoSort<T>(IList<T> array, Comparison<T> func)
+    public static void PaoSort<T>(this IList<T> array, Comparison<T> func)
     {
         T t;
         for (int i = 0; i < array.Count - 1; i++)
@@ -498,7 +498,7 @@ public class CollectionUtil
     {
         MyLog.LogNormal(CollectionUtil.traceArrStr<T>(arr));
     }
-    public static string traceArrStr<T>(IList<T> arr)
+    public static string traceArrStr<T>(this IList<T> arr)
     {
         string[] array = new string[arr.Count];
         for (int i = 0; i < arr.Count; i++)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using AutoProtoClass;
 
 /// <summary>
 /// Holds commands received during a battle and runs them once the game is back in a normal main

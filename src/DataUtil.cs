@@ -811,7 +811,7 @@ public class DataUtil
         }
         else if (type.IsArray)
         {
-            return JsonMapper.ReadValue(type, new JsonReader(json));
+            return JsonMapper.ToObject(json, type);
         }
         else if (type.IsClass)
         {

@@ -2,9 +2,9 @@ using LitJson;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
+using AutoProtoClass;
 
 /// <summary>
 /// Developer overlay: FPS label, camera tuning buttons and a typed command console. Start assigns

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// Admin window that sends GM commands over protocol 651 and toggles game settings. Only the FPS

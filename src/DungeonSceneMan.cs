@@ -139,7 +139,7 @@ public class DungeonSceneMan
         if (_worldCamera.GetComponent<GameCameraAction>() == null)
         {
             _worldCameraAction = _worldCamera.gameObject.AddComponent<GameCameraAction>();
-            if (ParamMono.getParamMono(_worldCamera.gameObject, "GameCameraAction") == null)
+            if (ParamMono.getParamMono(_worldCamera.gameObject, "GameCameraAction", false) == null)
             {
                 CommonConfig cameraConfig = GameData.itn.cfg.getCommonConfig((int)CommonEnum.CAMERA_CTRL);
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
-using F8Framework.Core;
 
 /// <summary>
 /// Unity's native-to-script messages find these handlers by name, so the class and its methods are

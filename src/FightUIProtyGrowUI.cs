@@ -1,5 +1,5 @@
 using UnityEngine;
-using SimpleDelegate;
+using static SimpleDelegate;
 
 /// <summary>
 /// Drives the three stat-upgrade choices: shows offered ids, sends the pick to the server, and

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SimpleDelegate;
+using static SimpleDelegate;
 
 /// <summary>
 /// Starting-tank picker; hides itself as soon as any tank is clicked.

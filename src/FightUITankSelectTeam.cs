@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using XLua;
+using AutoProtoClass;
 
 /// <summary>
 /// 战斗中坦克选择ui
@@ -349,7 +350,7 @@ public class FightUITankSelectTeam : AutoCreateFightUiTankSelectTeam
             _sendedEnter = true;
             TimerUtil.instance.unregistRepeatFunc(updateTimeMes);
             TimerUtil.instance.unregistRepeatFunc(updateRandomSelect);
-            MapProtoHandler.gameBeginFigtht(DungeonSceneMan.instance.curType);
+            MapProtoHandler.gameBeginFigtht(DungeonSceneMan.instance.curType, 10890);
         }
     }
 
@@ -572,7 +573,7 @@ public class TankSelectPlayerItem : UIItemBase
         }
         
 
-        SNSProtoHandler.addSnsInfoUpdateObj(pItem, uid, true, true);
+        SNSProtoHandler.addSnsInfoUpdateObj(pItem, uid, true, true, null, null);
 
     }
 

@@ -88,7 +88,7 @@ public class FriendIcon1
         {
             _onLineLabel.text = "[f2864a]游戏中[-]";
         }
-        else if (data.curState == PlayerFriend.FriendCurState.EOffline)
+        else if (data.curState == PlayerFriend.FriendCurState.EOffLine)
         {
             _onLineLabel.text = "[b1bfdc]离线[-]";
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AutoProtoClass;
 public class GameActorTank : GameActorSimple {
     protected static GameCameraAction _gameCameraAct = null;
     protected static Camera _gameCamera = null;

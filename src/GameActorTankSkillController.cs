@@ -1,7 +1,7 @@
-using LuaInterface;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AutoProtoClass;
 //角色技能（cannon）数据处理
 public class GameActorTankSkillController
 {

@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 using System.Text;
 using XLua;
 using LitJson;
-using Landebex;
+using static Landebex;
 
 /// <summary>
 /// Stateless hotfix flag lets XLua replace methods of this class from Lua.
@@ -61,7 +61,7 @@ public class GameModeController : MonoBehaviour{
 		}
 
 		GameSetting  settingScript = this.gameObject.AddComponent<GameSetting>();
-		ParamMono.initDataFromKPData(settingScript,ParamMono.getParamMono(this.gameObject,"GameSettingInitData"));
+		ParamMono.initDataFromKPData(settingScript,ParamMono.getParamMono(this.gameObject,"GameSettingInitData", false));
 		gameInit ();
 		Transform mobileTrans = this.transform.Find("mobile");
 		if(mobileTrans!=null){
@@ -936,7 +936,7 @@ public class GameModeController : MonoBehaviour{
 	private void sendTimeHeart(){
 		if(LoginControl.instance.isLogined){
 			if(isNormalState(_curState) || isFightState(_curState)){
-					SysProtoHandler.sendGetTimeProto(false);
+					SysProtoHandler.sendGetTimeProto(false, false);
 			}
 			// Only fight states also send the battle heartbeat, message 1714.
 			if(isFightState(_curState)){

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MyDll;
 /// <summary>
 /// Versus screen that shows both teams with effects and then closes itself after a timer.
 /// </summary>

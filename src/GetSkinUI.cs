@@ -1,5 +1,6 @@
 using UnityEngine;
 using XLua;
+using AutoProtoClass;
 
 [Hotfix]
 public class GetSkinUI : UIItemBase

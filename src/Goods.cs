@@ -3,6 +3,11 @@
 /// </summary>
 public class Goods
 {
+    public const int GOOD_TYPE_SKIN = 2;
+    public const int GOOD_TYPE_TITLE = 3;
+    public const int GOOD_TYPE_HEAD = 4;
+    public const int GOOD_TYPE_MECH_CRIT = 5;
+    public const int GOOD_TYPE_ITEM = 9;
     public Goods() { }
 
     public string name { get; set; }

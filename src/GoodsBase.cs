@@ -1,4 +1,3 @@
-using SimpleFramework;
 using UnityEngine;
 
 public class GoodsBase

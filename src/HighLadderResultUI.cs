@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using GameStaticDataInfo;
 using UnityEngine;
+using AutoProtoClass;
 
 //N模式结算
 public class HighLadderResultUI : WindowBase

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LZ4Sharp;
 using System;
 
 /// <summary>

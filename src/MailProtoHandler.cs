@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// Mail handlers; idList tracks the mail ids already added during the current list reply.

@@ -1,9 +1,9 @@
-using app.domain;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using SimpleDelegate;
+using static SimpleDelegate;
+using AutoProtoClass;
 
 public class MainUI : MonoBehaviour {
 	public const string LanguageKey = "LanguageKey";
@@ -161,7 +161,7 @@ public class MainUI : MonoBehaviour {
 				_gameType.text = "混战比赛的邀请";
 				break;
 			}
-			SNSProtoHandler.addSnsInfoUpdateObj(tf.gameObject, id, true);
+			SNSProtoHandler.addSnsInfoUpdateObj(tf.gameObject, id, true, false, null, null);
 		}
 		private void cancleOnclick()
 		{

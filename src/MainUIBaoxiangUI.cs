@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using XLua;
+using AutoProtoClass;
 
 [Hotfix(HotfixFlag.Stateless)]
 public class MainUIBaoxiangUI : UIItemBase

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SimpleDelegate;
+using static SimpleDelegate;
 
 /// <summary>
 /// Shop window: a category toggle column on the left, a grid of goods on the right, a diamond

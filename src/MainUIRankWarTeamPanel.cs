@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using AutoProtoClass;
 
 /// <summary>
 /// War-team ranking tab, request type 4. The reply arrives as "warTeam_rank_info" carrying the

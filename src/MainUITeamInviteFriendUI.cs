@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// Paged list of friends who can be invited to a team, with two tabs; page data comes from the team
@@ -228,7 +229,7 @@ public class MainUITeamInviteFriendUI
         public void updateData(int data, bool hasInvited, int index = -1)
         {
             uid = data;
-                SNSProtoHandler.addSnsInfoUpdateObj(this.gameObject, data, true, false);
+                SNSProtoHandler.addSnsInfoUpdateObj(this.gameObject, data, true, false, null, null);
                 if (index >= 0)
                 {
                     _changeBg.gameObject.SetActive(index % 2 == 0);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using AutoProtoClass;
 /// <summary>
 /// Handlers for the crafting and box system; state is kept in BoxSystemManager.
 /// </summary>

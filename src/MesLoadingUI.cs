@@ -1,5 +1,5 @@
 using UnityEngine;
-using SimpleDelegate;
+using static SimpleDelegate;
 
 /// <summary>
 /// Loading overlay with a background sprite and a message label, found by child name at Start.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using SimpleDelegate;
+using static SimpleDelegate;
 
 /// <summary>
 /// Shared queue of message boxes, shown one after another in a single box.

@@ -1,7 +1,7 @@
-using BitStream;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// Friends window: three tabbed lists (followed, fans, blacklist) paged from the server, plus a

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyDll;
 
 /// <summary>
 /// Notice window; the fetched text is cached in _noticestr so later opens skip the download.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Random = System.Random;
+using AutoProtoClass;
 
 /// <summary>
 /// Match result window: it plays the win, lose or draw effect and sound first, shows the result

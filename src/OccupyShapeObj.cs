@@ -1,5 +1,3 @@
-using Proto;
-using ProtoObject;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -543,7 +543,7 @@ public class ParamMono : MonoBehaviour
                     // leaves the field as it was.
                     if (!string.IsNullOrEmpty(tmpParam.objectJson))
                     {
-                        object loadobj = JsonMapper.ReadValue(fieldinfo.FieldType, new JsonReader(tmpParam.objectJson));
+                        object loadobj = JsonMapper.ToObject(tmpParam.objectJson, fieldinfo.FieldType);
                         fieldinfo.SetValue(target, loadobj);
                     }
                 }

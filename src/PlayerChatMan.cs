@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AutoProtoClass;
 /// <summary>
 /// Holds recent chat per channel and per private conversation, a combined time-ordered feed, voice
 /// auto-play choices and a capped cache of other players' profiles.

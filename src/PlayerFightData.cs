@@ -1,6 +1,4 @@
 using UnityEngine;
-using MyDll;
-using UnityEngine.EgretUI;
 
 /// <summary>
 /// Has no fields or behaviour.

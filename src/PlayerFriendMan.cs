@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using MyDll;
-using UnityEngine.EgretUI;
+using AutoProtoClass;
 /// <summary>
 /// 好友管理组件
 /// </summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using AutoProtoClass;
 
 /// <summary>
 /// Client-side list of tank trees and their unlock state, rebuilt whenever the server sends message

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// Team state for the local player. A team_id of 0 means the player is not in a team.

@@ -1,4 +1,5 @@
 using System.IO;
+using AutoProtoClass;
 
 /// <summary>
 /// 协议管理类

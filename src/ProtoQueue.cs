@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Proto;
 using UnityEngine;
-using ProtoBuf;
 
 //协议数据结构
 public class ProtoQueue {

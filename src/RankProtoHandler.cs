@@ -1,4 +1,5 @@
 using System;
+using AutoProtoClass;
 
 
 public class RankProtoHandler

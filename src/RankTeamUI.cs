@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using XLua;
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// End-of-match ranking window. It builds one row per player sorted by score, records the top three
@@ -105,7 +106,7 @@ public class WarfareResultUI : WindowBase
     {
         // This listener is removed only in reMapHandler. Calling this method again without leaving
         // through _goBtn adds it a second time.
-        MvcEventDispatcher.instance.addEventListener(name: "care_friend_ok", callback: careFriendOk);
+        MvcEventDispatcher.instance.addEventListener(type: "care_friend_ok", handler: careFriendOk);
         
         base.updateByModle(initData);
 
@@ -367,7 +368,7 @@ public class WarfareResultUI : WindowBase
 
     void reMapHandler()
     {
-        MvcEventDispatcher.instance.removeEventListener(name: "care_friend_ok", callback: careFriendOk);
+        MvcEventDispatcher.instance.removeEventListener(type: "care_friend_ok", handler: careFriendOk);
         closeWin();
         FightUtil.fightEndBackToNormal();
     }

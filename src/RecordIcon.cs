@@ -1,4 +1,5 @@
 using UnityEngine;
+using AutoProtoClass;
 /// <summary>
 /// Wraps one recent-battle row; every label is optional, so a prefab missing a child still updates
 /// the rest.

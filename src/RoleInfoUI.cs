@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using AutoProtoClass;
 
 [UIAssets("pre_ui_role_information")]
 public class RoleInfoUI : WindowBase {

@@ -1,6 +1,7 @@
 //Create By MakeCSScript.lua IN 2014-06-10 10:34:54
 using System;
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// Four tabbed panels: share link with QR image, code entry, quiz codes with links, and two

@@ -61,7 +61,7 @@ public class StartNumShow : MonoBehaviour
 
     void initByParam()
     {
-        ParamMono pm = ParamMono.getParamMono(gameObject, CLS_NAME);
+        ParamMono pm = ParamMono.getParamMono(gameObject, CLS_NAME, false);
         if (pm != null)
         {
             // Parameter names win over the names read from the star sprites in init.

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using AutoProtoClass;
 
 public class StoreProtoHandler
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using TABLE;
 using UnityEngine;
+using AutoProtoClass;
 /**
  * 功能:商城主界面
  * */

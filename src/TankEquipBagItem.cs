@@ -1,6 +1,5 @@
 using XLua;
 using UnityEngine;
-using ProtoBufGenDLL;
 
 /// <summary>
 /// 坦克配件的背包子项

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// 装备定义

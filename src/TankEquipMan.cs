@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using AutoProtoClass;
 
 /// <summary>
 /// Holds the player's tank equipment by equip id and keeps per-player "new" flags in local data

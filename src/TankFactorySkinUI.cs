@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.ixtaro.proto;
+using AutoProtoClass;
 [XLua.Hotfix]
 public class TankFactorySkinUI : UIItemBase
 {

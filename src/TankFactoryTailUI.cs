@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using XLua;
+using AutoProtoClass;
 /// <summary>
 /// 功能：尾焰 
 /// </summary>

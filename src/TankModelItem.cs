@@ -198,7 +198,7 @@ public class TankModelItem : UIItemBase
         // being parented under it.
         _cheshenTransform.localScale = Vector3.one * 360;
 
-        _rightHand = MoveAction.getHandTF(_cheshenTransform);
+        _rightHand = MoveAction.getHandTF(_cheshenTransform, true);
 
         // The turret hangs on the hull's hand bone so it follows the hull animation.
         if (_paoTaTransform != null)

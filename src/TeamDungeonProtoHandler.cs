@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// Static handlers for team dungeon battle messages. Most messages are only queued on protoQueue in

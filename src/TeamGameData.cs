@@ -1,3 +1,4 @@
+using AutoProtoClass;
 //3v3
 public class TeamGameData
 {

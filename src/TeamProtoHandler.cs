@@ -1,3 +1,4 @@
+using AutoProtoClass;
 /// <summary>
 /// Static handlers for team messages. Each updates teamMan and then raises a UI event.
 /// </summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AutoProtoClass;
 
 public class TipUIGetBox : MonoBehaviour
 {

@@ -16,6 +16,9 @@ public class UISortManager {
     public const int LayerTip = 6;
     public const int LayerLoading = 7;
     public const int LayerAlert = 8;
+    public class Layers {
+        public const int guid = LayerTip;
+    }
 
     static UISortManager _instance;
     List<List<PanelMes>> _sortList;

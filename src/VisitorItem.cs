@@ -1,5 +1,6 @@
 using UnityEngine;
 using XLua;
+using AutoProtoClass;
 /// <summary>
 /// One match card in the spectate list; it keeps the match owner's uid so a click can ask to watch
 /// that match.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using AutoProtoClass;
 
 /// <summary>
 /// Live-match list for spectating, fetched one page at a time from the server.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// 战队系统 ui

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
+using AutoProtoClass;
 /// <summary>
 /// Final creation step: slot 0 is the player and slots 1 to 4 hold invited friends, all sent
 /// together with the choices from the earlier steps.

@@ -1,7 +1,7 @@
-using LZ4Sharp;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
+using AutoProtoClass;
 /// <summary>
 /// Shows the team history as a paged list of dated events.
 /// </summary>

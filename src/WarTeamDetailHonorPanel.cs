@@ -1,5 +1,4 @@
 using UnityEngine;
-using LZ4Sharp;
 /// <summary>
 /// Honours panel; its members have no behaviour yet.
 /// </summary>

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using proto;
+using AutoProtoClass;
 
 /// <summary>
 /// Member list tab of the war team detail view; also owns the popup of actions shown when a member

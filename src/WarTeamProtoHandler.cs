@@ -1,4 +1,5 @@
 using UnityEngine;
+using AutoProtoClass;
 
 
 //按照详细的Proto进行接收数据

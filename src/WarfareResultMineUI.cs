@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using AutoProtoClass;
 
 // 战况 个人信息界面
 public class WarfareResultMineUI : WindowBase

@@ -1,0 +1,5 @@
+public enum BulletHitType
+{
+    Other = 0,
+    Tank = 1,
+}

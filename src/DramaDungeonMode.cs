@@ -1,0 +1,4 @@
+public enum DramaDungeonMode
+{
+    NONE = 0,
+}

@@ -1,0 +1,21 @@
+/// <summary>
+/// Ids of the tutorial messages.
+/// </summary>
+public class Enums
+{
+    /// <summary>
+    /// Only _MSG_BATTLE_FINISH_GUIDE_STEP is in ProtoDataUtil's table. The others have ids of
+    /// their own that no other message uses: _MSG_GUIDE_DONE is sent with the guide id as a u32,
+    /// and the rest are only compared with the ids passing the tutorial's taps.
+    /// </summary>
+    public enum MSGID
+    {
+        _MSG_GUIDE_DONE = 9,
+        _MSG_ATTACK = 1734,
+        _MSG_BATTLE_GET_TRUST_TRANSFER = 1735,
+        _MSG_BATTLE_REP_CANGET_WEAPON = 1736,
+        _MSG_CACTUS_WEAPON = 1737,
+        _MSG_BATTLE_ROLE_COMMON_ATTACK = 1738,
+        _MSG_BATTLE_FINISH_GUIDE_STEP = 1797,
+    }
+}

@@ -1,0 +1,5 @@
+public enum GunShootType
+{
+    Auto = 0,
+    Manual = 1,
+}

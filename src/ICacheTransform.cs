@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface ICacheTransform
+{
+    Transform cacheTransform { get; }
+}

@@ -1,0 +1,4 @@
+public interface IScriptName
+{
+    string scriptName { get; set; }
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void MonoDelegate2(GameObject go, Collider other);

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void MonoDelegate3(GameObject go, Collision collision);

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void MonoDelegate4(GameObject go, GameObject other);

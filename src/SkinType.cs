@@ -1,0 +1,7 @@
+/// <summary>
+/// SkinConfig.type values passed to the skin lookups.
+/// </summary>
+public class SkinType
+{
+    public const int Tail = 2;
+}

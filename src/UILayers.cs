@@ -1,0 +1,7 @@
+/// <summary>
+/// UISortManager layers passed to UIManager.loadWindow.
+/// </summary>
+public class UILayers
+{
+    public const int iPhoneCommonUI = UISortManager.LayerUI;
+}
