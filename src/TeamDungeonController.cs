@@ -294,6 +294,8 @@ public class TeamDungeonController
             return;
         }
         info.action = GameActorTank.getTankAtPool(info);
+        // A position that came before the tank was built (1706 in the same frame as 1704).
+        info.action.transform.position = info.serverPos;
         if (info.isMeOrWatch)
         {
             DungeonSceneMan.instance.setCurHeroAction(info.action);
@@ -405,6 +407,39 @@ public class TeamDungeonController
                         DungeonSceneMan.instance.fightUI.startReliveCoundown(p.relive_time);
                     }
                     MvcEventDispatcher.instance.dispatch(new EventSimpleParam("battlePlayerInfoChange", p));
+                    break;
+                }
+            case 1704:
+                {
+                    Proto_MSG_BATTLE_PLAYER_BASE_INFO p = msg as Proto_MSG_BATTLE_PLAYER_BASE_INFO;
+                    TeamDungeonPlayerInfo info = new TeamDungeonPlayerInfo();
+                    info.oid = p.oid;
+                    info.uid = (int)p.uid;
+                    info.uName = p.name;
+                    info.teamid = p.team_id;
+                    info.tankId = p.tank_id;
+                    info.tankConfig = GameData.itn.cfg.getTankConfigByID(p.tank_id);
+                    info.tankSkin = p.tank_skin;
+                    info.hp = (int)p.hp;
+                    info.hp_max = (int)p.hp_max;
+                    info.lv = p.lv;
+                    info.sex = p.sex;
+                    info.isAi = p.is_ai == 1;
+                    addPlayerInfo(info);
+                    break;
+                }
+            case 1706:
+                {
+                    Proto_MSG_BATTLE_PLAYER_POS p = msg as Proto_MSG_BATTLE_PLAYER_POS;
+                    TeamDungeonPlayerInfo info = getPlayerInfo(p.oid);
+                    if (info != null)
+                    {
+                        info.serverPos = MapProtoHandler.calWorldPosBySvrPos(p.x, p.y, false);
+                        if (info.action != null)
+                        {
+                            info.action.moveLogicByTime.addMoveData(info.serverPos, p.run_time / 1000f);
+                        }
+                    }
                     break;
                 }
             case 1716:

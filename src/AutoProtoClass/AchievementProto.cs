@@ -152,13 +152,21 @@ public class Proto_MSG_ACHIVE_LIST_count : ProtoDataClass{
 /// 协议 MSG_ACHIVE_GET_REWARD = 303
 /// 
 public class Proto_MSG_ACHIVE_GET_REWARD : ProtoDataClass{
+    public int id;
     public Proto_MSG_ACHIVE_GET_REWARD(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_ACHIVE_GET_REWARD(int id){
+        isConfirm = true;
+        this.id = id;
+    }
+
+    
     public Proto_MSG_ACHIVE_GET_REWARD(System.IO.BinaryReader br):
         base(br){
+            this.id = (int)ProtoStreamUtil.readUInt32Reverse(br);
     }
     public override uint getProtoID() {
         return 303;
@@ -166,6 +174,7 @@ public class Proto_MSG_ACHIVE_GET_REWARD : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.id, bw);
     }
            
 
@@ -175,6 +184,7 @@ public class Proto_MSG_ACHIVE_GET_REWARD : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("id:");_sb.Append(this.id);
         _sb.Append("}");
         return _sb.ToString();
     }

@@ -142,13 +142,51 @@ public class Proto_MSG_BATTLE_PLAYER_INFO : ProtoDataClass{
 /// 协议 MSG_BATTLE_PLAYER_BASE_INFO = 1704
 /// 
 public class Proto_MSG_BATTLE_PLAYER_BASE_INFO : ProtoDataClass{
+    public int oid;
+    public uint uid;
+    public string name;
+    public int team_id;
+    public int tank_id;
+    public int tank_skin;
+    public uint hp;
+    public uint hp_max;
+    public int lv;
+    public int sex;
+    public int is_ai;
     public Proto_MSG_BATTLE_PLAYER_BASE_INFO(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_PLAYER_BASE_INFO(int oid, uint uid, string name, int team_id, int tank_id, int tank_skin, uint hp, uint hp_max, int lv, int sex, int is_ai){
+        isConfirm = true;
+        this.oid = oid;
+        this.uid = uid;
+        this.name = name;
+        this.team_id = team_id;
+        this.tank_id = tank_id;
+        this.tank_skin = tank_skin;
+        this.hp = hp;
+        this.hp_max = hp_max;
+        this.lv = lv;
+        this.sex = sex;
+        this.is_ai = is_ai;
+    }
+
+    
     public Proto_MSG_BATTLE_PLAYER_BASE_INFO(System.IO.BinaryReader br):
         base(br){
+            this.oid = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.uid = ProtoStreamUtil.readUInt32Reverse(br);
+            this.name = System.Text.Encoding.UTF8.GetString(br.ReadBytes(br.ReadByte()));
+            this.team_id = br.ReadByte();
+            this.tank_id = ProtoStreamUtil.readUInt16Reverse(br);
+            this.tank_skin = ProtoStreamUtil.readUInt16Reverse(br);
+            this.hp = ProtoStreamUtil.readUInt32Reverse(br);
+            this.hp_max = ProtoStreamUtil.readUInt32Reverse(br);
+            this.lv = br.ReadByte();
+            this.sex = br.ReadByte();
+            this.is_ai = br.ReadByte();
     }
     public override uint getProtoID() {
         return 1704;
@@ -156,6 +194,19 @@ public class Proto_MSG_BATTLE_PLAYER_BASE_INFO : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.oid, bw);
+        ProtoStreamUtil.writeUInt32Reverse(this.uid, bw);
+        byte[] name_loc1 = System.Text.Encoding.UTF8.GetBytes(this.name);
+        bw.writeByte(System.Convert.ToByte(name_loc1.Length));
+        bw.writeDatas(name_loc1);
+        bw.writeByte(System.Convert.ToByte(this.team_id));
+        ProtoStreamUtil.writeUInt16Reverse(System.Convert.ToUInt16(this.tank_id), bw);
+        ProtoStreamUtil.writeUInt16Reverse(System.Convert.ToUInt16(this.tank_skin), bw);
+        ProtoStreamUtil.writeUInt32Reverse(this.hp, bw);
+        ProtoStreamUtil.writeUInt32Reverse(this.hp_max, bw);
+        bw.writeByte(System.Convert.ToByte(this.lv));
+        bw.writeByte(System.Convert.ToByte(this.sex));
+        bw.writeByte(System.Convert.ToByte(this.is_ai));
     }
            
 
@@ -165,6 +216,17 @@ public class Proto_MSG_BATTLE_PLAYER_BASE_INFO : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("oid:");_sb.Append(this.oid);_sb.Append(",");;
+        _sb.Append("uid:");_sb.Append(this.uid);_sb.Append(",");;
+        _sb.Append("name:");_sb.Append(this.name);_sb.Append(",");;
+        _sb.Append("team_id:");_sb.Append(this.team_id);_sb.Append(",");;
+        _sb.Append("tank_id:");_sb.Append(this.tank_id);_sb.Append(",");;
+        _sb.Append("tank_skin:");_sb.Append(this.tank_skin);_sb.Append(",");;
+        _sb.Append("hp:");_sb.Append(this.hp);_sb.Append(",");;
+        _sb.Append("hp_max:");_sb.Append(this.hp_max);_sb.Append(",");;
+        _sb.Append("lv:");_sb.Append(this.lv);_sb.Append(",");;
+        _sb.Append("sex:");_sb.Append(this.sex);_sb.Append(",");;
+        _sb.Append("is_ai:");_sb.Append(this.is_ai);
         _sb.Append("}");
         return _sb.ToString();
     }
@@ -174,13 +236,30 @@ public class Proto_MSG_BATTLE_PLAYER_BASE_INFO : ProtoDataClass{
 /// 协议 MSG_BATTLE_PLAYER_POS = 1706
 /// 
 public class Proto_MSG_BATTLE_PLAYER_POS : ProtoDataClass{
+    public int oid;
+    public uint run_time;
+    public int x;
+    public int y;
     public Proto_MSG_BATTLE_PLAYER_POS(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_PLAYER_POS(int oid, uint run_time, int x, int y){
+        isConfirm = true;
+        this.oid = oid;
+        this.run_time = run_time;
+        this.x = x;
+        this.y = y;
+    }
+
+    
     public Proto_MSG_BATTLE_PLAYER_POS(System.IO.BinaryReader br):
         base(br){
+            this.oid = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.run_time = ProtoStreamUtil.readUInt32Reverse(br);
+            this.x = ProtoStreamUtil.readUInt16Reverse(br);
+            this.y = ProtoStreamUtil.readUInt16Reverse(br);
     }
     public override uint getProtoID() {
         return 1706;
@@ -188,6 +267,10 @@ public class Proto_MSG_BATTLE_PLAYER_POS : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.oid, bw);
+        ProtoStreamUtil.writeUInt32Reverse(this.run_time, bw);
+        ProtoStreamUtil.writeUInt16Reverse(System.Convert.ToUInt16(this.x), bw);
+        ProtoStreamUtil.writeUInt16Reverse(System.Convert.ToUInt16(this.y), bw);
     }
            
 
@@ -197,6 +280,10 @@ public class Proto_MSG_BATTLE_PLAYER_POS : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("oid:");_sb.Append(this.oid);_sb.Append(",");;
+        _sb.Append("run_time:");_sb.Append(this.run_time);_sb.Append(",");;
+        _sb.Append("x:");_sb.Append(this.x);_sb.Append(",");;
+        _sb.Append("y:");_sb.Append(this.y);
         _sb.Append("}");
         return _sb.ToString();
     }

@@ -235,13 +235,21 @@ public class Proto_MSG_MAIL_LIST_count : ProtoDataClass{
 /// 协议 MSG_MAIL_READ = 665
 /// 
 public class Proto_MSG_MAIL_READ : ProtoDataClass{
+    public uint id;
     public Proto_MSG_MAIL_READ(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_MAIL_READ(uint id){
+        isConfirm = true;
+        this.id = id;
+    }
+
+    
     public Proto_MSG_MAIL_READ(System.IO.BinaryReader br):
         base(br){
+            this.id = ProtoStreamUtil.readUInt32Reverse(br);
     }
     public override uint getProtoID() {
         return 665;
@@ -249,6 +257,7 @@ public class Proto_MSG_MAIL_READ : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt32Reverse(this.id, bw);
     }
            
 
@@ -258,6 +267,7 @@ public class Proto_MSG_MAIL_READ : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("id:");_sb.Append(this.id);
         _sb.Append("}");
         return _sb.ToString();
     }
@@ -388,13 +398,21 @@ public class Proto_MSG_MAIL_CONTENT_attach_count : ProtoDataClass{
 /// 协议 MSG_MAIL_GET_ATTACH = 667
 /// 
 public class Proto_MSG_MAIL_GET_ATTACH : ProtoDataClass{
+    public uint id;
     public Proto_MSG_MAIL_GET_ATTACH(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_MAIL_GET_ATTACH(uint id){
+        isConfirm = true;
+        this.id = id;
+    }
+
+    
     public Proto_MSG_MAIL_GET_ATTACH(System.IO.BinaryReader br):
         base(br){
+            this.id = ProtoStreamUtil.readUInt32Reverse(br);
     }
     public override uint getProtoID() {
         return 667;
@@ -402,6 +420,7 @@ public class Proto_MSG_MAIL_GET_ATTACH : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt32Reverse(this.id, bw);
     }
            
 
@@ -411,6 +430,7 @@ public class Proto_MSG_MAIL_GET_ATTACH : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("id:");_sb.Append(this.id);
         _sb.Append("}");
         return _sb.ToString();
     }

@@ -222,20 +222,23 @@ public class Proto_MSG_SKIN_LIST_count : ProtoDataClass{
 /// 
 public class Proto_MSG_SKIN_USE : ProtoDataClass{
     public int id;
+    public int use;
     public Proto_MSG_SKIN_USE(){
         isConfirm = true;
     }
 
     
-    public Proto_MSG_SKIN_USE(int id){
+    public Proto_MSG_SKIN_USE(int id, int use){
         isConfirm = true;
         this.id = id;
+        this.use = use;
     }
 
     
     public Proto_MSG_SKIN_USE(System.IO.BinaryReader br):
         base(br){
             this.id = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.use = br.ReadByte();
     }
     public override uint getProtoID() {
         return 503;
@@ -244,6 +247,7 @@ public class Proto_MSG_SKIN_USE : ProtoDataClass{
     
     public override void writeBytes(MyBinaryArr bw){
         ProtoStreamUtil.writeUInt32Reverse((uint)this.id, bw);
+        bw.writeByte(System.Convert.ToByte(this.use));
     }
            
 
@@ -253,7 +257,8 @@ public class Proto_MSG_SKIN_USE : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
-        _sb.Append("id:");_sb.Append(this.id);
+        _sb.Append("id:");_sb.Append(this.id);_sb.Append(",");;
+        _sb.Append("use:");_sb.Append(this.use);
         _sb.Append("}");
         return _sb.ToString();
     }

@@ -91,7 +91,8 @@ namespace UnityEngine
                 DestroyNow(o);
             }
 
-            if (quitRequested && !_quitSent)
+            if (!quitRequested) _quitSent = false;
+            else if (!_quitSent)
             {
                 _quitSent = true;
                 foreach (GameObject go in SceneObjects())

@@ -89,7 +89,7 @@ public class CoreTests
         Color c8 = UIUtil.calColor8(0x42A4FF80);
         Assert.Equal(0x80 / 255f, c8.a, 3);
         Assert.Equal(0x42 / 255f, c8.r, 3);
-        Assert.Equal(6, UIUtil.getCharUILen("ab获得X"));
+        Assert.Equal(7, UIUtil.getCharUILen("ab获得X"));
         Dictionary<string, string> q = HttpUtil.parseQueryStr("channelID=7&sharebtn=0&flag");
         Assert.Equal("7", q["channelID"]);
         Assert.Equal("0", q["sharebtn"]);

@@ -1,0 +1,295 @@
+// Stand-in for the game server (stubs/GameServer): not the game's server. Handlers: one per request id,
+// each reading the request with the game's own message class and answering with the messages the
+// client's handlers wait for, computed from the in-memory player (link.player). A request that changes
+// the player changes that copy. To answer a new request, add its method and its line in the table.
+using System;
+using System.Collections.Generic;
+using AutoProtoClass;
+
+public static class Handlers
+{
+    public delegate void HandleDelegate(ClientLink link, ProtoDataClass msg);
+
+    /// <summary>
+    /// Reasons of SET_SEX_NAME_ERROR, as the client shows them.
+    /// </summary>
+    const int nameErrorIllegal = 2;
+    const int nameErrorSex = 4;
+    const int maxNameLen = 14;
+
+    public static readonly Dictionary<uint, HandleDelegate> handlers = new Dictionary<uint, HandleDelegate>
+    {
+        { 1, login },
+        { 3, getTime },
+        { 5, getGuidStep },
+        { 7, setGuidStep },
+        { 61, getChat },
+        { 62, loginChat },
+        { 101, getBaseInfo },
+        { 104, setSexName },
+        { 167, getSignInfo },
+        { 301, getAchiveList },
+        { 501, getSkinList },
+        { 551, getMakeItemsInfo },
+        { 553, getResearchInfo },
+        { 561, getTimeBoxInfo },
+        { 565, getStarBoxInfo },
+        { 661, getMailUnread },
+        { 690, getFriendApplyInfo },
+        { 711, getShieldUser },
+        { 901, getEquipList },
+        { 917, getTankUnlockList },
+    };
+
+    static uint now()
+    {
+        return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+    }
+
+    /// <summary>
+    /// Any account logs in as the player of the file; the rest of the link goes to the data port.
+    /// The web config follows the login.
+    /// </summary>
+    static void login(ClientLink link, ProtoDataClass msg)
+    {
+        Proto_MSG_SYS_LOGIN req = msg as Proto_MSG_SYS_LOGIN;
+        GameServer.log("login " + req.account + " from " + link.remote);
+        uint key = (uint)new Random().Next();
+        link.sendLogin(new Proto_MSG_SYS_LOGIN_OK(link.player.uid, now(), link.server.dataPort, key));
+        link.send(new Proto_MSG_SYS_WEBCONFIG(link.player.webConfig));
+    }
+
+    /// <summary>
+    /// The first time request and every heartbeat.
+    /// </summary>
+    static void getTime(ClientLink link, ProtoDataClass msg)
+    {
+        Proto_MSG_SYS_GET_TIME req = msg as Proto_MSG_SYS_GET_TIME;
+        link.send(new Proto_MSG_SYS_TIME(req.request_time, now()));
+    }
+
+    static void getGuidStep(ClientLink link, ProtoDataClass msg)
+    {
+        List<Proto_MSG_SYS_GUID_STEP_count> steps = new List<Proto_MSG_SYS_GUID_STEP_count>();
+        foreach (PlayerFile.GuideStep step in link.player.guide)
+        {
+            steps.Add(new Proto_MSG_SYS_GUID_STEP_count(step.step, step.time));
+        }
+        link.send(new Proto_MSG_SYS_GUID_STEP(steps.ToArray()));
+    }
+
+    static void setGuidStep(ClientLink link, ProtoDataClass msg)
+    {
+        Proto_MSG_SYS_SET_GUID_STEP req = msg as Proto_MSG_SYS_SET_GUID_STEP;
+        if (!link.player.guide.Exists(s => s.step == req.step))
+        {
+            PlayerFile.GuideStep step = new PlayerFile.GuideStep();
+            step.step = req.step;
+            step.time = now();
+            link.player.guide.Add(step);
+        }
+        link.send(new Proto_MSG_SYS_SET_GUID_STEP_OK(req.step));
+    }
+
+    static void getChat(ClientLink link, ProtoDataClass msg)
+    {
+        Proto_MSG_SYS_GET_CHAT req = msg as Proto_MSG_SYS_GET_CHAT;
+        link.send(new Proto_MSG_SYS_CHAT(req.request_time, (int)now()));
+    }
+
+    static void loginChat(ClientLink link, ProtoDataClass msg)
+    {
+        link.send(new Proto_MSG_SYS_LOGIN_CHAT_OK());
+    }
+
+    /// <summary>
+    /// Only the player of the file is known. With no name yet the client is asked for one first.
+    /// The base info carries the skins in use.
+    /// </summary>
+    static void getBaseInfo(ClientLink link, ProtoDataClass msg)
+    {
+        Proto_MSG_PLAYER_GET_BASE_INFO req = msg as Proto_MSG_PLAYER_GET_BASE_INFO;
+        PlayerFile p = link.player;
+        if (req.uid != p.uid && req.uid != 0)
+        {
+            GameServer.log("no player " + req.uid);
+            return;
+        }
+        if (string.IsNullOrEmpty(p.name))
+        {
+            link.send(new Proto_MSG_PLAYER_NEED_NAME());
+        }
+        List<Proto_MSG_PLAYER_BASE_INFO_skin_count> skins = new List<Proto_MSG_PLAYER_BASE_INFO_skin_count>();
+        foreach (PlayerFile.Skin skin in p.skins)
+        {
+            if (skin.use != 0)
+            {
+                skins.Add(new Proto_MSG_PLAYER_BASE_INFO_skin_count(skin.id));
+            }
+        }
+        Proto_MSG_PLAYER_BASE_INFO info = new Proto_MSG_PLAYER_BASE_INFO();
+        info.uid = p.uid;
+        info.marines_id = p.marinesId;
+        info.name = p.name ?? string.Empty;
+        info.desc = p.desc;
+        info.like = p.like;
+        info.liked = p.liked;
+        info.follow = p.follow;
+        info.fans = p.fans;
+        info.lv = p.lv;
+        info.coin = p.coin;
+        info.type = p.type;
+        info.face = p.face;
+        info.role_id = p.roleId;
+        info.region = p.region;
+        info.sex = p.sex;
+        info.picture_id = p.pictureId;
+        info.dan = p.dan;
+        info.score = p.score;
+        info.face_url = p.faceUrl;
+        info.diamond = p.diamond;
+        info.skin_count = skins.ToArray();
+        info.backup_name = string.Empty;
+        info.today_online = 0;
+        info.online_state = 1;
+        info.is_follow = 0;
+        info.left_name_time = 0;
+        link.send(info);
+    }
+
+    /// <summary>
+    /// Names the role: the sex is set once (1 or 2), the name must be one line of at most 14
+    /// characters.
+    /// </summary>
+    static void setSexName(ClientLink link, ProtoDataClass msg)
+    {
+        Proto_MSG_PLAYER_SET_SEX_NAME req = msg as Proto_MSG_PLAYER_SET_SEX_NAME;
+        PlayerFile p = link.player;
+        string name = req.name.Trim();
+        if ((req.sex != 1 && req.sex != 2) || (p.sex != 0 && req.sex != p.sex))
+        {
+            link.send(new Proto_MSG_PLAYER_SET_SEX_NAME_ERROR(nameErrorSex));
+            return;
+        }
+        if (name.Length == 0 || name.Length > maxNameLen || name.IndexOfAny(new char[] { '\n', '\r', '\t' }) >= 0)
+        {
+            link.send(new Proto_MSG_PLAYER_SET_SEX_NAME_ERROR(nameErrorIllegal));
+            return;
+        }
+        p.sex = req.sex;
+        p.name = name;
+        link.send(new Proto_MSG_PLAYER_SET_SEX_NAME_OK(p.sex, p.name));
+    }
+
+    /// <summary>
+    /// Type 1 is this month, 2 the month before; bit i of date is day i+1 signed.
+    /// </summary>
+    static void getSignInfo(ClientLink link, ProtoDataClass msg)
+    {
+        Proto_MSG_PLAYER_GET_SIGN_INFO req = msg as Proto_MSG_PLAYER_GET_SIGN_INFO;
+        List<int> days = req.type == 2 ? link.player.signIn.lastMonthDays : link.player.signIn.days;
+        uint date = 0;
+        foreach (int day in days)
+        {
+            date |= 1u << (day - 1);
+        }
+        link.send(new Proto_MSG_PLAYER_SIGN_INFO(date, link.player.signIn.acc));
+    }
+
+    static void getAchiveList(ClientLink link, ProtoDataClass msg)
+    {
+        List<Proto_MSG_ACHIVE_LIST_count> list = new List<Proto_MSG_ACHIVE_LIST_count>();
+        foreach (PlayerFile.Achievement a in link.player.achievements)
+        {
+            list.Add(new Proto_MSG_ACHIVE_LIST_count(a.id, a.state, a.process));
+        }
+        link.send(new Proto_MSG_ACHIVE_LIST(link.player.achivePoint, list.ToArray()));
+    }
+
+    static void getSkinList(ClientLink link, ProtoDataClass msg)
+    {
+        List<Proto_MSG_SKIN_LIST_count> list = new List<Proto_MSG_SKIN_LIST_count>();
+        foreach (PlayerFile.Skin skin in link.player.skins)
+        {
+            list.Add(new Proto_MSG_SKIN_LIST_count(skin.id, skin.use, skin.endTime));
+        }
+        link.send(new Proto_MSG_SKIN_LIST(list.ToArray()));
+    }
+
+    static void getMakeItemsInfo(ClientLink link, ProtoDataClass msg)
+    {
+        List<Proto_MSG_MAKE_ITEMS_INFO_count> list = new List<Proto_MSG_MAKE_ITEMS_INFO_count>();
+        foreach (PlayerFile.BoxItem item in link.player.box.items)
+        {
+            list.Add(new Proto_MSG_MAKE_ITEMS_INFO_count(item.id, item.num));
+        }
+        link.send(new Proto_MSG_MAKE_ITEMS_INFO(list.ToArray()));
+    }
+
+    static void getResearchInfo(ClientLink link, ProtoDataClass msg)
+    {
+        List<Proto_MSG_MAKE_RESEARCH_INFO_count> list = new List<Proto_MSG_MAKE_RESEARCH_INFO_count>();
+        foreach (PlayerFile.ResearchBox box in link.player.box.research)
+        {
+            list.Add(new Proto_MSG_MAKE_RESEARCH_INFO_count(box.index, box.id, box.finishTime, box.researching ? 1 : 0));
+        }
+        link.send(new Proto_MSG_MAKE_RESEARCH_INFO(list.ToArray()));
+    }
+
+    static void getTimeBoxInfo(ClientLink link, ProtoDataClass msg)
+    {
+        PlayerFile.Boxes box = link.player.box;
+        link.send(new Proto_MSG_MAKE_TIME_BOX_INFO(box.timeBoxCount, box.timeBoxNextTime));
+    }
+
+    static void getStarBoxInfo(ClientLink link, ProtoDataClass msg)
+    {
+        PlayerFile.Boxes box = link.player.box;
+        link.send(new Proto_MSG_MAKE_STARBOX_INFO(box.starBoxNextTime, box.needStar, box.star, box.starBoxCount));
+    }
+
+    static void getMailUnread(ClientLink link, ProtoDataClass msg)
+    {
+        link.send(new Proto_MSG_MAIL_UNREAD_NUM(link.player.mails.FindAll(m => !m.read).Count));
+    }
+
+    static void getFriendApplyInfo(ClientLink link, ProtoDataClass msg)
+    {
+        List<Proto_MSG_FRIEND_APPLY_INFO_count> list = new List<Proto_MSG_FRIEND_APPLY_INFO_count>();
+        foreach (PlayerFile.FriendApply a in link.player.friendApplies)
+        {
+            list.Add(new Proto_MSG_FRIEND_APPLY_INFO_count(a.uid, a.name, a.face, a.lv, 0, 0, 0, string.Empty, 1));
+        }
+        link.send(new Proto_MSG_FRIEND_APPLY_INFO(list.ToArray()));
+    }
+
+    static void getShieldUser(ClientLink link, ProtoDataClass msg)
+    {
+        List<Proto_MSG_SNS_SHIELD_USERS_count> list = new List<Proto_MSG_SNS_SHIELD_USERS_count>();
+        foreach (uint uid in link.player.shielded)
+        {
+            list.Add(new Proto_MSG_SNS_SHIELD_USERS_count(uid));
+        }
+        link.send(new Proto_MSG_SNS_SHIELD_USERS(list.ToArray()));
+    }
+
+    static void getEquipList(ClientLink link, ProtoDataClass msg)
+    {
+        List<Proto_MSG_EQUIP_LIST_count> list = new List<Proto_MSG_EQUIP_LIST_count>();
+        foreach (PlayerFile.Equip e in link.player.equips)
+        {
+            list.Add(new Proto_MSG_EQUIP_LIST_count(e.equipId, e.pos, e.lv, e.exp));
+        }
+        link.send(new Proto_MSG_EQUIP_LIST(list.ToArray()));
+    }
+
+    static void getTankUnlockList(ClientLink link, ProtoDataClass msg)
+    {
+        List<Proto_MSG_EQUIP_TANK_UNLOCK_LIST_count> list = new List<Proto_MSG_EQUIP_TANK_UNLOCK_LIST_count>();
+        foreach (int tankId in link.player.tankUnlocks)
+        {
+            list.Add(new Proto_MSG_EQUIP_TANK_UNLOCK_LIST_count(tankId));
+        }
+        link.send(new Proto_MSG_EQUIP_TANK_UNLOCK_LIST(list.ToArray()));
+    }
+}

@@ -1,0 +1,181 @@
+// The host's part (stubs/Player): what Unity does for the game and no more. Start builds what the boot
+// scene would hold; Frames runs the engine's frames at the game's frame rate; Run does one command of
+// the touch screen; Screen prints the active UI tree. The Player program and the tests use the same.
+using System;
+using System.Diagnostics;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+public static class Boot
+{
+    const int defaultFrameRate = 30;
+    static Stopwatch _clock = Stopwatch.StartNew();
+    static double _lastFrameTime;
+
+    /// <summary>
+    /// The NGUI root UI with its two cameras, then GameController with its settings (load from
+    /// bundles, no mobile login), its children mobile and AudioManager (background, UI and their
+    /// second sources), and GameModeController, which wakes last.
+    /// </summary>
+    public static void Start()
+    {
+        GameObject ui = new GameObject("UI");
+        ui.AddComponent<UIRoot>();
+        GameObject uiCamera = new GameObject("UICamera");
+        uiCamera.transform.parent = ui.transform;
+        uiCamera.AddComponent<Camera>();
+        uiCamera.AddComponent<UICamera>();
+        GameObject effectCamera = new GameObject("UI3DEffectCamera");
+        effectCamera.transform.parent = ui.transform;
+        effectCamera.AddComponent<Camera>();
+
+        GameObject game = new GameObject("GameController");
+        game.SetActive(false);
+        ParamMono setting = game.AddComponent<ParamMono>();
+        setting.paramName = "GameSettingInitData";
+        setting.kps = new ParamMonoKPData[0];
+        setting.kpsSimple = new ParamMonoKPDataSimple[] { boolSetting("loadResFromBundle", true), boolSetting("mobileLogin", false) };
+        new GameObject("mobile").transform.parent = game.transform;
+        GameObject audio = new GameObject("AudioManager");
+        audio.transform.parent = game.transform;
+        for (int i = 0; i < 4; i++)
+        {
+            audio.AddComponent<AudioSource>();
+        }
+        game.AddComponent<GameModeController>();
+        game.SetActive(true);
+    }
+
+    static ParamMonoKPDataSimple boolSetting(string key, bool value)
+    {
+        ParamMonoKPDataSimple kp = new ParamMonoKPDataSimple();
+        kp.key = key;
+        kp.boolValue = value;
+        return kp;
+    }
+
+    /// <summary>
+    /// n frames, each when its time has come at Application.targetFrameRate (30 when unset), with
+    /// the real time passed as its deltaTime.
+    /// </summary>
+    public static void Frames(int n)
+    {
+        for (int i = 0; i < n && !EngineHost.quitRequested; i++)
+        {
+            int rate = Application.targetFrameRate > 0 ? Application.targetFrameRate : defaultFrameRate;
+            double wait = _lastFrameTime + 1.0 / rate - _clock.Elapsed.TotalSeconds;
+            if (wait > 0)
+            {
+                Thread.Sleep(TimeSpan.FromSeconds(wait));
+            }
+            double now = _clock.Elapsed.TotalSeconds;
+            EngineHost.RunFrame((float)Math.Min(now - _lastFrameTime, 1.0));
+            _lastFrameTime = now;
+        }
+    }
+
+    /// <summary>
+    /// Frames until done() holds, at most maxFrames; whether it came to hold.
+    /// </summary>
+    public static bool FramesUntil(Func<bool> done, int maxFrames)
+    {
+        for (int i = 0; i < maxFrames && !done(); i++)
+        {
+            Frames(1);
+        }
+        return done();
+    }
+
+    /// <summary>
+    /// One command of the touch screen; what it prints, or null.
+    ///   click PATH         OnPress and OnClick to the object at PATH (as GameObject.Find takes it)
+    ///   type PATH TEXT     the UIInput at PATH takes TEXT as its value
+    ///   submit PATH        the UIInput at PATH submits
+    ///   key NAME           the key (a KeyCode name, e.g. Escape) goes down in the next frame
+    ///   wait N             N frames pass
+    ///   screen             the active UI tree
+    ///   quit               Application.Quit
+    /// </summary>
+    public static string Run(string command)
+    {
+        string[] words = command.Trim().Split(new char[] { ' ' }, 2);
+        string arg = words.Length > 1 ? words[1].Trim() : string.Empty;
+        switch (words[0])
+        {
+            case "":
+                return null;
+            case "click":
+                return UICamera.Click(arg) ? null : "nothing to click at " + arg;
+            case "type":
+            case "submit":
+                string[] pathText = arg.Split(new char[] { ' ' }, 2);
+                GameObject go = GameObject.Find(pathText[0]);
+                UIInput input = go == null ? null : go.GetComponent<UIInput>();
+                if (input == null)
+                {
+                    return "no input at " + pathText[0];
+                }
+                if (words[0] == "type")
+                {
+                    input.value = pathText.Length > 1 ? pathText[1] : string.Empty;
+                }
+                else
+                {
+                    input.Submit();
+                }
+                return null;
+            case "key":
+                EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+                return null;
+            case "wait":
+                Frames(int.Parse(arg));
+                return null;
+            case "screen":
+                return Screen();
+            case "quit":
+                Application.Quit();
+                return null;
+        }
+        return "unknown command " + words[0];
+    }
+
+    /// <summary>
+    /// The active objects under UI, indented by level, each with its label's text in quotes and its
+    /// sprite's name in brackets.
+    /// </summary>
+    public static string Screen()
+    {
+        StringBuilder sb = new StringBuilder();
+        GameObject ui = GameObject.Find("UI");
+        if (ui != null)
+        {
+            printTree(ui.transform, 0, sb);
+        }
+        return sb.ToString();
+    }
+
+    static void printTree(Transform tf, int level, StringBuilder sb)
+    {
+        sb.Append(' ', level * 2).Append(tf.name);
+        UILabel label = tf.GetComponent<UILabel>();
+        if (label != null)
+        {
+            sb.Append(" \"").Append(label.text).Append('"');
+        }
+        UISprite sprite = tf.GetComponent<UISprite>();
+        if (sprite != null)
+        {
+            sb.Append(" [").Append(sprite.spriteName).Append(']');
+        }
+        sb.Append('\n');
+        for (int i = 0; i < tf.childCount; i++)
+        {
+            Transform child = tf.GetChild(i);
+            if (child.gameObject.activeSelf)
+            {
+                printTree(child, level + 1, sb);
+            }
+        }
+    }
+}
