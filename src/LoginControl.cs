@@ -114,6 +114,7 @@ public class LoginControl
         NetManager.instance.sendProto(5, new Proto_MSG_SYS_GET_GUID_STEP(), true);
         NetManager.instance.sendProto(62, new Proto_MSG_SYS_LOGIN_CHAT(), true);
         NetManager.instance.sendProto(901, new Proto_MSG_EQUIP_GET_LIST(), true);
+        NetManager.instance.sendProto(917, new Proto_MSG_EQUIP_GET_TANK_UNLOCK_LIST(), true);
         NetManager.instance.sendProto(301, new Proto_MSG_ACHIVE_GET_LIST(), true);
         NetManager.instance.sendProto(690, new Proto_MSG_FRIEND_GET_APPLY_INFO(), true);
         NetManager.instance.sendProto(711, new Proto_MSG_SNS_GET_SHIELD_USER(), true);

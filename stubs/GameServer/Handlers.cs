@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 using AutoProtoClass;
 
-public static class Handlers
+public static partial class Handlers
 {
     public delegate void HandleDelegate(ClientLink link, ProtoDataClass msg);
 

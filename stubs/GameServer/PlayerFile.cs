@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
 
-public class PlayerFile
+public partial class PlayerFile
 {
     public class GuideStep
     {
