@@ -15,10 +15,7 @@ public class ResourceTests
         try
         {
             // the tests share one process: the first of them to need the game boots it
-            if (GameModeController.instance == null)
-            {
-                Boot.Start();
-            }
+            SharedGame.start();
             Assert.True(Boot.FramesUntil(() => UIManager.instance.getWiondowBase("pre_ui_login") != null, 600));
         }
         finally
