@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>
 /// Chat of the main screen. _minichat shows the last world lines under the main UI; a click on it,
 /// or "chat_open", opens the full panel with its channels: world, team, private (with the contact
-/// list), system and the chat mail. "chat_close" folds it back to the mini chat.
+/// list), system and the chat mail, and the chat settings window. "chat_close" folds it back to the
+/// mini chat.
 /// </summary>
 public class ChatUIMain : MonoBehaviour
 {
@@ -20,6 +21,7 @@ public class ChatUIMain : MonoBehaviour
 
     UIButton[] _tabBtns;
     UIButton _closeBtn;
+    UIButton _settingBtn;
     GameObject _bottom;
     UIInput _input;
     UIButton _sendBtn;
@@ -61,6 +63,8 @@ public class ChatUIMain : MonoBehaviour
         _bottom = _transform.Find("chatObj/bottom").gameObject;
         _input = _transform.Find("chatObj/bottom/input").GetComponent<UIInput>();
         _sendBtn = _transform.Find("chatObj/bottom/sendBtn").GetComponent<UIButton>();
+        _settingBtn = _transform.Find("chatObj/settingBtn").GetComponent<UIButton>();
+        EventDelegate.Add(_settingBtn.onClick, btnClickHandler);
         EventDelegate.Add(_closeBtn.onClick, btnClickHandler);
         EventDelegate.Add(_sendBtn.onClick, btnClickHandler);
         EventDelegate.Add(_input.onSubmit, sendMessage);
@@ -84,6 +88,7 @@ public class ChatUIMain : MonoBehaviour
         MvcEventDispatcher.instance.addEventListener("chat_open", chatOpen);
         MvcEventDispatcher.instance.addEventListener("chat_close", chatClose);
         MvcEventDispatcher.instance.addEventListener("chat_change", chatChangeHandler);
+        MvcEventDispatcher.instance.addEventListener("player_base_sns_info", snsInfoHandler);
     }
 
     /** 更新，进入主界面时使用 */
@@ -169,11 +174,26 @@ public class ChatUIMain : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// A contact's profile comes after the contact's first line: the contacts show its name then.
+    /// </summary>
+    void snsInfoHandler(EventBase e)
+    {
+        if (_chatObj.activeSelf && idxToChatType(_curPageIdx) == 1)
+        {
+            updatePlayerItems();
+        }
+    }
+
     void btnClickHandler()
     {
         if (UIButton.current == _closeBtn)
         {
             MvcEventDispatcher.instance.dispatch(new EventBase("chat_close"));
+        }
+        else if (UIButton.current == _settingBtn)
+        {
+            UIManager.instance.loadWindow("pre_ui_chat_setting");
         }
         else if (UIButton.current == _sendBtn)
         {

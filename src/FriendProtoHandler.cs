@@ -81,6 +81,7 @@ public class FriendProtoHandler
         NetManager.instance.registProtoCallback(689u, FriendProtoHandler.offLineHandler);
         NetManager.instance.registProtoCallback(691u, FriendProtoHandler.applyHandler);
         NetManager.instance.registProtoCallback(693u, FriendProtoHandler.findFriendHandler);
+        NetManager.instance.registProtoCallback(693u, new NetManager.HandlProtoDelegate(FriendProtoHandler.FindResult));
         NetManager.instance.registProtoCallback(694u, FriendProtoHandler.alreadyFriendHandler);
         NetManager.instance.registProtoCallback(697u, FriendProtoHandler.cancelCareHandler);
         NetManager.instance.registProtoCallback(695u, FriendProtoHandler.applyFullHandler);

@@ -285,7 +285,7 @@ public class MainUI : MonoBehaviour {
 		checkChangeName();
 		MvcEventDispatcher.instance.addEventListener("mail_unread_num",updateMailHongdian);
 		// Polls the unread mail count every 5 seconds and keeps repeating (-1). OnDisable
-		// unregisters it.
+		// unregisters it and OnEnable registers it again.
 		TimerUtil.instance.registRepeatFunc(sendMailUnreadRequest,5,-1);
 		mainUILua();
 	}
@@ -377,6 +377,7 @@ public class MainUI : MonoBehaviour {
 	void OnEnable()
 	{
 		TimerUtil.instance.registRepeatFunc(updateMapName, 1, -1);
+		TimerUtil.instance.registRepeatFunc(sendMailUnreadRequest,5,-1);
 		requireProto();
 	}
 

@@ -101,6 +101,9 @@ public class MainUIGameTeamUI
         }
         teamMan.shouldShowTeamInfo = false;
         updateByModle();
+        // The start and team buttons of the main screen follow the team.
+        MainUI mainUI = UIManager.instance.mainUI;
+        mainUI.hideMatchingUI(!mainUI.isMatching);
     }
 
     /// <summary>
@@ -142,6 +145,8 @@ public class MainUIGameTeamUI
         {
             teamGaemData.startMatching();
             _teamPanel.SetActive(false);
+            UIManager.instance.mainUI.join5V5();
+            UIManager.instance.mainUI.refreshSelectModeState();
         }
         else if (UIButton.current == _exitBtn)
         {

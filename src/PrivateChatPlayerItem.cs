@@ -98,7 +98,8 @@ public class PrivateChatPlayerItem
     /// <param name="clickEvent"></param>
     public void setData(List<PlayerChatData> playerChatData, PrivateChatPlayerItem.Action clickEvent)
     {
-        // Only the first message supplies the id, name, sex and face. With an empty list these
+        // Only the first message supplies the id, name, sex and face, those of the other party
+        // (the target when the first message is the player's own). With an empty list these
         // stay unchanged from any earlier data, and the entry is always reset to unselected.
         onClick = clickEvent;
         _dataList = playerChatData;
@@ -106,10 +107,12 @@ public class PrivateChatPlayerItem
         if (playerChatData.Count > 0)
         {
             PlayerChatData pcData = playerChatData[0];
-            _id = pcData.Uid;
-            _name.text = pcData.snsInfo.pInfo.name;
-            IconMananger.instance.updateRoleSex(_sexIcon, pcData.snsInfo.pInfo.sex);
-            IconMananger.instance.updatePlayerFaceIcon(_headIcon, pcData.snsInfo.pInfo.face + string.Empty,true);
+            bool isMe = GameData.itn.isMeUid(pcData.Uid);
+            _id = isMe ? pcData.TargetId : pcData.Uid;
+            PlayerSNSInfo snsInfo = isMe ? pcData.targetSnsInfo : pcData.snsInfo;
+            _name.text = snsInfo.pInfo.name;
+            IconMananger.instance.updateRoleSex(_sexIcon, snsInfo.pInfo.sex);
+            IconMananger.instance.updatePlayerFaceIcon(_headIcon, snsInfo.pInfo.face + string.Empty,true);
         }
         updateSelect(false);
     }

@@ -626,6 +626,10 @@ public class TankFactoryUI : AutoCreateTankFactoryUI
         /// </summary>
         public void sureUnluckTankTree(int res)
         {
+            if (res <= 0)
+            {
+                return;
+            }
             NetManager.instance.sendProto(914u, new Proto_MSG_EQUIP_MANUAL_UNLOCK_TANK(config.tankTreeId), true);
             // Stores the requested tree id so that other code can tell which tank the pending
             // unlock is for.

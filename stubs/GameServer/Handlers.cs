@@ -25,20 +25,104 @@ public static partial class Handlers
         { 7, setGuidStep },
         { 61, getChat },
         { 62, loginChat },
+        { 65, enterActiveCode },
         { 101, getBaseInfo },
         { 104, setSexName },
+        { 135, changeFace },
+        { 155, updateMood },
+        { 160, playerLike },
+        { 162, cancelLike },
+        { 164, getBattleInfo },
         { 167, getSignInfo },
+        { 169, sign },
+        { 171, setBackupName },
         { 301, getAchiveList },
+        { 303, getAchiveReward },
+        { 203, mallBuy },
+        { 402, warTeamCreate },
+        { 405, warTeamJoin },
+        { 408, warTeamPrepareList },
+        { 410, warTeamFind },
+        { 412, warTeamKick },
+        { 415, warTeamReplyApply },
+        { 418, warTeamGetApplies },
+        { 419, warTeamGetInfo },
+        { 421, warTeamChangeLeader },
+        { 424, warTeamChangeInfo },
+        { 426, warTeamInvite },
+        { 428, warTeamReplyInvite },
+        { 430, warTeamExit },
+        { 431, warTeamDissolve },
+        { 433, warTeamMembers },
+        { 434, warTeamFans },
+        { 438, warTeamEvents },
+        { 442, warTeamFocus },
+        { 452, warTeamAppoint },
+        { 455, warTeamResign },
         { 501, getSkinList },
+        { 503, skinUse },
         { 551, getMakeItemsInfo },
         { 553, getResearchInfo },
+        { 555, openBox },
+        { 557, makeSkin },
+        { 560, beginResearch },
         { 561, getTimeBoxInfo },
+        { 563, openTimeBox },
         { 565, getStarBoxInfo },
+        { 567, openStarBox },
+        { 641, chatToWorld },
+        { 643, chatToOther },
+        { 644, chatToTeam },
+        { 651, gmCmd },
         { 661, getMailUnread },
+        { 663, getMailList },
+        { 665, readMail },
+        { 667, getMailAttach },
+        { 681, getFriendList },
+        { 683, follow },
         { 690, getFriendApplyInfo },
+        { 692, findFriend },
+        { 696, unfollow },
+        { 701, getLeaveMessages },
+        { 703, leaveMessage },
+        { 704, likeLeaveMessage },
+        { 706, deleteLeaveMessage },
+        { 708, shieldUser },
         { 711, getShieldUser },
+        { 712, reportLeaveMessage },
+        { 716, getSnsPlayerInfo },
+        { 801, teamGetList },
+        { 803, teamCreate },
+        { 805, teamGetCanInvite },
+        { 807, teamInvite },
+        { 809, teamJoin },
+        { 815, teamExit },
+        { 817, teamGetInfo },
+        { 818, teamGetInfo },
+        { 819, teamMatch },
+        { 821, teamCancelMatch },
         { 901, getEquipList },
+        { 903, equipUpgrade },
+        { 905, doEquip },
+        { 914, manualUnlockTank },
         { 917, getTankUnlockList },
+        { 1251, getRankInfo },
+        { 1701, requestEnter },
+        { 1705, playerMove },
+        { 1714, battleHeart },
+        { 1717, leaveDungeon },
+        { 1721, battleSkill },
+        { 1727, shootState },
+        { 1742, toRelive },
+        { 1801, pvpJoin },
+        { 1804, pvpCancel },
+        { 1812, watchInfo },
+        { 1816, watchEnter },
+        { 1818, watchJoinBattle },
+        { 1820, watchExit },
+        { 1826, selTank },
+        { 1829, setTankState },
+        { 1831, getBattleSizeInfo },
     };
 
     static uint now()
@@ -48,7 +132,7 @@ public static partial class Handlers
 
     /// <summary>
     /// Any account logs in as the player of the file; the rest of the link goes to the data port.
-    /// The web config follows the login.
+    /// The web config and the war team notices follow the login.
     /// </summary>
     static void login(ClientLink link, ProtoDataClass msg)
     {
@@ -57,6 +141,7 @@ public static partial class Handlers
         uint key = (uint)new Random().Next();
         link.sendLogin(new Proto_MSG_SYS_LOGIN_OK(link.player.uid, now(), link.server.dataPort, key));
         link.send(new Proto_MSG_SYS_WEBCONFIG(link.player.webConfig));
+        pushWarTeamNotices(link);
     }
 
     /// <summary>
@@ -97,11 +182,6 @@ public static partial class Handlers
         link.send(new Proto_MSG_SYS_CHAT(req.request_time, (int)now()));
     }
 
-    static void loginChat(ClientLink link, ProtoDataClass msg)
-    {
-        link.send(new Proto_MSG_SYS_LOGIN_CHAT_OK());
-    }
-
     /// <summary>
     /// Only the player of the file is known. With no name yet the client is asked for one first.
     /// The base info carries the skins in use.
@@ -112,7 +192,7 @@ public static partial class Handlers
         PlayerFile p = link.player;
         if (req.uid != p.uid && req.uid != 0)
         {
-            GameServer.log("no player " + req.uid);
+            getOtherBaseInfo(link, req.uid);
             return;
         }
         if (string.IsNullOrEmpty(p.name))
@@ -198,12 +278,7 @@ public static partial class Handlers
 
     static void getAchiveList(ClientLink link, ProtoDataClass msg)
     {
-        List<Proto_MSG_ACHIVE_LIST_count> list = new List<Proto_MSG_ACHIVE_LIST_count>();
-        foreach (PlayerFile.Achievement a in link.player.achievements)
-        {
-            list.Add(new Proto_MSG_ACHIVE_LIST_count(a.id, a.state, a.process));
-        }
-        link.send(new Proto_MSG_ACHIVE_LIST(link.player.achivePoint, list.ToArray()));
+        link.send(achiveList(link.player));
     }
 
     static void getSkinList(ClientLink link, ProtoDataClass msg)
@@ -286,7 +361,7 @@ public static partial class Handlers
     static void getTankUnlockList(ClientLink link, ProtoDataClass msg)
     {
         List<Proto_MSG_EQUIP_TANK_UNLOCK_LIST_count> list = new List<Proto_MSG_EQUIP_TANK_UNLOCK_LIST_count>();
-        foreach (int tankId in link.player.tankUnlocks)
+        foreach (int tankId in unlockedTanks(link.player))
         {
             list.Add(new Proto_MSG_EQUIP_TANK_UNLOCK_LIST_count(tankId));
         }

@@ -56,6 +56,18 @@ public static class Boot
     }
 
     /// <summary>
+    /// Points the game info's server list and notice at a stand-in server the host started (with
+    /// the Player or in a test) in place of the addresses in StreamingAssets: frames until the game
+    /// has read its game info, long before the login window asks for the list.
+    /// </summary>
+    public static void UseServer(string svrUrl, string noticeUrl)
+    {
+        FramesUntil(() => GameResUpdateMan.instance.gameInfo != null, 100);
+        GameResUpdateMan.instance.gameInfo.svrUrl = svrUrl;
+        GameResUpdateMan.instance.gameInfo.noticeUrl = noticeUrl;
+    }
+
+    /// <summary>
     /// n frames, each when its time has come at Application.targetFrameRate (30 when unset), with
     /// the real time passed as its deltaTime.
     /// </summary>

@@ -1,7 +1,7 @@
 // The host's part (stubs/Player): the program. Boots the game and runs its frames until Application.Quit
 // or the end of the input; each line of the standard input is a command of the touch screen (Boot.Run).
 // With --server first, the stand-in game server runs in the same process, the rest of the arguments
-// being its settings (ServerSettings.parse).
+// being its settings (ServerSettings.parse), and the game takes its server list and notice from it.
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
@@ -32,6 +32,10 @@ public class Program
         reader.Start();
 
         Boot.Start();
+        if (server != null)
+        {
+            Boot.UseServer(server.svrUrl, server.noticeUrl);
+        }
         while (!EngineHost.quitRequested)
         {
             string command;

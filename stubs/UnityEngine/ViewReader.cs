@@ -3,7 +3,8 @@
 //   a line per object or component, indented 2 spaces per level; indent 0 starts a root object;
 //   "+Type {json}" adds a component (type by simple name across the loaded assemblies; a type the object
 //   already has, such as Transform, is set instead) to the object one level up, the JSON setting fields
-//   or settable properties by name; any other line is a child object, inactive when it starts with "-";
+//   or settable properties by name; any other line is a child object, inactive when it starts with "-"
+//   (a name in double quotes is taken as it is, so "-name" is an active object named -name);
 //   "#" starts a comment line. Values: numbers, strings, bools, enums (name or number), arrays and lists,
 //   Vector2/3/4, Quaternion, Color, Rect as arrays, nested classes as objects, and engine objects as
 //   "@path/inside/the/view" ("@" alone = the root), resolved by the field's type.
@@ -56,7 +57,12 @@ namespace UnityEngine
                     continue;
                 }
                 bool inactive = body.StartsWith("-");
-                GameObject obj = new GameObject(inactive ? body.Substring(1).Trim() : body, true);
+                string objName = inactive ? body.Substring(1).Trim() : body;
+                if (objName.Length > 1 && objName.StartsWith("\"") && objName.EndsWith("\""))
+                {
+                    objName = objName.Substring(1, objName.Length - 2);
+                }
+                GameObject obj = new GameObject(objName, true);
                 obj._activeSelf = !inactive;
                 if (level == 0) roots.Add(obj);
                 else

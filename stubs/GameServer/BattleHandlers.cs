@@ -1,0 +1,418 @@
+// Stand-in for the game server (stubs/GameServer): not the game's server. Battle handlers: the tank
+// select before a battle, then the battle itself with the player file's bots. The battle clock runs
+// from the enter request; every battle request of the client (moves, shoot state, skills, relive,
+// the battle heartbeat) brings the battle up to now: the run time, the player's shots on the nearest
+// enemy, deaths, relives, scores, and at the end the statistics and the result.
+using System;
+using System.Collections.Generic;
+using AutoProtoClass;
+
+public static partial class Handlers
+{
+    /// <summary>
+    /// battle_type of a team battle (the client's DungeonType.TEAM_5V5).
+    /// </summary>
+    const int battle5v5 = 2;
+    const int selTankOk = 0;
+    const int selTankNone = 1;
+    const int tankStateReady = 1;
+    const int dmgByBullet = 2;
+    const int maxKillShow = 3;
+
+    public class BattlePlayer
+    {
+        public int oid;
+        public uint uid;
+        public string name;
+        public int teamId;
+        public int tankId;
+        public int tankState;
+        public int lv;
+        public int sex;
+        public bool isAi;
+        public uint hp;
+        public int x;
+        public int y;
+        public bool alive = true;
+        public double reliveTime;
+        public uint score;
+        public int kill;
+        /// <summary>
+        /// Kills since the player's last death: the kill show of a kill (1 a kill, 2 a double, 3 a
+        /// triple and more).
+        /// </summary>
+        public int killRow;
+        public int multiKill;
+        public int die;
+        public uint dmg;
+        /// <summary>
+        /// Damage taken; the statistics carry it as inherit.
+        /// </summary>
+        public uint dmgTaken;
+    }
+
+    public class Battle
+    {
+        public DateTime beginTime;
+        public bool entered;
+        public List<BattlePlayer> players = new List<BattlePlayer>();
+        public int shootState;
+        public double nextShotTime;
+
+        public BattlePlayer me
+        {
+            get { return players[0]; }
+        }
+
+        public double runTime
+        {
+            get { return entered ? (DateTime.UtcNow - beginTime).TotalSeconds : 0; }
+        }
+    }
+
+    static Dictionary<ClientLink, Battle> _battles = new Dictionary<ClientLink, Battle>();
+
+    /// <summary>
+    /// A match is made: the player and the file's bots go to a battle of this type on this map.
+    /// </summary>
+    public static void goToBattle(ClientLink link, int mapId, int type)
+    {
+        PlayerFile p = link.player;
+        Battle battle = new Battle();
+        BattlePlayer me = new BattlePlayer();
+        me.uid = p.uid;
+        me.name = p.name;
+        me.tankId = p.battleTankId;
+        me.lv = p.lv;
+        me.sex = p.sex;
+        battle.players.Add(me);
+        foreach (PlayerFile.Bot bot in p.bots)
+        {
+            BattlePlayer b = new BattlePlayer();
+            b.uid = bot.uid;
+            b.name = bot.name;
+            b.tankId = bot.tankId;
+            b.tankState = tankStateReady;
+            b.lv = bot.lv;
+            b.sex = bot.sex;
+            b.isAi = true;
+            battle.players.Add(b);
+        }
+        for (int i = 0; i < battle.players.Count; i++)
+        {
+            BattlePlayer b = battle.players[i];
+            b.oid = i + 1;
+            // Free for all: a team each. Team battle: the bots join the other team and the
+            // player's in turn.
+            b.teamId = type != battle5v5 ? i + 1 : i == 0 ? 1 : 2 - (i - 1) % 2;
+            b.hp = p.battleHp;
+            bornPos(link, b, i);
+        }
+        _battles[link] = battle;
+        link.send(new Proto_MSG_BATTLE_GO_TO_BATTLE(mapId, type));
+        link.flush();
+    }
+
+    /// <summary>
+    /// The players stand on a circle round the middle of the map, the player first.
+    /// </summary>
+    static void bornPos(ClientLink link, BattlePlayer b, int i)
+    {
+        int size = link.player.mapSize;
+        double angle = 2 * Math.PI * i / Math.Max(1, link.player.bots.Count + 1);
+        b.x = size / 2 + (int)(size / 4 * Math.Sin(angle));
+        b.y = size / 2 + (int)(size / 4 * Math.Cos(angle));
+    }
+
+    static Battle battleOf(ClientLink link)
+    {
+        Battle battle;
+        _battles.TryGetValue(link, out battle);
+        return battle;
+    }
+
+    static Proto_MSG_PVP_SEL_TANK_BRD selTankBrd(Battle battle)
+    {
+        List<Proto_MSG_PVP_SEL_TANK_BRD_count> count = new List<Proto_MSG_PVP_SEL_TANK_BRD_count>();
+        foreach (BattlePlayer b in battle.players)
+        {
+            count.Add(new Proto_MSG_PVP_SEL_TANK_BRD_count(b.uid, b.tankId, b.tankState));
+        }
+        return new Proto_MSG_PVP_SEL_TANK_BRD(count.ToArray());
+    }
+
+    static void selTank(ClientLink link, ProtoDataClass msg)
+    {
+        Proto_MSG_PVP_NOR_SEL_TANK req = msg as Proto_MSG_PVP_NOR_SEL_TANK;
+        Battle battle = battleOf(link);
+        if (battle == null || req.tank_id <= 0)
+        {
+            link.send(new Proto_MSG_PVP_SEL_TANK_RET(selTankNone));
+            return;
+        }
+        battle.me.tankId = req.tank_id;
+        link.player.battleTankId = req.tank_id;
+        link.send(new Proto_MSG_PVP_SEL_TANK_RET(selTankOk));
+        link.send(selTankBrd(battle));
+    }
+
+    static void setTankState(ClientLink link, ProtoDataClass msg)
+    {
+        Proto_MSG_PVP_SET_TANK_STATE req = msg as Proto_MSG_PVP_SET_TANK_STATE;
+        Battle battle = battleOf(link);
+        if (battle == null)
+        {
+            return;
+        }
+        battle.me.tankState = req.state;
+        link.send(selTankBrd(battle));
+    }
+
+    /// <summary>
+    /// The side of each player: its team.
+    /// </summary>
+    static void getBattleSizeInfo(ClientLink link, ProtoDataClass msg)
+    {
+        Battle battle = battleOf(link);
+        if (battle == null)
+        {
+            return;
+        }
+        List<Proto_MSG_PVP_BATTLE_SIZE_INFO_count> count = new List<Proto_MSG_PVP_BATTLE_SIZE_INFO_count>();
+        foreach (BattlePlayer b in battle.players)
+        {
+            count.Add(new Proto_MSG_PVP_BATTLE_SIZE_INFO_count(b.uid, b.teamId));
+        }
+        link.send(new Proto_MSG_PVP_BATTLE_SIZE_INFO(count.ToArray()));
+    }
+
+    /// <summary>
+    /// The battle's clock starts: the enter, then every player with its tank, place and score.
+    /// </summary>
+    static void requestEnter(ClientLink link, ProtoDataClass msg)
+    {
+        Battle battle = battleOf(link);
+        if (battle == null)
+        {
+            GameServer.log("enter without a battle");
+            return;
+        }
+        battle.entered = true;
+        battle.beginTime = DateTime.UtcNow;
+        link.send(new Proto_MSG_BATTLE_ENTER(0));
+        foreach (BattlePlayer b in battle.players)
+        {
+            link.send(new Proto_MSG_BATTLE_PLAYER_BASE_INFO(b.oid, b.uid, b.name, b.teamId, b.tankId, 0, b.hp,
+                link.player.battleHp, b.lv, b.sex, b.isAi ? 1 : 0));
+            link.send(new Proto_MSG_BATTLE_PLAYER_POS(b.oid, 0, b.x, b.y));
+            link.send(new Proto_MSG_BATTLE_PLAYER_INFO(b.oid, 0));
+            link.send(new Proto_MSG_BATTLE_SCORE(b.oid, b.score));
+        }
+    }
+
+    /// <summary>
+    /// The player's tank goes where the last move point says, at its time.
+    /// </summary>
+    static void playerMove(ClientLink link, ProtoDataClass msg)
+    {
+        Proto_MSG_BATTLE_PLAYER_MOVE req = msg as Proto_MSG_BATTLE_PLAYER_MOVE;
+        Battle battle = battleOf(link);
+        if (battle == null || !battle.entered)
+        {
+            return;
+        }
+        BattlePlayer me = battle.me;
+        if (me.alive && req.move_data.Length > 0)
+        {
+            Proto_MSG_BATTLE_PLAYER_MOVE_move_data data = req.move_data[req.move_data.Length - 1];
+            me.x = Math.Clamp(data.x, 0, link.player.mapSize);
+            me.y = Math.Clamp(data.y, 0, link.player.mapSize);
+            link.send(new Proto_MSG_BATTLE_PLAYER_POS(me.oid, data.runtime, me.x, me.y));
+        }
+        runBattle(link, battle);
+    }
+
+    static void shootState(ClientLink link, ProtoDataClass msg)
+    {
+        Proto_MSG_BATTLE_SHOOT_STATE req = msg as Proto_MSG_BATTLE_SHOOT_STATE;
+        Battle battle = battleOf(link);
+        if (battle == null || !battle.entered)
+        {
+            return;
+        }
+        runBattle(link, battle);
+        if (req.state == 1 && battle.shootState != 1)
+        {
+            battle.nextShotTime = battle.runTime;
+        }
+        battle.shootState = req.state;
+        runBattle(link, battle);
+    }
+
+    static void battleSkill(ClientLink link, ProtoDataClass msg)
+    {
+        Battle battle = battleOf(link);
+        if (battle != null && battle.entered)
+        {
+            runBattle(link, battle);
+        }
+    }
+
+    static void toRelive(ClientLink link, ProtoDataClass msg)
+    {
+        Battle battle = battleOf(link);
+        if (battle != null && battle.entered)
+        {
+            runBattle(link, battle);
+        }
+    }
+
+    static void battleHeart(ClientLink link, ProtoDataClass msg)
+    {
+        Battle battle = battleOf(link);
+        if (battle != null && battle.entered)
+        {
+            runBattle(link, battle);
+        }
+    }
+
+    /// <summary>
+    /// The player leaves the battle's scene (MSG_LEAVE_DUNGEON, no message class): an entered
+    /// battle not over yet goes on without the player and ends for it here. A battle still at
+    /// the tank select was not entered, so a leave of the battle before does not end it.
+    /// </summary>
+    static void leaveDungeon(ClientLink link, ProtoDataClass msg)
+    {
+        Battle battle = battleOf(link);
+        if (battle != null && battle.entered)
+        {
+            _battles.Remove(link);
+        }
+    }
+
+    /// <summary>
+    /// Brings the battle up to now: the run time, the player's shots since the last request,
+    /// the relives due, and the end when the battle's time is up.
+    /// </summary>
+    static void runBattle(ClientLink link, Battle battle)
+    {
+        PlayerFile p = link.player;
+        double now = Math.Min(battle.runTime, p.battleTime);
+        link.send(new Proto_MSG_BATTLE_RUN_TIME((uint)(now * 1000)));
+        while (battle.shootState == 1 && battle.me.alive && battle.nextShotTime <= now)
+        {
+            shoot(link, battle, battle.nextShotTime);
+            battle.nextShotTime += 1 / p.shotsPerSecond;
+        }
+        foreach (BattlePlayer b in battle.players)
+        {
+            if (!b.alive && b.reliveTime <= now)
+            {
+                b.alive = true;
+                b.hp = p.battleHp;
+                link.send(new Proto_MSG_BATTLE_RELIVE(b.oid));
+                link.send(new Proto_MSG_BATTLE_PLAYER_POS(b.oid, (uint)(now * 1000), b.x, b.y));
+            }
+        }
+        if (battle.runTime >= p.battleTime)
+        {
+            endBattle(link, battle);
+        }
+    }
+
+    /// <summary>
+    /// A shot of the player hits the nearest living enemy in reach, if any.
+    /// </summary>
+    static void shoot(ClientLink link, Battle battle, double time)
+    {
+        PlayerFile p = link.player;
+        BattlePlayer me = battle.me;
+        BattlePlayer target = null;
+        double best = p.shotRange;
+        foreach (BattlePlayer b in battle.players)
+        {
+            double dis = Math.Sqrt((double)(b.x - me.x) * (b.x - me.x) + (double)(b.y - me.y) * (b.y - me.y));
+            if (b.alive && b.teamId != me.teamId && dis <= best)
+            {
+                best = dis;
+                target = b;
+            }
+        }
+        if (target == null)
+        {
+            return;
+        }
+        uint dmg = Math.Min(target.hp, p.shotDamage);
+        target.hp -= dmg;
+        me.dmg += dmg;
+        target.dmgTaken += dmg;
+        link.send(new Proto_MSG_BATTLE_DMG(target.oid, me.oid, dmgByBullet));
+        if (target.hp > 0)
+        {
+            return;
+        }
+        target.alive = false;
+        target.die++;
+        target.reliveTime = time + p.reliveSeconds;
+        me.kill++;
+        me.killRow++;
+        me.multiKill = Math.Max(me.multiKill, me.killRow);
+        me.score += p.killScore;
+        link.send(new Proto_MSG_BATTLE_DIE(target.oid, me.oid, Math.Min(me.killRow, maxKillShow)));
+        link.send(new Proto_MSG_BATTLE_PLAYER_INFO(target.oid, (uint)(target.reliveTime * 1000)));
+        link.send(new Proto_MSG_BATTLE_SCORE(me.oid, me.score));
+    }
+
+    /// <summary>
+    /// The statistics of every player, then the result: the team of the best score wins, and the
+    /// player's score grows by what it scored.
+    /// </summary>
+    static void endBattle(ClientLink link, Battle battle)
+    {
+        List<Proto_MSG_BATTLE_STATIC_count> count = new List<Proto_MSG_BATTLE_STATIC_count>();
+        BattlePlayer best = battle.me;
+        foreach (BattlePlayer b in battle.players)
+        {
+            count.Add(new Proto_MSG_BATTLE_STATIC_count(b.uid, b.teamId, b.tankId, b.score, b.kill, b.multiKill, b.die, 0, 0, 0, b.dmg, b.dmgTaken));
+            if (b.score > best.score)
+            {
+                best = b;
+            }
+        }
+        link.send(new Proto_MSG_BATTLE_STATIC(count.ToArray()));
+        link.send(new Proto_MSG_BATTLE_RESULT(best.teamId, best.uid));
+        link.player.score += battle.me.score;
+        addRecord(link.player, battle, best == battle.me);
+        _battles.Remove(link);
+    }
+
+    /// <summary>
+    /// The battle goes into the player's battle record: the totals, the bests of one battle and
+    /// the recent battles, this one first with the player's place by score.
+    /// </summary>
+    static void addRecord(PlayerFile p, Battle battle, bool mvp)
+    {
+        BattlePlayer me = battle.me;
+        PlayerFile.Record record = p.record;
+        record.averageScore = (record.averageScore * record.allBattle + me.score) / (record.allBattle + 1);
+        record.allBattle++;
+        record.allKill += (uint)me.kill;
+        record.onceKill = Math.Max(record.onceKill, (uint)me.kill);
+        record.onceMultiKill = Math.Max(record.onceMultiKill, (uint)me.multiKill);
+        record.onceScore = Math.Max(record.onceScore, me.score);
+        if (mvp)
+        {
+            record.allMvp++;
+        }
+        PlayerFile.RecentBattle recent = new PlayerFile.RecentBattle();
+        recent.name = p.name;
+        recent.face = p.faceUrl;
+        recent.rank = (uint)(1 + battle.players.FindAll(b => b.score > me.score).Count);
+        recent.num = (uint)battle.players.Count;
+        recent.kill = (uint)me.kill;
+        recent.multiKill = (uint)me.multiKill;
+        recent.die = (uint)me.die;
+        recent.score = me.score;
+        record.recent.Insert(0, recent);
+    }
+}

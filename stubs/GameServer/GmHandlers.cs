@@ -1,0 +1,64 @@
+// Stand-in for the game server (stubs/GameServer): not the game's server. The GM command handler: the
+// lines of 651 CHAT_GM_CMD that GMCodeUI, DebugUI and the battle chat's "!" lines send, carried out on
+// the in-memory player, who hears of the change as of any other (diamonds, base info, gives).
+using System;
+using AutoProtoClass;
+
+public static partial class Handlers
+{
+    /// <summary>
+    /// What "give" gives, as DebugUI's buttons send it: give 1 1 n coins, give 2 1 n diamonds; give 9
+    /// id n items, the bag's kind.
+    /// </summary>
+    const int gmGiveCoin = 1;
+    const int gmGiveDiamond = 2;
+
+    /// <summary>
+    /// "give kind id count" and "lv n"; any other line, or one whose numbers don't read, changes
+    /// nothing and is only logged.
+    /// </summary>
+    static void gmCmd(ClientLink link, ProtoDataClass msg)
+    {
+        Proto_MSG_CHAT_GM_CMD req = msg as Proto_MSG_CHAT_GM_CMD;
+        PlayerFile p = link.player;
+        string[] args = req.cmd.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        int[] nums = new int[args.Length];
+        for (int i = 1; i < args.Length; i++)
+        {
+            if (!int.TryParse(args[i], out nums[i]))
+            {
+                args = new string[0];
+                break;
+            }
+        }
+        if (args.Length == 4 && args[0] == "give" && nums[3] > 0)
+        {
+            if (nums[1] == gmGiveCoin)
+            {
+                p.coin += (uint)nums[3];
+                sendMoney(link, kindCoin);
+                return;
+            }
+            if (nums[1] == gmGiveDiamond)
+            {
+                p.diamond += (uint)nums[3];
+                sendMoney(link, kindDiamond);
+                return;
+            }
+            if (nums[1] == kindItem)
+            {
+                addItem(p, nums[2], nums[3]);
+                link.send(new Proto_MSG_MAKE_GIVES(givesReasonGain, new Proto_MSG_MAKE_GIVES_count[] {
+                    new Proto_MSG_MAKE_GIVES_count(kindItem, nums[2], nums[3]) }));
+                return;
+            }
+        }
+        if (args.Length == 2 && args[0] == "lv" && nums[1] > 0)
+        {
+            p.lv = nums[1];
+            getBaseInfo(link, new Proto_MSG_PLAYER_GET_BASE_INFO(p.uid));
+            return;
+        }
+        GameServer.log("GM command not carried out: " + req.cmd);
+    }
+}

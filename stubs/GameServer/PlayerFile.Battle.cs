@@ -1,0 +1,45 @@
+// Stand-in for the game server (stubs/GameServer): not the game's server. PlayerFile, battle part: the
+// bots a match puts beside the player, and the rules of the battles the server runs.
+using System.Collections.Generic;
+
+public partial class PlayerFile
+{
+    /// <summary>
+    /// A player of the server's own that joins the player's battles; in a team battle the bots
+    /// fill the two teams in turn, the player's team first.
+    /// </summary>
+    public class Bot
+    {
+        public uint uid;
+        public string name = string.Empty;
+        public int tankId = 1;
+        public int lv = 1;
+        public int sex = 1;
+    }
+
+    public List<Bot> bots = new List<Bot>();
+    /// <summary>
+    /// The tank the player fights with until the tank select picks another.
+    /// </summary>
+    public int battleTankId = 1;
+    /// <summary>
+    /// Seconds from the enter to the result.
+    /// </summary>
+    public int battleTime = 60;
+    public uint battleHp = 1000;
+    /// <summary>
+    /// Hit points a shot of the player takes from the tank it hits, shots a second.
+    /// </summary>
+    public uint shotDamage = 250;
+    public float shotsPerSecond = 2;
+    /// <summary>
+    /// Server units (256 a client unit): how far a shot reaches, and the side of the square map.
+    /// </summary>
+    public int shotRange = 30 * 256;
+    public int mapSize = 40 * 256;
+    public int reliveSeconds = 3;
+    /// <summary>
+    /// Score a kill is worth, in the battle and added to the player's score when the battle ends.
+    /// </summary>
+    public uint killScore = 10;
+}
