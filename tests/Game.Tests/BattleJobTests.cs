@@ -1,0 +1,144 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class BattleJobTests
+{
+    /// <summary>
+    /// The link of the logged-in game, which the server's matchmaking holds when it puts the
+    /// player into a battle.
+    /// </summary>
+    static ClientLink link()
+    {
+        FieldInfo f = typeof(GameServer).GetField("_links", BindingFlags.NonPublic | BindingFlags.Instance);
+        ClientLink last = null;
+        foreach (ClientLink l in (f.GetValue(SharedGame.server) as Dictionary<EndPoint, ClientLink>).Values)
+        {
+            last = l;
+        }
+        return last;
+    }
+
+    static void addBot(PlayerFile p)
+    {
+        p.battleTime = 8;
+        if (p.bots.Count == 0)
+        {
+            PlayerFile.Bot bot = new PlayerFile.Bot();
+            bot.uid = 30001;
+            bot.name = "Rusty";
+            p.bots.Add(bot);
+        }
+    }
+
+    /// <summary>
+    /// The first battle of an account also opens the how-to-fight pages; a player pages through them.
+    /// </summary>
+    static void closeNoviceTeaching()
+    {
+        NoviceTeachingUI novice = Object.FindObjectOfType<NoviceTeachingUI>();
+        for (int i = 0; i < 5 && novice != null && novice.gameObject.activeInHierarchy; i++)
+        {
+            UICamera.Click(novice.transform.Find("nextBtn").gameObject);
+            Boot.Frames(2);
+        }
+        Assert.True(novice == null || !novice.gameObject.activeInHierarchy);
+    }
+
+    static string label(Transform tf, string path)
+    {
+        return tf.Find(path).GetComponent<UILabel>().text;
+    }
+
+    [Fact]
+    public void AFreeBattleRunsFromTheTankSelectToTheResultAndBackToTheMainScreen()
+    {
+        SharedGame.toMainScreen();
+        PlayerFile p = SharedGame.server.player;
+        addBot(p);
+        uint scoreBefore = p.score;
+        uint battlesBefore = p.record.allBattle;
+        Handlers.goToBattle(link(), 1, (int)DungeonType.BATTLE_FREE);
+
+        // The tank select counts down, then the battle loads and the player's tank is built.
+        Assert.True(Boot.FramesUntil(() => Object.FindObjectOfType<FightUITankSelectTeam>() != null, 300));
+        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.FIGHTING, 900));
+        Assert.True(Boot.FramesUntil(() => TeamDungeonController.instance.curMePlayerInfo != null
+            && TeamDungeonController.instance.curMePlayerInfo.action != null, 300));
+        TeamDungeonPlayerInfo me = TeamDungeonController.instance.curMePlayerInfo;
+        Vector3 from = me.action.transform.position;
+
+        // Drive right with the move stick and hold the fire stick, as a thumb does: the tank
+        // moves where the server puts it, the bot dies and the kill shows on the kill tip.
+        FightUI fightUI = DungeonSceneMan.instance.fightUI;
+        TeamDungeonPlayerInfo bot = TeamDungeonController.instance.getPlayerInfoByUid(30001);
+        fightUI.dirJoystick.SendMessage("OnPress", true);
+        fightUI.dirJoystick.SendMessage("OnDrag", new Vector2(100f, 0f));
+        fightUI.shootJoystick.SendMessage("OnPress", true);
+        fightUI.shootJoystick.SendMessage("OnDrag", new Vector2(100f, 0f));
+        Assert.True(Boot.FramesUntil(() => !bot.isAlive, 300));
+        Assert.Equal("Rusty", TransformUtil.FindChild(fightUI.transform, "deadName", true).GetComponent<UILabel>().text);
+        Assert.Equal("Steel", TransformUtil.FindChild(fightUI.transform, "killerName", true).GetComponent<UILabel>().text);
+        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.FIGHT_READY_END, 900));
+        fightUI.dirJoystick.SendMessage("OnPress", false);
+        fightUI.shootJoystick.SendMessage("OnPress", false);
+        Assert.True(me.action.transform.position.x > from.x + 1f);
+
+        // The player's result: this round's kills and score, which the server added to the
+        // player's score.
+        WarfareResultMineUI mine = null;
+        Assert.True(Boot.FramesUntil(() => (mine = Object.FindObjectOfType<WarfareResultMineUI>()) != null
+            && mine.transform.Find("continueWidget").GetComponent<UIButton>().enabled, 300));
+        Assert.Equal(GAME_STATE.FIGHT_END, GameModeController.instance.curState);
+        uint kills = uint.Parse(label(mine.transform, "left/warfareInfo/maxKill/curRound"));
+        Assert.True(kills > 0);
+        Assert.Equal((kills * p.killScore).ToString(), label(mine.transform, "left/warfareInfo/score/curRound"));
+        Assert.Equal(scoreBefore + kills * p.killScore, p.score);
+        Assert.Equal(battlesBefore + 1, p.record.allBattle);
+        Assert.Equal(kills, p.record.recent[0].kill);
+
+        // Continue shows the ranking of the battle; its button goes back to the main screen.
+        UICamera.Click(mine.transform.Find("continueWidget").gameObject);
+        WarfareResultUI rank = null;
+        Assert.True(Boot.FramesUntil(() => (rank = Object.FindObjectOfType<WarfareResultUI>()) != null, 300));
+        UICamera.Click(rank.transform.Find("mainPanel/goBtn").gameObject);
+        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.NORMAL
+            && UIManager.instance.mainUI.gameObject.activeInHierarchy, 900));
+        closeNoviceTeaching();
+    }
+
+    [Fact]
+    public void ATeamBattleEndsOnTheLadderResultOfTheWinningTeam()
+    {
+        SharedGame.toMainScreen();
+        PlayerFile p = SharedGame.server.player;
+        addBot(p);
+        Handlers.goToBattle(link(), 1, (int)DungeonType.TEAM_5V5);
+
+        // Ready at once: with every player of the side ready the pick ends and the VS shows.
+        FightUITankSelectTeam select = null;
+        Assert.True(Boot.FramesUntil(() => (select = Object.FindObjectOfType<FightUITankSelectTeam>()) != null, 300));
+        Boot.Frames(10);
+        UICamera.Click(select.transform.Find("tankSelectObj/btnOK").gameObject);
+        Assert.True(Boot.FramesUntil(() => select.transform.Find("vsObj").gameObject.activeSelf, 150));
+        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.FIGHTING, 600));
+        Assert.True(Boot.FramesUntil(() => TeamDungeonController.instance.curMePlayerInfo != null
+            && TeamDungeonController.instance.curMePlayerInfo.action != null, 300));
+
+        FightUI fightUI = DungeonSceneMan.instance.fightUI;
+        fightUI.shootJoystick.SendMessage("OnPress", true);
+        fightUI.shootJoystick.SendMessage("OnDrag", new Vector2(0f, 100f));
+        HighLadderResultUI result = null;
+        Assert.True(Boot.FramesUntil(() => (result = Object.FindObjectOfType<HighLadderResultUI>()) != null, 900));
+        fightUI.shootJoystick.SendMessage("OnPress", false);
+        Assert.True(result.transform.Find("mainPanel/Top/win").gameObject.activeSelf);
+        Assert.Contains("Steel", label(result.transform.Find("mainPanel/meView/grid").GetChild(0), "pName"));
+
+        UICamera.Click(result.transform.Find("mainPanel/RightTop/goBtn").gameObject);
+        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.NORMAL
+            && UIManager.instance.mainUI.gameObject.activeInHierarchy, 900));
+        closeNoviceTeaching();
+    }
+}
