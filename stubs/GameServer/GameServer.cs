@@ -129,6 +129,7 @@ public class GameServer : IDisposable
             foreach (ClientLink link in _links.Values)
             {
                 link.checkReSend();
+                Handlers.tick(link);
             }
         }
     }

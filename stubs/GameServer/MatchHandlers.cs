@@ -4,7 +4,6 @@
 // file's waitSeconds (goToBattle: the battle and its messages are the battle handlers').
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using AutoProtoClass;
 
 public static partial class Handlers
@@ -41,11 +40,8 @@ public static partial class Handlers
     static void startMatch(ClientLink link, int battleType)
     {
         PlayerFile.Match match = link.player.match;
-        if (match.timer != null)
-        {
-            match.timer.Dispose();
-        }
-        match.timer = new Timer(s => matchFound(link, battleType), null, (int)(match.waitSeconds * 1000), Timeout.Infinite);
+        match.foundTime = DateTime.UtcNow.AddSeconds(match.waitSeconds);
+        match.foundType = battleType;
     }
 
     static void stopMatch(ClientLink link)
@@ -56,17 +52,22 @@ public static partial class Handlers
         {
             match.team.matching = false;
         }
-        if (match.timer != null)
-        {
-            match.timer.Dispose();
-            match.timer = null;
-        }
+        match.foundTime = DateTime.MaxValue;
     }
 
     /// <summary>
-    /// On the timer's thread, beside the server's own: the server's loop has no hook for a timed
-    /// message.
+    /// Called by the server's loop on every pass: a match whose wait is over finds its battle.
     /// </summary>
+    public static void tick(ClientLink link)
+    {
+        PlayerFile.Match match = link.player.match;
+        if (DateTime.UtcNow >= match.foundTime)
+        {
+            match.foundTime = DateTime.MaxValue;
+            matchFound(link, match.foundType);
+        }
+    }
+
     static void matchFound(ClientLink link, int battleType)
     {
         PlayerFile.Match match = link.player.match;

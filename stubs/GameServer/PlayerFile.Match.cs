@@ -1,9 +1,9 @@
 // Stand-in for the game server (stubs/GameServer): not the game's server. PlayerFile, the match part:
 // how long a match takes to find a battle, the other players (of players) who invite the player to
 // their teams, the battles that can be watched, and the player's team and match while the server runs.
+using System;
 using System.Collections.Generic;
 using System.Text.Json.Serialization;
-using System.Threading;
 
 public partial class PlayerFile
 {
@@ -59,8 +59,13 @@ public partial class PlayerFile
         public bool matching;
         [JsonIgnore]
         public uint watching;
+        /// <summary>
+        /// When the match in progress finds its battle, and the battle's type.
+        /// </summary>
         [JsonIgnore]
-        public Timer timer;
+        public DateTime foundTime = DateTime.MaxValue;
+        [JsonIgnore]
+        public int foundType;
     }
 
     public Match match = new Match();
