@@ -44,8 +44,9 @@ public class MainScreenTests
 
         // the role of the player's sex and the tank MainUI shows (tank 1), its hull model
         string role = "roleObj/roleObj/model_role_" + (p.sex == 1 ? 1 : 2) + "(Clone)";
-        string hull = "roleObj/tankObj/model_tank_cheshen" + GameData.itn.cfg.getTankConfigByID(1).tankMdole[0] + "(Clone)";
-        Assert.True(Boot.FramesUntil(() => ui.Find(role) != null && ui.Find(hull) != null, 100));
+        string hull = "model_tank_cheshen" + GameData.itn.cfg.getTankConfigByID(1).tankMdole[0];
+        Transform tank = ui.Find("roleObj/tankObj");
+        Assert.True(Boot.FramesUntil(() => ui.Find(role) != null && tank.childCount > 0 && tank.GetChild(0).name.StartsWith(hull), 100));
 
         // the chest strip: a slot for each research index, full where the server holds a box
         Transform strip = ui.Find("leftBottom/baoxiangUi/grid");
