@@ -102,6 +102,7 @@ public static class Boot
     /// <summary>
     /// One command of the touch screen; what it prints, or null.
     ///   click PATH         OnPress and OnClick to the object at PATH (as GameObject.Find takes it)
+    ///   click PATH#N[/SUB] the N-th (from 0) of the active objects at PATH that share its name (or SUB under it)
     ///   type PATH TEXT     the UIInput at PATH takes TEXT as its value
     ///   submit PATH        the UIInput at PATH submits
     ///   key NAME           the key (a KeyCode name, e.g. Escape) goes down in the next frame
@@ -118,7 +119,21 @@ public static class Boot
             case "":
                 return null;
             case "click":
-                return UICamera.Click(arg) ? null : "nothing to click at " + arg;
+                int hash = arg.LastIndexOf('#');
+                if (hash < 0)
+                {
+                    return UICamera.Click(arg) ? null : "nothing to click at " + arg;
+                }
+                string[] nthRest = arg.Substring(hash + 1).Split(new char[] { '/' }, 2);
+                int n;
+                GameObject nth = int.TryParse(nthRest[0], out n) ? nthNamed(arg.Substring(0, hash), n) : null;
+                Transform target = nth == null ? null : nthRest.Length > 1 ? nth.transform.Find(nthRest[1]) : nth.transform;
+                if (target == null)
+                {
+                    return "nothing to click at " + arg;
+                }
+                UICamera.Click(target.gameObject);
+                return null;
             case "type":
             case "submit":
                 string[] pathText = arg.Split(new char[] { ' ' }, 2);
@@ -150,6 +165,29 @@ public static class Boot
                 return null;
         }
         return "unknown command " + words[0];
+    }
+
+    /// <summary>
+    /// The n-th (from 0) active child named as the path's last part under the object at the rest of the
+    /// path: rows cloned from one template share their name.
+    /// </summary>
+    static GameObject nthNamed(string path, int n)
+    {
+        int slash = path.LastIndexOf('/');
+        GameObject parent = slash < 0 ? null : GameObject.Find(path.Substring(0, slash));
+        if (parent == null)
+        {
+            return null;
+        }
+        string name = path.Substring(slash + 1);
+        foreach (Transform child in parent.transform)
+        {
+            if (child.name == name && child.gameObject.activeInHierarchy && n-- == 0)
+            {
+                return child.gameObject;
+            }
+        }
+        return null;
     }
 
     /// <summary>
