@@ -1,15 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static SharedGame;
 
 public class AchievementTests
 {
-    static void click(Transform root, string path)
-    {
-        Transform tf = root.Find(path);
-        Assert.True(tf != null && tf.gameObject.activeInHierarchy, path);
-        UICamera.Click(tf.gameObject);
-    }
-
     /// <summary>
     /// The active task row whose name label reads name.
     /// </summary>

@@ -36,6 +36,16 @@ public static class SharedGame
     }
 
     /// <summary>
+    /// A click on the object at path under root, which must be there and active.
+    /// </summary>
+    public static void click(Transform root, string path)
+    {
+        Transform tf = root.Find(path);
+        Assert.True(tf != null && tf.gameObject.activeInHierarchy, path);
+        UICamera.Click(tf.gameObject);
+    }
+
+    /// <summary>
     /// Logs in once, as a player does (an account typed, the login button clicked), and waits for the
     /// main screen; the jobs' tests start from there.
     /// </summary>

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static SharedGame;
 
 /// <summary>
 /// The main screen with the game's own skin and part tables: other tests load tables of their own
@@ -21,13 +22,6 @@ public static class StoreGame
 
 public class StoreTests
 {
-    static void click(Transform root, string path)
-    {
-        Transform tf = root.Find(path);
-        Assert.True(tf != null && tf.gameObject.activeInHierarchy, path);
-        UICamera.Click(tf.gameObject);
-    }
-
     /// <summary>
     /// The active goods row whose name label reads name.
     /// </summary>
@@ -103,13 +97,6 @@ public class StoreTests
 
 public class BagTests
 {
-    static void click(Transform root, string path)
-    {
-        Transform tf = root.Find(path);
-        Assert.True(tf != null && tf.gameObject.activeInHierarchy, path);
-        UICamera.Click(tf.gameObject);
-    }
-
     static Transform child(Transform parent, string label, string labelPath)
     {
         foreach (Transform r in parent)
@@ -175,13 +162,6 @@ public class BagTests
 
 public class ChestTests
 {
-    static void click(Transform root, string path)
-    {
-        Transform tf = root.Find(path);
-        Assert.True(tf != null && tf.gameObject.activeInHierarchy, path);
-        UICamera.Click(tf.gameObject);
-    }
-
     /// <summary>
     /// The chest strip's slot showing a chest, or null.
     /// </summary>

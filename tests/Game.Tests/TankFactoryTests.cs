@@ -1,15 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static SharedGame;
 
 public class TankFactoryTests
 {
-    static void click(Transform root, string path)
-    {
-        Transform tf = root.Find(path);
-        Assert.True(tf != null && tf.gameObject.activeInHierarchy, path);
-        UICamera.Click(tf.gameObject);
-    }
-
     static TankFactoryUI open()
     {
         SharedGame.toMainScreen();
