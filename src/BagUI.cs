@@ -143,7 +143,7 @@ public class BagUI : WindowBase
     private void openBoxPage()
     {
         // The element list is requested from the server before the panel is drawn, so the first
-        // draw may use the element counts already held locally.
+        // draw uses the element counts already held locally; the reply's chain draws it again.
         _curIndex = 4;
         BoxSystemManager.instance.sendGetItemProto();
         this._makeSystemUI.SetActive(true);
@@ -466,6 +466,7 @@ public class BagUI : WindowBase
 
             MvcEventDispatcher.instance.addEventListener("makesystem_udpate_curSkin", changeSkin);
             MvcEventDispatcher.instance.addEventListener("makesystem_add_skin", openGetSkinUI);
+            MvcEventDispatcher.instance.addEventListener("makesystem_udpate_normal_box_list", updateByData);
 
             EventDelegate.Add(_compoundBtn.onClick, btnHandler);
             EventDelegate.Add(_choiceSkinBtn.onClick, btnHandler);

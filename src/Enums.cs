@@ -4,13 +4,14 @@
 public class Enums
 {
     /// <summary>
-    /// Only _MSG_BATTLE_FINISH_GUIDE_STEP is in ProtoDataUtil's table. The others have ids of
-    /// their own that no other message uses: _MSG_GUIDE_DONE is sent with the guide id as a u32,
-    /// and the rest are only compared with the ids passing the tutorial's taps.
+    /// _MSG_GUIDE_DONE is MSG_SYS_SET_GUID_STEP (7), sent with the finished guide id, as
+    /// GuidControl.checkIsFirstDie sends 7; the server answers 8 or 13. Of the rest only
+    /// _MSG_BATTLE_FINISH_GUIDE_STEP is in ProtoDataUtil's table; the others have ids of their own
+    /// that no other message uses, only compared with the ids passing the tutorial's taps.
     /// </summary>
     public enum MSGID
     {
-        _MSG_GUIDE_DONE = 9,
+        _MSG_GUIDE_DONE = 7,
         _MSG_ATTACK = 1734,
         _MSG_BATTLE_GET_TRUST_TRANSFER = 1735,
         _MSG_BATTLE_REP_CANGET_WEAPON = 1736,

@@ -1115,7 +1115,9 @@ public class GameModeController : MonoBehaviour{
 		changeState(GAME_STATE.FIGHT_END);
 	}
 	private void openWinUI(){
-		if(DungeonSceneMan.instance.isTeam5V5Type){
+		if(TeamDungeonController.instance._occupyFightData.capArea != null){
+			UIManager.instance.loadWindow("pre_ui_occupy_result", new object[]{TeamDungeonController.instance.calOccupyResult()});
+		}else if(DungeonSceneMan.instance.isTeam5V5Type){
 			UIManager.instance.loadWindow("pre_ui_highLadder_result");
 		}else{
 			if(TeamDungeonController.instance.isWatchMode){

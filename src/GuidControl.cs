@@ -148,6 +148,22 @@ public class GuidControl
     /// </summary>
     public bool checkGuid(bool guidState = false)
     {
+        if (GameSetting.instance.skipAllGuid)
+        {
+            return false;
+        }
+        // Starts the first main-screen guide in config order that is not finished, whose
+        // prerequisite guide is finished and whose level is reached; startGuidByID lets one run
+        // at a time.
+        GuidConfig[] gc = GameData.itn.cfg.getGuids();
+        for (int i = 0; i < gc.Length; i++)
+        {
+            if (gc[i].startDungeon == 0 && !GameData.itn.mp._finishGuids.ContainsKey(gc[i].id) && (gc[i].needPre == 0 || GameData.itn.mp._finishGuids.ContainsKey(gc[i].needPre)) && (gc[i].needLv == 0 || GameData.itn.mp.playerLevel >= gc[i].needLv))
+            {
+                startGuidByID(gc[i].id);
+                return true;
+            }
+        }
         return false;
     }
 

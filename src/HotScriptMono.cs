@@ -32,7 +32,8 @@ public class HotScriptMono : MonoBehaviour {
 
         if (assm == null)
         {
-            string txt = ResManager.instance.getRes(TextName) as string;
+            TextAsset txtAsset = ResManager.instance.getRes(TextName) as TextAsset;
+            string txt = txtAsset == null ? null : txtAsset.text;
             if (txt == null)
             {
                 return;

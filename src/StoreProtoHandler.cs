@@ -49,6 +49,7 @@ public class StoreProtoHandler
         good.isForever = obj.end_time == 0;
         good.residueTime = residueHour;
         BagManager.instance.updateBagData(good);
+        MvcEventDispatcher.instance.dispatch(new EventBase("factory_update_skin_list"));
 
         WindowBase wb = UIManager.instance.getWiondowBase("pre_ui_bag_ui");
         if (wb != null && wb.isOpen) {

@@ -39,6 +39,8 @@ public class TeamDungeonController
     private Dictionary<int, int> _uidToOid = new Dictionary<int, int>();
     private Dictionary<int, ActorMedicalBag> _medicalBags = new Dictionary<int, ActorMedicalBag>();
     public OccupyFightData _occupyFightData = new OccupyFightData();
+    private FightUIOccupyUI _occupyUI;
+    private int _occupyRemainTime;
 
     private bool _isRuning = false;
     private Landebex _oldPlayerData;
@@ -333,6 +335,7 @@ public class TeamDungeonController
         TeamDungeonProtoHandler.resultData = null;
         TeamDungeonProtoHandler.resultStatic = null;
         _protoQueue.start();
+        initOccupyUI();
         sendEnterTime = Time.realtimeSinceStartup;
         NetManager.instance.sendProto(1701, new Proto_MSG_BATTLE_REQUEST_ENTER(0));
     }
@@ -383,6 +386,7 @@ public class TeamDungeonController
                 info.action.setPosByPlayTime(curClientFightPlayTime);
             }
         }
+        updateOccupyUI();
         if (_isRuning && !isWatchMode)
         {
             sendMove();
@@ -394,6 +398,17 @@ public class TeamDungeonController
     {
         switch (msg.getProtoID())
         {
+            case 1702:
+                {
+                    // The fight screen's clock: the battle ends game_time seconds of its scene
+                    // after it began, in server time.
+                    SceneConfig scene = GameData.itn.cfg.getSceneConfig(DungeonSceneMan.instance.curType);
+                    if (scene != null)
+                    {
+                        DungeonSceneMan.instance.fightUI.refreshTime((long)DateUtil.ConvertDateTimeInt(GameData.itn.serverTime) + scene.game_time - (long)curCalSvrFightTime);
+                    }
+                    break;
+                }
             case 1703:
                 {
                     Proto_MSG_BATTLE_PLAYER_INFO p = msg as Proto_MSG_BATTLE_PLAYER_INFO;
@@ -479,6 +494,20 @@ public class TeamDungeonController
                     MvcEventDispatcher.instance.dispatch(new EventSimpleParam("kill_info_occupy", p));
                     break;
                 }
+            case 1748:
+                {
+                    Proto_MSG_BATTLE_PLAYER_HP p = msg as Proto_MSG_BATTLE_PLAYER_HP;
+                    TeamDungeonPlayerInfo info = getPlayerInfo(p.oid);
+                    if (info != null)
+                    {
+                        info.hp = (int)p.hp;
+                        if (info.action != null)
+                        {
+                            info.action.updateHp(false);
+                        }
+                    }
+                    break;
+                }
             case 1741:
                 {
                     Proto_MSG_BATTLE_RELIVE p = msg as Proto_MSG_BATTLE_RELIVE;
@@ -511,6 +540,12 @@ public class TeamDungeonController
                 break;
             case 1768:
                 fightEnd(msg as Proto_MSG_BATTLE_RESULT);
+                break;
+            case 1707:
+            case 1708:
+            case 1749:
+            case 1750:
+                handleOccupyProto(msg);
                 break;
             case 1782:
                 // Kicked out of the battle: back to the main screen.
@@ -632,6 +667,136 @@ public class TeamDungeonController
         {
             info.action.showMotion(motionID);
         }
+    }
+
+    /// <summary>
+    /// The capture bars are the battle screen's OccupyUI, hidden until a capture area comes.
+    /// </summary>
+    private void initOccupyUI()
+    {
+        Transform tf = DungeonSceneMan.instance.fightUI.transform.Find("OccupyUI");
+        if (_occupyUI == null || _occupyUI.mTransform != tf)
+        {
+            _occupyUI = new FightUIOccupyUI(tf);
+        }
+        tf.gameObject.SetActive(false);
+        _occupyRemainTime = -1;
+    }
+
+    /// <summary>
+    /// A capture-point battle: the spawn areas (the own team's gets the light wall, the arrows and
+    /// the countdown to its opening), the capture area with its bars, the capture bar of the team
+    /// taking the area, and the capture of each team.
+    /// </summary>
+    private void handleOccupyProto(ProtoDataClass msg)
+    {
+        switch (msg.getProtoID())
+        {
+            case 1707:
+                {
+                    Proto_MSG_BATTLE_BORN_AREA p = msg as Proto_MSG_BATTLE_BORN_AREA;
+                    OccupyShapeObj area = addOccupyShape(p.id, 1, p.x, p.y, p.w, p.h);
+                    area.teamID = p.team_id;
+                    area.colorid = p.team_id;
+                    curFightSvrBeginTime = p.open_time / 1000f;
+                    if (p.team_id == curMeTeamID)
+                    {
+                        _occupyFightData.bornArea = area;
+                        MvcEventDispatcher.instance.dispatch(new EventSimpleParam("fighting_load_effect", area));
+                        MvcEventDispatcher.instance.dispatch(new EventSimpleParam("update_occupytypeaddPanel", p.open_time));
+                    }
+                    else
+                    {
+                        _occupyFightData.otherBornAreas.Add(area);
+                    }
+                    area.creatSceneRect();
+                    break;
+                }
+            case 1708:
+                {
+                    Proto_MSG_BATTLE_CAPTURE_AREA p = msg as Proto_MSG_BATTLE_CAPTURE_AREA;
+                    _occupyFightData.capArea = addOccupyShape(p.id, 2, p.x, p.y, p.w, p.h);
+                    _occupyFightData.capArea.creatSceneRect();
+                    _occupyUI.mTransform.gameObject.SetActive(true);
+                    _occupyUI.refreshViewData();
+                    break;
+                }
+            case 1749:
+                {
+                    Proto_MSG_BATTLE_CAPTURE_PROCESS p = msg as Proto_MSG_BATTLE_CAPTURE_PROCESS;
+                    _occupyFightData.curCapTeamId = p.cap_team_id;
+                    _occupyFightData.curCapBarTeamId = p.team_id;
+                    _occupyFightData.curCapBarProcess = p.process;
+                    OccupyShapeObj capArea = _occupyFightData.capArea;
+                    if (capArea != null && capArea.teamID != p.cap_team_id)
+                    {
+                        // The area takes the colour of the team holding it; from the own team's
+                        // spawn areas lines lead to it.
+                        capArea.teamID = p.cap_team_id;
+                        capArea.colorid = calBulletTeamColorID(p.cap_team_id);
+                        capArea.updateRectEffect();
+                        if (p.cap_team_id == curMeTeamID)
+                        {
+                            _occupyFightData.updateLineEffect();
+                        }
+                    }
+                    _occupyUI.updateOccupyBar(p.process / 100f, calBulletTeamColorID(p.team_id));
+                    break;
+                }
+            case 1750:
+                {
+                    Proto_MSG_BATTLE_TEAM_CAP_PROCESS p = msg as Proto_MSG_BATTLE_TEAM_CAP_PROCESS;
+                    _occupyFightData._teamToTeamCapProcess[p.team_id] = p.process;
+                    _occupyUI.updateTeamBar(calBulletTeamColorID(p.team_id), p.process / 100f);
+                    break;
+                }
+        }
+    }
+
+    /// <summary>
+    /// An area of the battle from the server's rect (server units; x, y its corner).
+    /// </summary>
+    private OccupyShapeObj addOccupyShape(int id, int occupyType, int x, int y, int w, int h)
+    {
+        OccupyShapeObj area = new OccupyShapeObj();
+        area.id = id;
+        area.occupyType = occupyType;
+        area.shapeX = x;
+        area.shapeY = y;
+        area.shapeW = w;
+        area.shapeH = h;
+        area.rect = new Rect(MapProtoHandler.changeToClientPos(x), MapProtoHandler.changeToClientPos(y),
+            MapProtoHandler.svrLenToClient(w), MapProtoHandler.svrLenToClient(h));
+        _occupyFightData.shapDatas.Add(area);
+        return area;
+    }
+
+    /// <summary>
+    /// Every frame of a capture-point battle: the bars' hiding, and the clock under its last minute.
+    /// </summary>
+    private void updateOccupyUI()
+    {
+        if (_occupyFightData.capArea == null)
+        {
+            return;
+        }
+        _occupyUI.onTick();
+        int remainTime = DungeonSceneMan.instance.fightUI.remainTime;
+        if (remainTime >= 0 && remainTime != _occupyRemainTime)
+        {
+            _occupyRemainTime = remainTime;
+            _occupyUI.refreshTimeLabel(remainTime);
+        }
+    }
+
+    /// <summary>
+    /// The result of a capture-point battle for OccupyResultView: 1 won, 0 lost, 2 a draw (no
+    /// winning team).
+    /// </summary>
+    public int calOccupyResult()
+    {
+        int winner = TeamDungeonProtoHandler.resultData.winner_team_id;
+        return winner == 0 ? 2 : winner == curMeTeamID ? 1 : 0;
     }
 
     /// <summary>

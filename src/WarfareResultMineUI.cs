@@ -176,6 +176,7 @@ public class WarfareResultMineUI : WindowBase
     public override void updateByModle(object initData)
     {
         _time = 0;
+        _continueWidget.enabled = false;
         int uid = GameData.itn.mp.id;
 
         NetManager.instance.sendProtoParams(

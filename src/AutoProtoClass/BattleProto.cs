@@ -293,13 +293,39 @@ public class Proto_MSG_BATTLE_PLAYER_POS : ProtoDataClass{
 /// 协议 MSG_BATTLE_BORN_AREA = 1707
 /// 
 public class Proto_MSG_BATTLE_BORN_AREA : ProtoDataClass{
+    public int id;
+    public int team_id;
+    public int x;
+    public int y;
+    public int w;
+    public int h;
+    public uint open_time;
     public Proto_MSG_BATTLE_BORN_AREA(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_BORN_AREA(int id, int team_id, int x, int y, int w, int h, uint open_time){
+        isConfirm = true;
+        this.id = id;
+        this.team_id = team_id;
+        this.x = x;
+        this.y = y;
+        this.w = w;
+        this.h = h;
+        this.open_time = open_time;
+    }
+
+    
     public Proto_MSG_BATTLE_BORN_AREA(System.IO.BinaryReader br):
         base(br){
+            this.id = ProtoStreamUtil.readUInt16Reverse(br);
+            this.team_id = br.ReadByte();
+            this.x = ProtoStreamUtil.readUInt16Reverse(br);
+            this.y = ProtoStreamUtil.readUInt16Reverse(br);
+            this.w = ProtoStreamUtil.readUInt16Reverse(br);
+            this.h = ProtoStreamUtil.readUInt16Reverse(br);
+            this.open_time = ProtoStreamUtil.readUInt32Reverse(br);
     }
     public override uint getProtoID() {
         return 1707;
@@ -307,6 +333,13 @@ public class Proto_MSG_BATTLE_BORN_AREA : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt16Reverse(System.Convert.ToUInt16(this.id), bw);
+        bw.writeByte(System.Convert.ToByte(this.team_id));
+        ProtoStreamUtil.writeUInt16Reverse(System.Convert.ToUInt16(this.x), bw);
+        ProtoStreamUtil.writeUInt16Reverse(System.Convert.ToUInt16(this.y), bw);
+        ProtoStreamUtil.writeUInt16Reverse(System.Convert.ToUInt16(this.w), bw);
+        ProtoStreamUtil.writeUInt16Reverse(System.Convert.ToUInt16(this.h), bw);
+        ProtoStreamUtil.writeUInt32Reverse(this.open_time, bw);
     }
            
 
@@ -316,6 +349,13 @@ public class Proto_MSG_BATTLE_BORN_AREA : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("id:");_sb.Append(this.id);_sb.Append(",");;
+        _sb.Append("team_id:");_sb.Append(this.team_id);_sb.Append(",");;
+        _sb.Append("x:");_sb.Append(this.x);_sb.Append(",");;
+        _sb.Append("y:");_sb.Append(this.y);_sb.Append(",");;
+        _sb.Append("w:");_sb.Append(this.w);_sb.Append(",");;
+        _sb.Append("h:");_sb.Append(this.h);_sb.Append(",");;
+        _sb.Append("open_time:");_sb.Append(this.open_time);
         _sb.Append("}");
         return _sb.ToString();
     }
@@ -325,13 +365,33 @@ public class Proto_MSG_BATTLE_BORN_AREA : ProtoDataClass{
 /// 协议 MSG_BATTLE_CAPTURE_AREA = 1708
 /// 
 public class Proto_MSG_BATTLE_CAPTURE_AREA : ProtoDataClass{
+    public int id;
+    public int x;
+    public int y;
+    public int w;
+    public int h;
     public Proto_MSG_BATTLE_CAPTURE_AREA(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_CAPTURE_AREA(int id, int x, int y, int w, int h){
+        isConfirm = true;
+        this.id = id;
+        this.x = x;
+        this.y = y;
+        this.w = w;
+        this.h = h;
+    }
+
+    
     public Proto_MSG_BATTLE_CAPTURE_AREA(System.IO.BinaryReader br):
         base(br){
+            this.id = ProtoStreamUtil.readUInt16Reverse(br);
+            this.x = ProtoStreamUtil.readUInt16Reverse(br);
+            this.y = ProtoStreamUtil.readUInt16Reverse(br);
+            this.w = ProtoStreamUtil.readUInt16Reverse(br);
+            this.h = ProtoStreamUtil.readUInt16Reverse(br);
     }
     public override uint getProtoID() {
         return 1708;
@@ -339,6 +399,11 @@ public class Proto_MSG_BATTLE_CAPTURE_AREA : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt16Reverse(System.Convert.ToUInt16(this.id), bw);
+        ProtoStreamUtil.writeUInt16Reverse(System.Convert.ToUInt16(this.x), bw);
+        ProtoStreamUtil.writeUInt16Reverse(System.Convert.ToUInt16(this.y), bw);
+        ProtoStreamUtil.writeUInt16Reverse(System.Convert.ToUInt16(this.w), bw);
+        ProtoStreamUtil.writeUInt16Reverse(System.Convert.ToUInt16(this.h), bw);
     }
            
 
@@ -348,6 +413,11 @@ public class Proto_MSG_BATTLE_CAPTURE_AREA : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("id:");_sb.Append(this.id);_sb.Append(",");;
+        _sb.Append("x:");_sb.Append(this.x);_sb.Append(",");;
+        _sb.Append("y:");_sb.Append(this.y);_sb.Append(",");;
+        _sb.Append("w:");_sb.Append(this.w);_sb.Append(",");;
+        _sb.Append("h:");_sb.Append(this.h);
         _sb.Append("}");
         return _sb.ToString();
     }
@@ -1047,13 +1117,24 @@ public class Proto_MSG_BATTLE_RELIVE : ProtoDataClass{
 /// 协议 MSG_BATTLE_PLAYER_HP = 1748
 /// 
 public class Proto_MSG_BATTLE_PLAYER_HP : ProtoDataClass{
+    public int oid;
+    public uint hp;
     public Proto_MSG_BATTLE_PLAYER_HP(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_PLAYER_HP(int oid, uint hp){
+        isConfirm = true;
+        this.oid = oid;
+        this.hp = hp;
+    }
+
+    
     public Proto_MSG_BATTLE_PLAYER_HP(System.IO.BinaryReader br):
         base(br){
+            this.oid = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.hp = ProtoStreamUtil.readUInt32Reverse(br);
     }
     public override uint getProtoID() {
         return 1748;
@@ -1061,6 +1142,8 @@ public class Proto_MSG_BATTLE_PLAYER_HP : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.oid, bw);
+        ProtoStreamUtil.writeUInt32Reverse(this.hp, bw);
     }
            
 
@@ -1070,6 +1153,8 @@ public class Proto_MSG_BATTLE_PLAYER_HP : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("oid:");_sb.Append(this.oid);_sb.Append(",");;
+        _sb.Append("hp:");_sb.Append(this.hp);
         _sb.Append("}");
         return _sb.ToString();
     }
@@ -1079,13 +1164,27 @@ public class Proto_MSG_BATTLE_PLAYER_HP : ProtoDataClass{
 /// 协议 MSG_BATTLE_CAPTURE_PROCESS = 1749
 /// 
 public class Proto_MSG_BATTLE_CAPTURE_PROCESS : ProtoDataClass{
+    public int cap_team_id;
+    public int team_id;
+    public int process;
     public Proto_MSG_BATTLE_CAPTURE_PROCESS(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_CAPTURE_PROCESS(int cap_team_id, int team_id, int process){
+        isConfirm = true;
+        this.cap_team_id = cap_team_id;
+        this.team_id = team_id;
+        this.process = process;
+    }
+
+    
     public Proto_MSG_BATTLE_CAPTURE_PROCESS(System.IO.BinaryReader br):
         base(br){
+            this.cap_team_id = br.ReadByte();
+            this.team_id = br.ReadByte();
+            this.process = br.ReadByte();
     }
     public override uint getProtoID() {
         return 1749;
@@ -1093,6 +1192,9 @@ public class Proto_MSG_BATTLE_CAPTURE_PROCESS : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        bw.writeByte(System.Convert.ToByte(this.cap_team_id));
+        bw.writeByte(System.Convert.ToByte(this.team_id));
+        bw.writeByte(System.Convert.ToByte(this.process));
     }
            
 
@@ -1102,6 +1204,9 @@ public class Proto_MSG_BATTLE_CAPTURE_PROCESS : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("cap_team_id:");_sb.Append(this.cap_team_id);_sb.Append(",");;
+        _sb.Append("team_id:");_sb.Append(this.team_id);_sb.Append(",");;
+        _sb.Append("process:");_sb.Append(this.process);
         _sb.Append("}");
         return _sb.ToString();
     }
@@ -1111,13 +1216,24 @@ public class Proto_MSG_BATTLE_CAPTURE_PROCESS : ProtoDataClass{
 /// 协议 MSG_BATTLE_TEAM_CAP_PROCESS = 1750
 /// 
 public class Proto_MSG_BATTLE_TEAM_CAP_PROCESS : ProtoDataClass{
+    public int team_id;
+    public int process;
     public Proto_MSG_BATTLE_TEAM_CAP_PROCESS(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_TEAM_CAP_PROCESS(int team_id, int process){
+        isConfirm = true;
+        this.team_id = team_id;
+        this.process = process;
+    }
+
+    
     public Proto_MSG_BATTLE_TEAM_CAP_PROCESS(System.IO.BinaryReader br):
         base(br){
+            this.team_id = br.ReadByte();
+            this.process = br.ReadByte();
     }
     public override uint getProtoID() {
         return 1750;
@@ -1125,6 +1241,8 @@ public class Proto_MSG_BATTLE_TEAM_CAP_PROCESS : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        bw.writeByte(System.Convert.ToByte(this.team_id));
+        bw.writeByte(System.Convert.ToByte(this.process));
     }
            
 
@@ -1134,6 +1252,8 @@ public class Proto_MSG_BATTLE_TEAM_CAP_PROCESS : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("team_id:");_sb.Append(this.team_id);_sb.Append(",");;
+        _sb.Append("process:");_sb.Append(this.process);
         _sb.Append("}");
         return _sb.ToString();
     }

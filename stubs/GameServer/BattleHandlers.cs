@@ -1,8 +1,9 @@
 // Stand-in for the game server (stubs/GameServer): not the game's server. Battle handlers: the tank
 // select before a battle, then the battle itself with the player file's bots. The battle clock runs
 // from the enter request; every battle request of the client (moves, shoot state, skills, relive,
-// the battle heartbeat) brings the battle up to now: the run time, the player's shots on the nearest
-// enemy, deaths, relives, scores, and at the end the statistics and the result.
+// the battle heartbeat) and the server's own tick brings the battle up to now: the run time, the
+// player's shots on the nearest enemy, the bots' moves and shots, deaths, relives, scores, and at
+// the end the statistics and the result.
 using System;
 using System.Collections.Generic;
 using AutoProtoClass;
@@ -35,6 +36,11 @@ public static partial class Handlers
         public int y;
         public bool alive = true;
         public double reliveTime;
+        /// <summary>
+        /// Battle times of the next shot, and of a bot's next step.
+        /// </summary>
+        public double nextShotTime;
+        public double nextStepTime;
         public uint score;
         public int kill;
         /// <summary>
@@ -57,7 +63,10 @@ public static partial class Handlers
         public bool entered;
         public List<BattlePlayer> players = new List<BattlePlayer>();
         public int shootState;
-        public double nextShotTime;
+        /// <summary>
+        /// Battle time the server's tick last brought the battle up to.
+        /// </summary>
+        public double tickTime;
 
         public BattlePlayer me
         {
@@ -108,6 +117,7 @@ public static partial class Handlers
             b.hp = p.battleHp;
             bornPos(link, b, i);
         }
+        startCapture(link, battle, mapId, type);
         _battles[link] = battle;
         link.send(new Proto_MSG_BATTLE_GO_TO_BATTLE(mapId, type));
         link.flush();
@@ -208,6 +218,7 @@ public static partial class Handlers
             link.send(new Proto_MSG_BATTLE_PLAYER_INFO(b.oid, 0));
             link.send(new Proto_MSG_BATTLE_SCORE(b.oid, b.score));
         }
+        sendCaptureAreas(link);
     }
 
     /// <summary>
@@ -243,7 +254,7 @@ public static partial class Handlers
         runBattle(link, battle);
         if (req.state == 1 && battle.shootState != 1)
         {
-            battle.nextShotTime = battle.runTime;
+            battle.me.nextShotTime = battle.runTime;
         }
         battle.shootState = req.state;
         runBattle(link, battle);
@@ -291,18 +302,33 @@ public static partial class Handlers
     }
 
     /// <summary>
+    /// The server's clock (Handlers.tick): every botStepSeconds an entered battle is brought up to
+    /// now, so the bots move and shoot while the client sends nothing.
+    /// </summary>
+    static void battleTick(ClientLink link)
+    {
+        Battle battle = battleOf(link);
+        if (battle != null && battle.entered && battle.runTime >= battle.tickTime + link.player.botStepSeconds)
+        {
+            battle.tickTime = battle.runTime;
+            runBattle(link, battle);
+        }
+    }
+
+    /// <summary>
     /// Brings the battle up to now: the run time, the player's shots since the last request,
-    /// the relives due, and the end when the battle's time is up.
+    /// the relives due, the bots' steps, and the end when the battle's time is up.
     /// </summary>
     static void runBattle(ClientLink link, Battle battle)
     {
         PlayerFile p = link.player;
         double now = Math.Min(battle.runTime, p.battleTime);
         link.send(new Proto_MSG_BATTLE_RUN_TIME((uint)(now * 1000)));
-        while (battle.shootState == 1 && battle.me.alive && battle.nextShotTime <= now)
+        BattlePlayer me = battle.me;
+        while (battle.shootState == 1 && me.alive && me.nextShotTime <= now)
         {
-            shoot(link, battle, battle.nextShotTime);
-            battle.nextShotTime += 1 / p.shotsPerSecond;
+            shoot(link, battle, me, p.shotDamage, me.nextShotTime);
+            me.nextShotTime += 1 / p.shotsPerSecond;
         }
         foreach (BattlePlayer b in battle.players)
         {
@@ -310,57 +336,105 @@ public static partial class Handlers
             {
                 b.alive = true;
                 b.hp = p.battleHp;
+                b.nextShotTime = now;
+                b.nextStepTime = now;
                 link.send(new Proto_MSG_BATTLE_RELIVE(b.oid));
+                link.send(new Proto_MSG_BATTLE_PLAYER_HP(b.oid, b.hp));
                 link.send(new Proto_MSG_BATTLE_PLAYER_POS(b.oid, (uint)(now * 1000), b.x, b.y));
             }
         }
-        if (battle.runTime >= p.battleTime)
+        foreach (BattlePlayer b in battle.players)
+        {
+            while (b.isAi && b.alive && b.nextStepTime <= now)
+            {
+                botStep(link, battle, b, b.nextStepTime);
+                b.nextStepTime += p.botStepSeconds;
+            }
+        }
+        if (runCapture(link, battle, now) || battle.runTime >= p.battleTime)
         {
             endBattle(link, battle);
         }
     }
 
-    /// <summary>
-    /// A shot of the player hits the nearest living enemy in reach, if any.
-    /// </summary>
-    static void shoot(ClientLink link, Battle battle, double time)
+    static double distance(BattlePlayer a, BattlePlayer b)
     {
-        PlayerFile p = link.player;
-        BattlePlayer me = battle.me;
+        return Math.Sqrt((double)(b.x - a.x) * (b.x - a.x) + (double)(b.y - a.y) * (b.y - a.y));
+    }
+
+    /// <summary>
+    /// The living enemy nearest to from, within reach; null when there is none.
+    /// </summary>
+    static BattlePlayer nearestEnemy(Battle battle, BattlePlayer from, double reach)
+    {
         BattlePlayer target = null;
-        double best = p.shotRange;
         foreach (BattlePlayer b in battle.players)
         {
-            double dis = Math.Sqrt((double)(b.x - me.x) * (b.x - me.x) + (double)(b.y - me.y) * (b.y - me.y));
-            if (b.alive && b.teamId != me.teamId && dis <= best)
+            double dis = distance(from, b);
+            if (b.alive && b.teamId != from.teamId && dis <= reach)
             {
-                best = dis;
+                reach = dis;
                 target = b;
             }
         }
+        return target;
+    }
+
+    /// <summary>
+    /// A step of a bot: it drives towards the nearest living enemy until it is botRange away, and
+    /// when its shot is due it shoots.
+    /// </summary>
+    static void botStep(ClientLink link, Battle battle, BattlePlayer bot, double time)
+    {
+        PlayerFile p = link.player;
+        BattlePlayer target = nearestEnemy(battle, bot, double.MaxValue);
+        double dis = target == null ? 0 : distance(bot, target);
+        if (dis > p.botRange)
+        {
+            double step = Math.Min(dis - p.botRange, p.botSpeed * p.botStepSeconds);
+            bot.x += (int)((target.x - bot.x) * step / dis);
+            bot.y += (int)((target.y - bot.y) * step / dis);
+            link.send(new Proto_MSG_BATTLE_PLAYER_POS(bot.oid, (uint)(time * 1000), bot.x, bot.y));
+        }
+        if (bot.nextShotTime <= time)
+        {
+            shoot(link, battle, bot, p.botShotDamage, time);
+            bot.nextShotTime = time + 1 / p.botShotsPerSecond;
+        }
+    }
+
+    /// <summary>
+    /// A shot hits the nearest living enemy of the shooter in reach, if any.
+    /// </summary>
+    static void shoot(ClientLink link, Battle battle, BattlePlayer from, uint damage, double time)
+    {
+        PlayerFile p = link.player;
+        BattlePlayer target = nearestEnemy(battle, from, p.shotRange);
         if (target == null)
         {
             return;
         }
-        uint dmg = Math.Min(target.hp, p.shotDamage);
+        uint dmg = Math.Min(target.hp, damage);
         target.hp -= dmg;
-        me.dmg += dmg;
+        from.dmg += dmg;
         target.dmgTaken += dmg;
-        link.send(new Proto_MSG_BATTLE_DMG(target.oid, me.oid, dmgByBullet));
+        link.send(new Proto_MSG_BATTLE_DMG(target.oid, from.oid, dmgByBullet));
+        link.send(new Proto_MSG_BATTLE_PLAYER_HP(target.oid, target.hp));
         if (target.hp > 0)
         {
             return;
         }
         target.alive = false;
         target.die++;
+        target.killRow = 0;
         target.reliveTime = time + p.reliveSeconds;
-        me.kill++;
-        me.killRow++;
-        me.multiKill = Math.Max(me.multiKill, me.killRow);
-        me.score += p.killScore;
-        link.send(new Proto_MSG_BATTLE_DIE(target.oid, me.oid, Math.Min(me.killRow, maxKillShow)));
+        from.kill++;
+        from.killRow++;
+        from.multiKill = Math.Max(from.multiKill, from.killRow);
+        from.score += p.killScore;
+        link.send(new Proto_MSG_BATTLE_DIE(target.oid, from.oid, Math.Min(from.killRow, maxKillShow)));
         link.send(new Proto_MSG_BATTLE_PLAYER_INFO(target.oid, (uint)(target.reliveTime * 1000)));
-        link.send(new Proto_MSG_BATTLE_SCORE(me.oid, me.score));
+        link.send(new Proto_MSG_BATTLE_SCORE(from.oid, from.score));
     }
 
     /// <summary>
@@ -380,7 +454,7 @@ public static partial class Handlers
             }
         }
         link.send(new Proto_MSG_BATTLE_STATIC(count.ToArray()));
-        link.send(new Proto_MSG_BATTLE_RESULT(best.teamId, best.uid));
+        link.send(new Proto_MSG_BATTLE_RESULT(captureWinner(link, best.teamId), best.uid));
         link.player.score += battle.me.score;
         addRecord(link.player, battle, best == battle.me);
         _battles.Remove(link);

@@ -132,7 +132,7 @@ public static partial class Handlers
 
     /// <summary>
     /// Any account logs in as the player of the file; the rest of the link goes to the data port.
-    /// The web config and the war team notices follow the login.
+    /// The web config, the war team notices, the server's notices and the skin list follow the login.
     /// </summary>
     static void login(ClientLink link, ProtoDataClass msg)
     {
@@ -142,6 +142,8 @@ public static partial class Handlers
         link.sendLogin(new Proto_MSG_SYS_LOGIN_OK(link.player.uid, now(), link.server.dataPort, key));
         link.send(new Proto_MSG_SYS_WEBCONFIG(link.player.webConfig));
         pushWarTeamNotices(link);
+        pushServerNotices(link);
+        getSkinList(link, null);
     }
 
     /// <summary>

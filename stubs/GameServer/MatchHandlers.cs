@@ -56,7 +56,8 @@ public static partial class Handlers
     }
 
     /// <summary>
-    /// Called by the server's loop on every pass: a match whose wait is over finds its battle.
+    /// Called by the server's loop on every pass: a match whose wait is over finds its battle, and a
+    /// battle runs on (battleTick).
     /// </summary>
     public static void tick(ClientLink link)
     {
@@ -66,6 +67,7 @@ public static partial class Handlers
             match.foundTime = DateTime.MaxValue;
             matchFound(link, match.foundType);
         }
+        battleTick(link);
     }
 
     static void matchFound(ClientLink link, int battleType)

@@ -42,4 +42,14 @@ public partial class PlayerFile
     /// Score a kill is worth, in the battle and added to the player's score when the battle ends.
     /// </summary>
     public uint killScore = 10;
+    /// <summary>
+    /// The bots on the server's clock: a step every botStepSeconds, driving botSpeed (server units
+    /// a second) towards the nearest enemy until botRange away, and shooting botShotsPerSecond
+    /// shots of botShotDamage.
+    /// </summary>
+    public float botStepSeconds = 0.5f;
+    public int botSpeed = 4 * 256;
+    public int botRange = 10 * 256;
+    public uint botShotDamage = 100;
+    public float botShotsPerSecond = 1;
 }

@@ -32,22 +32,16 @@ public static partial class Handlers
     static Dictionary<Type, object> _tables = new Dictionary<Type, object>();
 
     /// <summary>
-    /// 503 comes from the bag as (id, use) and from the store as the id alone (StoreUI sends its
-    /// MALL_BUY body under 503): a body that ends after the id is a use. Set up with the handler
-    /// table, before the first request is read.
+    /// 503 comes from the bag and the factory as (id, use), and from the store's use button with its
+    /// MALL_BUY body, the store row's id alone (StoreUI.cs:129): each body is read with its sender's
+    /// class. Set up with the handler table, before the first request is read.
     /// </summary>
-    static readonly bool _skinUseAlone = readSkinUseAlone();
+    static readonly bool _skinUseFromStore = readSkinUseFromStore();
 
-    static bool readSkinUseAlone()
+    static bool readSkinUseFromStore()
     {
-        ProtoDataUtil.protoCreateArr[503] = (br) =>
-        {
-            if (br.BaseStream.Length - br.BaseStream.Position > 4)
-            {
-                return new Proto_MSG_SKIN_USE(br);
-            }
-            return new Proto_MSG_SKIN_USE((int)ProtoStreamUtil.readUInt32Reverse(br), 1);
-        };
+        ProtoDataUtil.protoCreateArr[503] = (br) => br.BaseStream.Length - br.BaseStream.Position > 4
+            ? new Proto_MSG_SKIN_USE(br) : (ProtoDataClass)new Proto_MSG_MALL_BUY(br);
         return true;
     }
 
@@ -225,12 +219,21 @@ public static partial class Handlers
     }
 
     /// <summary>
+    /// The store's use: the skin its row gives, put on (0, no skin, when the row gives none).
+    /// </summary>
+    static Proto_MSG_SKIN_USE storeSkinUse(Proto_MSG_MALL_BUY req)
+    {
+        StoreConfig config = storeConfig(req.id);
+        return new Proto_MSG_SKIN_USE(config != null && config.reward[0][0] == kindSkin ? config.reward[0][1] : 0, 1);
+    }
+
+    /// <summary>
     /// 503: puts an owned skin on (use 1) or takes it off (0); putting one on takes off the others
-    /// of its type. The store sends the id alone, which is a use. A skin not owned: SKIN_USE_ERROR.
+    /// of its type. A skin not owned: SKIN_USE_ERROR.
     /// </summary>
     static void skinUse(ClientLink link, ProtoDataClass msg)
     {
-        Proto_MSG_SKIN_USE req = msg as Proto_MSG_SKIN_USE;
+        Proto_MSG_SKIN_USE req = msg as Proto_MSG_SKIN_USE ?? storeSkinUse(msg as Proto_MSG_MALL_BUY);
         PlayerFile p = link.player;
         PlayerFile.Skin skin = p.skins.Find(s => s.id == req.id);
         SkinConfig config = skinConfig(req.id);

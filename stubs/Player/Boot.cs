@@ -15,10 +15,10 @@ public static class Boot
 
     /// <summary>
     /// The NGUI root UI with its two cameras, then GameController with its settings (load from
-    /// bundles, no mobile login), its children mobile and AudioManager (background, UI and their
-    /// second sources), and GameModeController, which wakes last.
+    /// bundles, mobile login as the phone build has it or off), its children mobile and AudioManager
+    /// (background, UI and their second sources), and GameModeController, which wakes last.
     /// </summary>
-    public static void Start()
+    public static void Start(bool mobileLogin = false)
     {
         GameObject ui = new GameObject("UI");
         ui.AddComponent<UIRoot>();
@@ -35,7 +35,7 @@ public static class Boot
         ParamMono setting = game.AddComponent<ParamMono>();
         setting.paramName = "GameSettingInitData";
         setting.kps = new ParamMonoKPData[0];
-        setting.kpsSimple = new ParamMonoKPDataSimple[] { boolSetting("loadResFromBundle", true), boolSetting("mobileLogin", false) };
+        setting.kpsSimple = new ParamMonoKPDataSimple[] { boolSetting("loadResFromBundle", true), boolSetting("mobileLogin", mobileLogin) };
         new GameObject("mobile").transform.parent = game.transform;
         GameObject audio = new GameObject("AudioManager");
         audio.transform.parent = game.transform;
@@ -57,12 +57,12 @@ public static class Boot
 
     /// <summary>
     /// Points the game info's server list and notice at a stand-in server the host started (with
-    /// the Player or in a test) in place of the addresses in StreamingAssets: frames until the game
-    /// has read its game info, long before the login window asks for the list.
+    /// the Player or in a test) in place of the addresses in StreamingAssets: has the game read its
+    /// game info (once) now, before the preloading screen that asks for the list with mobile login.
     /// </summary>
     public static void UseServer(string svrUrl, string noticeUrl)
     {
-        FramesUntil(() => GameResUpdateMan.instance.gameInfo != null, 100);
+        GameResUpdateMan.instance.initConfig();
         GameResUpdateMan.instance.gameInfo.svrUrl = svrUrl;
         GameResUpdateMan.instance.gameInfo.noticeUrl = noticeUrl;
     }
@@ -106,6 +106,8 @@ public static class Boot
     ///   type PATH TEXT     the UIInput at PATH takes TEXT as its value
     ///   submit PATH        the UIInput at PATH submits
     ///   key NAME           the key (a KeyCode name, e.g. Escape) goes down in the next frame
+    ///   drag PATH DX DY [N] a finger presses the object at PATH and drags it by DX DY; with N it lets
+    ///                      go after N frames, without N it stays down (drag PATH 0 0 0 lets go)
     ///   wait N             N frames pass
     ///   screen             the active UI tree
     ///   quit               Application.Quit
@@ -154,6 +156,21 @@ public static class Boot
                 return null;
             case "key":
                 EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+                return null;
+            case "drag":
+                string[] pathMove = arg.Split(' ');
+                GameObject stick = GameObject.Find(pathMove[0]);
+                if (stick == null || pathMove.Length < 3)
+                {
+                    return "nothing to drag at " + pathMove[0];
+                }
+                UICamera.Press(stick, true);
+                UICamera.Drag(stick, new Vector2(int.Parse(pathMove[1]), int.Parse(pathMove[2])));
+                if (pathMove.Length > 3)
+                {
+                    Frames(int.Parse(pathMove[3]));
+                    UICamera.Press(stick, false);
+                }
                 return null;
             case "wait":
                 Frames(int.Parse(arg));

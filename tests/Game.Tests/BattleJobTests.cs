@@ -52,45 +52,77 @@ public class BattleJobTests
         return tf.Find(path).GetComponent<UILabel>().text;
     }
 
+    /// <summary>
+    /// The fight screen's sticks, as the Player's commands name them.
+    /// </summary>
+    const string sticks = "UI/pre_ui_fight_ui(Clone)/joyPanel";
+
+    /// <summary>
+    /// A free battle with the test's bot: the tank select counts down, then the battle loads and
+    /// the player's tank is built.
+    /// </summary>
+    static TeamDungeonPlayerInfo enterFreeBattle()
+    {
+        SharedGame.toMainScreen();
+        addBot(SharedGame.server.player);
+        Handlers.goToBattle(link(), 1, (int)DungeonType.BATTLE_FREE);
+        Assert.True(Boot.FramesUntil(() => Object.FindObjectOfType<FightUITankSelectTeam>() != null, 300));
+        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.FIGHTING, 900));
+        Assert.True(Boot.FramesUntil(() => TeamDungeonController.instance.curMePlayerInfo != null
+            && TeamDungeonController.instance.curMePlayerInfo.action != null, 300));
+        return TeamDungeonController.instance.curMePlayerInfo;
+    }
+
+    /// <summary>
+    /// The player's result of a free battle, once its continue button takes clicks.
+    /// </summary>
+    static WarfareResultMineUI freeResult(int maxFrames)
+    {
+        WarfareResultMineUI mine = null;
+        Assert.True(Boot.FramesUntil(() => (mine = Object.FindObjectOfType<WarfareResultMineUI>()) != null
+            && mine.transform.Find("continueWidget").GetComponent<UIButton>().enabled, maxFrames));
+        return mine;
+    }
+
+    /// <summary>
+    /// Continue shows the ranking of the battle; its button goes back to the main screen.
+    /// </summary>
+    static void continueToMainScreen(WarfareResultMineUI mine)
+    {
+        UICamera.Click(mine.transform.Find("continueWidget").gameObject);
+        WarfareResultUI rank = null;
+        Assert.True(Boot.FramesUntil(() => (rank = Object.FindObjectOfType<WarfareResultUI>()) != null, 300));
+        UICamera.Click(rank.transform.Find("mainPanel/goBtn").gameObject);
+        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.NORMAL
+            && UIManager.instance.mainUI.gameObject.activeInHierarchy, 900));
+        closeNoviceTeaching();
+    }
+
     [Fact]
     public void AFreeBattleRunsFromTheTankSelectToTheResultAndBackToTheMainScreen()
     {
         SharedGame.toMainScreen();
         PlayerFile p = SharedGame.server.player;
-        addBot(p);
         uint scoreBefore = p.score;
         uint battlesBefore = p.record.allBattle;
-        Handlers.goToBattle(link(), 1, (int)DungeonType.BATTLE_FREE);
-
-        // The tank select counts down, then the battle loads and the player's tank is built.
-        Assert.True(Boot.FramesUntil(() => Object.FindObjectOfType<FightUITankSelectTeam>() != null, 300));
-        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.FIGHTING, 900));
-        Assert.True(Boot.FramesUntil(() => TeamDungeonController.instance.curMePlayerInfo != null
-            && TeamDungeonController.instance.curMePlayerInfo.action != null, 300));
-        TeamDungeonPlayerInfo me = TeamDungeonController.instance.curMePlayerInfo;
+        TeamDungeonPlayerInfo me = enterFreeBattle();
         Vector3 from = me.action.transform.position;
 
-        // Drive right with the move stick and hold the fire stick, as a thumb does: the tank
-        // moves where the server puts it, the bot dies and the kill shows on the kill tip.
+        // Drive right with the move stick and hold the fire stick, as the Player's drag does: the
+        // tank moves where the server puts it, the bot dies and the kill shows on the kill tip.
         FightUI fightUI = DungeonSceneMan.instance.fightUI;
         TeamDungeonPlayerInfo bot = TeamDungeonController.instance.getPlayerInfoByUid(30001);
-        fightUI.dirJoystick.SendMessage("OnPress", true);
-        fightUI.dirJoystick.SendMessage("OnDrag", new Vector2(100f, 0f));
-        fightUI.shootJoystick.SendMessage("OnPress", true);
-        fightUI.shootJoystick.SendMessage("OnDrag", new Vector2(100f, 0f));
+        Assert.Null(Boot.Run("drag " + sticks + "/dirJoyStick 100 0"));
+        Assert.Null(Boot.Run("drag " + sticks + "/shootJoyObj/shootJoyStick 100 0"));
         Assert.True(Boot.FramesUntil(() => !bot.isAlive, 300));
         Assert.Equal("Rusty", TransformUtil.FindChild(fightUI.transform, "deadName", true).GetComponent<UILabel>().text);
         Assert.Equal("Steel", TransformUtil.FindChild(fightUI.transform, "killerName", true).GetComponent<UILabel>().text);
         Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.FIGHT_READY_END, 900));
-        fightUI.dirJoystick.SendMessage("OnPress", false);
-        fightUI.shootJoystick.SendMessage("OnPress", false);
         Assert.True(me.action.transform.position.x > from.x + 1f);
 
         // The player's result: this round's kills and score, which the server added to the
         // player's score.
-        WarfareResultMineUI mine = null;
-        Assert.True(Boot.FramesUntil(() => (mine = Object.FindObjectOfType<WarfareResultMineUI>()) != null
-            && mine.transform.Find("continueWidget").GetComponent<UIButton>().enabled, 300));
+        WarfareResultMineUI mine = freeResult(300);
         Assert.Equal(GAME_STATE.FIGHT_END, GameModeController.instance.curState);
         uint kills = uint.Parse(label(mine.transform, "left/warfareInfo/maxKill/curRound"));
         Assert.True(kills > 0);
@@ -99,14 +131,26 @@ public class BattleJobTests
         Assert.Equal(battlesBefore + 1, p.record.allBattle);
         Assert.Equal(kills, p.record.recent[0].kill);
 
-        // Continue shows the ranking of the battle; its button goes back to the main screen.
-        UICamera.Click(mine.transform.Find("continueWidget").gameObject);
-        WarfareResultUI rank = null;
-        Assert.True(Boot.FramesUntil(() => (rank = Object.FindObjectOfType<WarfareResultUI>()) != null, 300));
-        UICamera.Click(rank.transform.Find("mainPanel/goBtn").gameObject);
-        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.NORMAL
-            && UIManager.instance.mainUI.gameObject.activeInHierarchy, 900));
-        closeNoviceTeaching();
+        continueToMainScreen(mine);
+    }
+
+    [Fact]
+    public void ABotsShotLowersThePlayersHpBarAndTheClockCountsDown()
+    {
+        TeamDungeonPlayerInfo me = enterFreeBattle();
+
+        // No stick is touched: the bot drives up and its shots take the player's hit points.
+        UIProgressBar hpBar = TransformUtil.FindChild(DungeonSceneMan.instance.fightUI.transform, "exp" + me.uid, true)
+            .Find("hpBar").GetComponent<UIProgressBar>();
+        Assert.True(Boot.FramesUntil(() => hpBar.value < 0.95f, 150));
+        Assert.True(me.hp < me.hp_max);
+
+        // The fight screen's clock counts down the scene's game time.
+        FightUI fightUI = DungeonSceneMan.instance.fightUI;
+        Assert.InRange(fightUI.remainTime, 1, GameData.itn.cfg.getSceneConfig((int)DungeonType.BATTLE_FREE).game_time);
+        Assert.Equal(DateUtil.getTimeSpanStr(fightUI.remainTime), TransformUtil.FindChild(fightUI.transform, "TimeLabel", true).GetComponent<UILabel>().text);
+
+        continueToMainScreen(freeResult(900));
     }
 
     [Fact]

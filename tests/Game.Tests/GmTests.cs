@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 public class GmTests
@@ -26,6 +29,57 @@ public class GmTests
     }
 
     /// <summary>
+    /// The main screen of a game started with "-debugui" in its game info options, as a tester
+    /// starts it: the debug tools are added as the game preloads. The test of this class that
+    /// boots the game sets the option.
+    /// </summary>
+    static void toMainScreenWithDebugTools()
+    {
+        if (SharedGame.server == null)
+        {
+            SharedGame.start();
+            GameResUpdateMan.instance.gameInfo.option = new string[] { "-debugui" };
+        }
+        SharedGame.toMainScreen();
+        Assert.True(GameData.debugui);
+        Assert.True(Boot.FramesUntil(() => DebugPanel._panel != null, 100));
+    }
+
+    /// <summary>
+    /// Shift+T on the desktop shows or hides the debug console.
+    /// </summary>
+    static void toggleConsole()
+    {
+        bool shown = DebugPanel._panel._mes.activeSelf;
+        Assert.Null(Boot.Run("key LeftShift"));
+        Assert.Null(Boot.Run("key T"));
+        Assert.True(Boot.FramesUntil(() => DebugPanel._panel._mes.activeSelf != shown, 5));
+    }
+
+    /// <summary>
+    /// A command typed into the shown console and submitted; what the console's log then reads.
+    /// </summary>
+    static string command(string line)
+    {
+        string input = pathOf(DebugPanel._panel.transform) + "/mes/input";
+        Assert.Null(Boot.Run("type " + input + " " + line));
+        Assert.Null(Boot.Run("submit " + input));
+        return DebugPanel._panel.transform.Find("mes/mesArea").GetComponent<UILabel>().text;
+    }
+
+    /// <summary>
+    /// A level typed into the input and sent with the button: the server's player and the game's
+    /// role take it.
+    /// </summary>
+    static void setLevel(string input, string send, int lv)
+    {
+        PlayerFile p = SharedGame.server.player;
+        Assert.Null(Boot.Run("type " + input + " " + lv));
+        Assert.Null(Boot.Run("click " + send));
+        Assert.True(Boot.FramesUntil(() => p.lv == lv && GameData.itn.mp.role.lv == lv, 300));
+    }
+
+    /// <summary>
     /// Opens the main chat and says "!opengmzhaoxi" in the world channel: the GM window opens.
     /// </summary>
     static GMCodeUI openGm(ChatUIMain chat)
@@ -44,7 +98,7 @@ public class GmTests
     [Fact]
     public void TheGmWindowOpenedFromTheChatGivesCoinsItemsAndALevel()
     {
-        SharedGame.toMainScreen();
+        toMainScreenWithDebugTools();
         PlayerFile p = SharedGame.server.player;
         ChatUIMain chat = UIManager.instance.chatUIMain;
         string window = pathOf(chat.transform);
@@ -68,12 +122,8 @@ public class GmTests
         Assert.True(Boot.FramesUntil(() => p.box.items.Exists(i => i.id == 10 && i.num >= 2), 300));
 
         UICamera.Click(rowNamed(grid, "message", "(4)Set level").Find("btn").gameObject);
-        Assert.Null(Boot.Run("type " + gmPath + "/InputGMParam1 7"));
-        Assert.Null(Boot.Run("click " + gmPath + "/sureBtn"));
-        Assert.True(Boot.FramesUntil(() => p.lv == 7 && GameData.itn.mp.role.lv == 7, 300));
-        Assert.Null(Boot.Run("type " + gmPath + "/InputGMParam1 " + lv));
-        Assert.Null(Boot.Run("click " + gmPath + "/sureBtn"));
-        Assert.True(Boot.FramesUntil(() => p.lv == lv && GameData.itn.mp.role.lv == lv, 300));
+        setLevel(gmPath + "/InputGMParam1", gmPath + "/sureBtn", 7);
+        setLevel(gmPath + "/InputGMParam1", gmPath + "/sureBtn", lv);
 
         // A command the server doesn't know goes out with its repeated spaces dropped, and changes
         // nothing.
@@ -94,7 +144,7 @@ public class GmTests
     [Fact]
     public void TheConfigEditorOpenedFromTheGmWindowEditsATankRow()
     {
-        SharedGame.toMainScreen();
+        toMainScreenWithDebugTools();
         ChatUIMain chat = UIManager.instance.chatUIMain;
         GMCodeUI gm = openGm(chat);
         Assert.Null(Boot.Run("click " + pathOf(gm.transform) + "/gmType/Toggle3"));
@@ -131,7 +181,7 @@ public class GmTests
     [Fact]
     public void ALuaBehaviourRunsItsScriptFromTheLuaBundleOnce()
     {
-        SharedGame.toMainScreen();
+        toMainScreenWithDebugTools();
         XLua.LuaEnv env = MyLuaManager.instance.luaMan;
         MyLuaBehaviour.loadedLuaRes.Remove("lua_lib.lua.txt");
         env.DoString("mylua_version = 0");
@@ -162,7 +212,7 @@ public class GmTests
     [Fact]
     public void AComponentAddedByNameTakesItsFieldsFromTheParamMonoAndRunsItsLuaFromStart()
     {
-        SharedGame.toMainScreen();
+        toMainScreenWithDebugTools();
         GameObject go = new GameObject("luaTank");
         go.SetActive(false);
         ParamMono param = go.AddComponent<ParamMono>();
@@ -188,5 +238,108 @@ public class GmTests
         Assert.Equal("Start luaTank;Update;Update;", lua.luaMan.Global.Get<string>("luaTankLog"));
         Assert.Null(go.GetComponent<AddComponentByName>());
         Object.Destroy(go);
+    }
+
+    [Fact]
+    public void TheDebugConsoleRunsItsCommandsAndNamesAnUnknownOne()
+    {
+        toMainScreenWithDebugTools();
+        toggleConsole();
+        Assert.Contains("userid:" + GameData.itn.mp.id, command("userinfo"));
+        command("timespeed 0.5");
+        Assert.Equal(0.5f, Time.timeScale);
+        command("timespeed 1");
+        Assert.Equal(1f, Time.timeScale);
+        command("savekey gmTestKey on");
+        Assert.Equal("on", PlayerPrefs.GetString("gmTestKey"));
+        int rate = Application.targetFrameRate;
+        command("showfps 40");
+        Assert.Equal(40, PlayerPrefs.GetInt("targetFrameRate"));
+        Assert.True(DebugPanel._panel.transform.Find("fps").gameObject.activeSelf);
+        command("showfps " + rate);
+        Assert.Equal(rate, Application.targetFrameRate);
+
+        Assert.EndsWith("nosuch 3\nunknow nosuch", command("nosuch 3"));
+        // A command missing its argument is reported with the error, and changes nothing.
+        Assert.EndsWith("timespeed\nIndex was outside the bounds of the array.", command("timespeed"));
+        Assert.Equal(1f, Time.timeScale);
+        toggleConsole();
+    }
+
+    [Fact]
+    public void TheDebugWindowOpenedFromTheConsoleGivesCoinsAndSetsTheLevel()
+    {
+        toMainScreenWithDebugTools();
+        PlayerFile p = SharedGame.server.player;
+        toggleConsole();
+        command("openui pre_ui_debug_win");
+        WindowBase win = null;
+        Assert.True(Boot.FramesUntil(() => (win = UIManager.instance.getWiondowBase("pre_ui_debug_win")) != null
+            && win.gameObject.activeInHierarchy, 100));
+        toggleConsole();
+        string path = pathOf(win.transform);
+
+        uint coin = p.coin;
+        Assert.Null(Boot.Run("click " + path + "/mainPage/addMoney/grid/gold"));
+        Assert.True(Boot.FramesUntil(() => p.coin == coin + 99999 && GameData.itn.mp.role.coin == p.coin, 300));
+        int lv = p.lv;
+        Assert.Equal("1", win.transform.Find("mainPage/lvInput").GetComponent<UIInput>().value);
+        setLevel(path + "/mainPage/lvInput", path + "/mainPage/lvSureBtn", 6);
+        setLevel(path + "/mainPage/lvInput", path + "/mainPage/lvSureBtn", lv);
+
+        // The window's frame rate switch is the game's setting, and the console's label follows it.
+        GameObject fps = DebugPanel._panel.transform.Find("fps").gameObject;
+        bool showFps = GameSetting.instance.showFps;
+        Assert.Null(Boot.Run("click " + path + "/mainPage/fps/fpsToggle"));
+        Assert.True(GameSetting.instance.showFps != showFps && fps.activeSelf != showFps);
+        Assert.Null(Boot.Run("click " + path + "/mainPage/fps/fpsToggle"));
+        Assert.True(GameSetting.instance.showFps == showFps && fps.activeSelf == showFps);
+
+        Assert.Null(Boot.Run("click " + path + "/closeBtn"));
+        Assert.True(Boot.FramesUntil(() => !win.gameObject.activeInHierarchy, 100));
+    }
+
+    static int count(string text, string part)
+    {
+        return text.Split(part).Length - 1;
+    }
+
+    /// <summary>
+    /// The hot script window opened from the console: its HotScriptMono adds the type named by its
+    /// TextName from the assembly its resource names, which then runs; ObjMethDebug logs the
+    /// window's waking, start and closing.
+    /// </summary>
+    [Fact]
+    public void TheHotWindowAddsTheTypeItsResourceNamesAndLogsItsLifeCycle()
+    {
+        toMainScreenWithDebugTools();
+        TextWriter stdout = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(TextWriter.Synchronized(log));
+        try
+        {
+            toggleConsole();
+            command("openui pre_ui_hot_win");
+            toggleConsole();
+            WindowBase win = UIManager.instance.getWiondowBase("pre_ui_hot_win");
+            Assert.Same(win, HotWin.current);
+            Boot.Frames(2);
+            Assert.NotNull(win.GetComponent<HotTest>());
+            Assert.Equal(1, HotScriptMono.tt);
+            Assert.NotNull(ParamMono.getParamMono(win.gameObject, "hot1", false));
+            Assert.Null(Boot.Run("click " + pathOf(win.transform) + "/closeBtn"));
+            Assert.True(Boot.FramesUntil(() => !win.gameObject.activeInHierarchy, 100));
+        }
+        finally
+        {
+            Console.SetOut(stdout);
+        }
+        string name = "pre_ui_hot_win(Clone)";
+        // ObjListener writes at MyLog's normal level, which GameSetting turns off as it wakes: the
+        // lines are ObjMethDebug's alone.
+        Assert.False(MyLog.levelFiltArr[0]);
+        Assert.Equal(1, count(log.ToString(), "Awake " + name));
+        Assert.Equal(1, count(log.ToString(), "Start " + name));
+        Assert.Equal(1, count(log.ToString(), "OnDisable " + name));
     }
 }

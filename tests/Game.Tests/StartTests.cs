@@ -14,7 +14,11 @@ public static class SharedGame
 
     public static GameServer server;
 
-    public static void start()
+    /// <summary>
+    /// mobileLogin: the boot scene's flag as the phone build has it (on) or off, for the game booted here;
+    /// player: the player file's JSON when not the shared one (whose guide is done).
+    /// </summary>
+    public static void start(bool mobileLogin = false, string player = null)
     {
         if (server != null)
         {
@@ -25,12 +29,12 @@ public static class SharedGame
         settings.loginPort = 0;
         settings.dataPort = 0;
         settings.playerFile = Path.Combine(Path.GetTempPath(), "shared-game-player.json");
-        File.WriteAllText(settings.playerFile, playerJson);
+        File.WriteAllText(settings.playerFile, player ?? playerJson);
         server = new GameServer(settings);
         server.start();
         if (GameModeController.instance == null)
         {
-            Boot.Start();
+            Boot.Start(mobileLogin);
         }
         Boot.UseServer(server.svrUrl, server.noticeUrl);
     }

@@ -6,8 +6,9 @@ using Xunit;
 using static SharedGame;
 
 /// <summary>
-/// The main screen with the game's own skin and part tables: other tests load tables of their own
-/// into the shared game, and the store, bag and chests show the rows of the game's.
+/// The main screen with the game's own part table, which UiTests replaces with one of its own. The
+/// skin table is never loaded twice: the factory finds its skins by the rows' identity, across two
+/// lookups of the table, of which a second load renews only one.
 /// </summary>
 public static class StoreGame
 {
@@ -15,7 +16,6 @@ public static class StoreGame
     {
         SharedGame.toMainScreen();
         string tables = Path.Combine(Application.streamingAssetsPath, "config.assetbundle");
-        GameData.itn.cfg.initSkinConfig(null, File.ReadAllBytes(Path.Combine(tables, "SkinConfig_bin.bytes")));
         GameData.itn.cfg.initItemElementConfig(null, File.ReadAllBytes(Path.Combine(tables, "ItemElementConfig_bin.bytes")));
     }
 }
@@ -57,9 +57,10 @@ public class StoreTests
     [Fact]
     public void BuyingASkinTakesItsDiamondsAndTheRowShowsItOwned()
     {
-        StoreUI store = openStore();
         PlayerFile player = SharedGame.server.player;
         player.skins.RemoveAll(s => s.id == 102);
+        StoreUI store = openStore();
+        Assert.True(Boot.FramesUntil(() => row(store, "Forest skin").Find("optBtn/btn").gameObject.activeSelf, 300));
         uint diamonds = player.diamond;
         UILabel count = store.transform.Find("zhuanshiShuliang").GetComponent<UILabel>();
         Assert.Equal(diamonds.ToString(), count.text);
@@ -91,6 +92,27 @@ public class StoreTests
         Assert.Equal(diamonds, player.diamond);
         Assert.DoesNotContain(player.skins, s => s.id == 103);
         click(store.transform, "reminder/shieldBtn");
+        closeStore(store);
+    }
+
+    /// <summary>
+    /// The store's use button sends 503 with its buy body, the row's id; the row's skin is not
+    /// owned (its row offers it), so the server refuses and the code shows its tip.
+    /// </summary>
+    [Fact]
+    public void TheStoresUseOfASkinNotOwnedIsRefusedWithTheCodesTip()
+    {
+        PlayerFile player = SharedGame.server.player;
+        player.skins.RemoveAll(s => s.id == 103);
+        StoreUI store = openStore();
+        Assert.True(Boot.FramesUntil(() => row(store, "Gold skin").Find("optBtn/btn").gameObject.activeSelf, 300));
+
+        click(row(store, "Gold skin"), "optBtn/btn");
+        click(store.transform, "infoBox/useBtn");
+
+        Assert.True(Boot.FramesUntil(() => Boot.Run("screen").Contains("使用失败！"), 300));
+        Assert.False(store.transform.Find("infoBox").gameObject.activeSelf);
+        Assert.DoesNotContain(player.skins, s => s.id == 103);
         closeStore(store);
     }
 }
@@ -128,12 +150,16 @@ public class BagTests
         Assert.True(Boot.FramesUntil(() => (bag = Object.FindObjectOfType<BagUI>()) != null && bag.isOpen, 300));
         Transform make = bag.transform.Find("baoxiangPanel");
         Transform parts = make.Find("panelFirst/elementModel/Scroll ViewBase/baseElement");
-        // The panel draws the parts it holds and is redrawn by the skin list's reply, which may
-        // come before the parts' reply: the crafting tab draws it again.
-        Boot.Frames(10);
-        click(bag.transform, "top/togGrid/tog4");
+        // The panel draws the parts it holds, then again when the parts' reply has come.
         Assert.True(Boot.FramesUntil(() => child(parts, "Steel part", "name") != null
             && child(parts, "Steel part", "name").Find("count").GetComponent<UILabel>().text == "7", 300));
+        click(child(parts, "Steel part", "name"), "iconBtn");
+        Transform element = bag.transform.Find("elementMessageModel");
+        Assert.True(element.gameObject.activeSelf);
+        Assert.Equal("Used for crafting", element.Find("message").GetComponent<UILabel>().text);
+        Assert.Equal("From chests", element.Find("messageGet").GetComponent<UILabel>().text);
+        click(element, "closetBtn");
+        Assert.False(element.gameObject.activeSelf);
 
         click(make, "panelFirst/compoundModel/choiceSkinBtn");
         Transform choice = make.Find("panelSecond/choiceSkinModel/Scroll View/Grid");
@@ -143,10 +169,12 @@ public class BagTests
         click(make, "panelFirst/compoundModel/compounBtn");
 
         Transform got = make.Find("panelSecond/getSkinModel");
-        Assert.True(Boot.FramesUntil(() => got.gameObject.activeInHierarchy, 300));
+        // The popup may still be up from a skin made in the factory, which the bag hears too.
+        Assert.True(Boot.FramesUntil(() => player.skins.Exists(s => s.id == 101) && got.gameObject.activeInHierarchy, 300));
         Assert.Equal("Desert skin", got.Find("skin/name").GetComponent<UILabel>().text);
         Assert.Contains(player.skins, s => s.id == 101 && s.endTime == 0);
         Assert.Equal(2, player.box.items.Find(i => i.id == 1).num);
+        Assert.True(Boot.FramesUntil(() => child(parts, "Steel part", "name").Find("count").GetComponent<UILabel>().text == "2", 300));
 
         click(got, "goEquipBtn");
         Transform grid = bag.transform.Find("Scroll View/Grid");
@@ -157,6 +185,44 @@ public class BagTests
 
         click(bag.transform, "closeBtn");
         Assert.True(Boot.FramesUntil(() => !bag.isOpen, 300));
+    }
+}
+
+public class BagItemTests
+{
+    /// <summary>
+    /// A rename card among the server's parts lies in the bag's items tab; using it closes the bag
+    /// and opens the profile's rename panel with the cards held. The bag is opened as the store's
+    /// bag button does (see BagTests).
+    /// </summary>
+    [Fact]
+    public void ARenameCardUsedFromTheBagOpensTheProfilesRenamePanel()
+    {
+        StoreGame.toMainScreen();
+        PlayerFile player = SharedGame.server.player;
+        player.box.items.RemoveAll(i => i.id == 50);
+        player.box.items.Add(new PlayerFile.BoxItem { id = 50, num = 2 });
+        GameData.itn.mp.role.changeNameCard = 0;
+
+        UIManager.instance.loadWindow("pre_ui_bag_ui", 4, null, null, true, true);
+        BagUI bag = null;
+        Assert.True(Boot.FramesUntil(() => (bag = Object.FindObjectOfType<BagUI>()) != null && bag.isOpen
+            && GameData.itn.mp.role.changeNameCard == 2, 300));
+        click(bag.transform, "top/togGrid/tog5");
+        Transform card = bag.transform.Find("Scroll View/Grid").Cast<Transform>().First(r => r.gameObject.activeInHierarchy);
+        Assert.Equal("Rename card", card.Find("nameLabel").GetComponent<UILabel>().text);
+        Assert.Equal("2", card.Find("goodsCount").GetComponent<UILabel>().text);
+        Assert.Equal("使用", card.Find("optBtn/equip/mes").GetComponent<UILabel>().text);
+
+        click(card, "optBtn/equip");
+        RoleInfoUI info = null;
+        Assert.True(Boot.FramesUntil(() => (info = Object.FindObjectOfType<RoleInfoUI>()) != null && info.isOpen
+            && info.transform.Find("mainPage/setPanel").gameObject.activeInHierarchy, 300));
+        Assert.False(bag.isOpen);
+        Assert.Contains("2", info.transform.Find("mainPage/setPanel/candCount/count").GetComponent<UILabel>().text);
+        click(info.transform, "Anchor_TopRight/closeBtn");
+        Assert.True(Boot.FramesUntil(() => !info.isOpen, 300));
+        player.box.items.RemoveAll(i => i.id == 50);
     }
 }
 

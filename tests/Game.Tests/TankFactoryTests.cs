@@ -4,9 +4,13 @@ using static SharedGame;
 
 public class TankFactoryTests
 {
+    /// <summary>
+    /// The factory builds its skin and tail cards once, from the skin table loaded when it first
+    /// opens: the game's own, which other tests replace with tables of their own.
+    /// </summary>
     static TankFactoryUI open()
     {
-        SharedGame.toMainScreen();
+        StoreGame.toMainScreen();
         click(UIManager.instance.mainUI.transform, "btn13");
         Assert.True(Boot.FramesUntil(() => TankFactoryUI.instance != null && TankFactoryUI.instance.isOpen
             && TankFactoryUI.instance.gameObject.activeInHierarchy, 300));
@@ -52,9 +56,131 @@ public class TankFactoryTests
         return itemShowing(ui.transform.Find("tankTreeView/tankTreeGrid"), "name", name);
     }
 
+    /// <summary>
+    /// The confirmation frame of ToolTipManager.showGameTipFrameHaveReturn.
+    /// </summary>
+    static Transform tipFrame()
+    {
+        return GameObject.Find("pre_ui_tip(Clone)").transform.Find("gameTipFrameHaveReturn");
+    }
+
     static string screen()
     {
         return Boot.Run("screen");
+    }
+
+    /// <summary>
+    /// The factory with the server's skins in the bag. Nothing on the way to the factory asks for the
+    /// skin list (501): the store does when it opens, so a player who wants the owned skins to show
+    /// goes through it first.
+    /// </summary>
+    static TankFactoryUI openAfterTheStore(int panel)
+    {
+        StoreGame.toMainScreen();
+        int owned = SharedGame.server.player.skins.Count;
+        // Emptied here so that only the store's reply fills it.
+        BagManager.instance.clear(RewardTypeNew.Skin);
+        click(UIManager.instance.mainUI.transform, "btn3");
+        StoreUI store = null;
+        Assert.True(Boot.FramesUntil(() => (store = Object.FindObjectOfType<StoreUI>()) != null && store.isOpen, 300));
+        Assert.True(Boot.FramesUntil(() => BagManager.instance.getDataBySkinType(3).Count + BagManager.instance.getDataBySkinType(SkinType.Tail).Count == owned, 300));
+        click(store.transform, "closeBtn");
+        Assert.True(Boot.FramesUntil(() => !store.isOpen, 300));
+        TankFactoryUI ui = open();
+        click(ui.transform, "mainTogGrid/-mainTog (" + panel + ")");
+        return ui;
+    }
+
+    static PlayerFile.Skin skin(int id, int use)
+    {
+        return new PlayerFile.Skin { id = id, use = use };
+    }
+
+    [Fact]
+    public void TheSkinPanelShowsTheOwnedSkinsAndPuttingOneOnMovesTheInUseMarkToIt()
+    {
+        PlayerFile player = SharedGame.server.player;
+        player.skins.Clear();
+        player.skins.Add(skin(102, 0));
+        player.skins.Add(skin(101, 1));
+        TankFactoryUI ui = openAfterTheStore(2);
+        Transform grid = ui.transform.Find("skinPanel/`skinView/skinGrid");
+        Transform forest = itemShowing(grid, "name", "Forest skin");
+        Assert.False(forest.Find("_shield").gameObject.activeSelf);
+        Assert.False(forest.Find("using").gameObject.activeSelf);
+        Assert.True(itemShowing(grid, "name", "Desert skin").Find("using").gameObject.activeSelf);
+        Assert.True(itemShowing(grid, "name", "Gold skin").Find("_shield").gameObject.activeSelf);
+
+        click(forest, "btn");
+        click(forest, "btnLst/grid/puton");
+        Assert.True(Boot.FramesUntil(() => itemShowing(grid, "name", "Forest skin").Find("using").gameObject.activeSelf, 300));
+        Assert.False(itemShowing(grid, "name", "Desert skin").Find("using").gameObject.activeSelf);
+        Assert.Equal(1, player.skins.Find(s => s.id == 102).use);
+        Assert.Equal(0, player.skins.Find(s => s.id == 101).use);
+        close(ui);
+    }
+
+    [Fact]
+    public void ASkinIsMadeInTheSkinPanelFromItsPartsWhichTheServerTakes()
+    {
+        PlayerFile player = SharedGame.server.player;
+        player.skins.Clear();
+        player.box.items.Clear();
+        player.box.items.Add(new PlayerFile.BoxItem { id = 1, num = 6 });
+        // The parts, asked for as the main screen does when it shows (MainUI.requireProto).
+        BoxSystemManager.instance.sendGetItemProto();
+        Assert.True(Boot.FramesUntil(() => BoxSystemManager.instance.getElementByID(1) != null && BoxSystemManager.instance.getElementByID(1).count == 6, 300));
+        TankFactoryUI ui = openAfterTheStore(2);
+        Transform grid = ui.transform.Find("skinPanel/`skinView/skinGrid");
+        Transform compound = ui.transform.Find("skinPanel/_skinCompound");
+        click(itemShowing(grid, "name", "Desert skin"), "btn");
+        Assert.True(compound.gameObject.activeSelf);
+        UILabel count = compound.Find("-material (1)/count").GetComponent<UILabel>();
+        Assert.True(count.gameObject.activeInHierarchy);
+        Assert.Equal("6 / 5", count.text);
+
+        click(compound, "compoundBtn");
+        Transform got = ui.transform.Find("skinPanel/_getSkinModel");
+        Assert.True(Boot.FramesUntil(() => got.gameObject.activeSelf, 300));
+        Assert.Equal("Desert skin", got.Find("skin/name").GetComponent<UILabel>().text);
+        Assert.False(compound.gameObject.activeSelf);
+        Assert.Contains(player.skins, s => s.id == 101 && s.endTime == 0);
+        Assert.Equal(1, player.box.items.Find(i => i.id == 1).num);
+
+        click(got, "closeBtn");
+        Assert.True(Boot.FramesUntil(() => !itemShowing(grid, "name", "Desert skin").Find("_shield").gameObject.activeSelf, 300));
+        close(ui);
+    }
+
+    [Fact]
+    public void ATailIsBoughtWithDiamondsInTheTailPanelAndThenPutOn()
+    {
+        PlayerFile player = SharedGame.server.player;
+        player.skins.Clear();
+        uint diamond = player.diamond;
+        TankFactoryUI ui = openAfterTheStore(3);
+        Transform grid = ui.transform.Find("tailPanel/`tialView/tailGrid");
+        Transform unlock = ui.transform.Find("tailPanel/unlock");
+        Transform tail = itemShowing(grid, "name", "Flame tail");
+        Assert.True(tail.Find("_shield").gameObject.activeSelf);
+        click(tail, "btn");
+        Assert.True(unlock.gameObject.activeSelf);
+        Assert.Equal("50", unlock.Find("diamondCost").GetComponent<UILabel>().text);
+
+        Transform frame = tipFrame();
+        click(unlock, "_unlockBtn");
+        Assert.Equal("确定花费50解锁Flame tail？", frame.Find("message").GetComponent<UILabel>().text);
+        click(frame, "sure");
+        Assert.True(Boot.FramesUntil(() => !unlock.gameObject.activeSelf && !tail.Find("_shield").gameObject.activeSelf, 300));
+        Assert.Equal(diamond - 50, player.diamond);
+        Assert.Contains(player.skins, s => s.id == 201 && s.endTime > 0);
+        Assert.True(Boot.FramesUntil(() => ui.transform.Find("coinDiamondView/`diamond/diamondCount").GetComponent<UILabel>().text == (diamond - 50).ToString(), 300));
+
+        click(tail, "btn");
+        click(tail, "btnLst/grid/puton");
+        Assert.True(Boot.FramesUntil(() => tail.Find("using").gameObject.activeSelf, 300));
+        Assert.Equal(1, player.skins.Find(s => s.id == 201).use);
+        close(ui);
     }
 
     [Fact]
@@ -136,7 +262,7 @@ public class TankFactoryTests
         Assert.True(unlock.gameObject.activeSelf);
         Assert.Equal("300", unlock.Find("conditions/diamondCost").GetComponent<UILabel>().text);
 
-        Transform frame = GameObject.Find("pre_ui_tip(Clone)").transform.Find("gameTipFrameHaveReturn");
+        Transform frame = tipFrame();
         click(unlock, "_unlockTankTreeBtn");
         Assert.Equal("确定花费300钻石进行解锁吗？", frame.Find("message").GetComponent<UILabel>().text);
         click(frame, "sprite/closetBtn");
@@ -174,7 +300,7 @@ public class TankFactoryTests
 
         UICamera.Click(button.gameObject);
         Boot.Frames(30);
-        Assert.False(GameObject.Find("pre_ui_tip(Clone)").transform.Find("gameTipFrameHaveReturn").gameObject.activeSelf);
+        Assert.False(tipFrame().gameObject.activeSelf);
         Assert.DoesNotContain(4, player.tankUnlocks);
         Assert.Equal(diamond, player.diamond);
         close(ui);
@@ -188,7 +314,7 @@ public class TankFactoryTests
         Transform tank = treeItem(ui, "Warden");
         Transform unlock = ui.transform.Find("unlock");
         click(tank, "btn");
-        Transform frame = GameObject.Find("pre_ui_tip(Clone)").transform.Find("gameTipFrameHaveReturn");
+        Transform frame = tipFrame();
         click(unlock, "_unlockTankTreeBtn");
         // The diamonds went elsewhere after the panel was drawn.
         player.diamond = 99;

@@ -29,25 +29,27 @@ public class UiTests
         return g;
     }
 
+    /// <summary>
+    /// With the game's skins: 101 and 102 are body skins (type 3), 201 a tail (type 2).
+    /// </summary>
     [Fact]
     public void APutOnSkinTakesOffTheOtherOfItsTypeOnly()
     {
-        GameData.itn.cfg.initSkinConfig(null, table(new SkinConfig[] {
-            skin(8101, 3, new int[0][]), skin(8102, 3, new int[0][]), skin(8103, 4, new int[0][]) }));
+        SharedGame.toMainScreen();
         BagManager bag = BagManager.instance;
         bag.clear(RewardTypeNew.Skin);
-        bag.addBagData(owned(8101, 1));
-        bag.addBagData(owned(8102, 0));
-        bag.addBagData(owned(8103, 1));
+        bag.addBagData(owned(101, 1));
+        bag.addBagData(owned(102, 0));
+        bag.addBagData(owned(201, 1));
 
         // The server's 504 reply for the skin put on.
-        bag.updateBagData(owned(8102, 1));
+        bag.updateBagData(owned(102, 1));
 
         List<Goods> body = bag.getDataBySkinType(3);
         Assert.Equal(2, body.Count);
-        Assert.Equal(0, body.Find(g => g.id == 8101).curState);
-        Assert.Equal(1, body.Find(g => g.id == 8102).curState);
-        Assert.Equal(1, bag.getDataBySkinType(4)[0].curState);
+        Assert.Equal(0, body.Find(g => g.id == 101).curState);
+        Assert.Equal(1, body.Find(g => g.id == 102).curState);
+        Assert.Equal(1, bag.getDataBySkinType(SkinType.Tail)[0].curState);
         Assert.Empty(bag.getOtherGoods());
     }
 
