@@ -45,6 +45,14 @@ public class LoginControl
     private float _lastSendLoginTime;
     private static Queue<uint> _lastProtoIDs = new Queue<uint>();
 
+    /// <summary>
+    /// A login is on its way, the first or one after the link was lost.
+    /// </summary>
+    public bool isLogining
+    {
+        get { return _isLogining; }
+    }
+
     public LoginControl()
     {
         NetManager.instance.addAllCalBack(recordProtoID);

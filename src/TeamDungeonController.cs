@@ -342,7 +342,8 @@ public class TeamDungeonController
 
     /// <summary>
     /// One frame of the battle: the clock, the queued messages, the tanks' positions, then the
-    /// local player's input.
+    /// local player's input. A lost link ends it: closed, or logging in again on a new one (the
+    /// relogin comes before this frame), whose server knows no battle of the old one.
     /// </summary>
     public void update()
     {
@@ -350,7 +351,7 @@ public class TeamDungeonController
         {
             return;
         }
-        if (!NetManager.instance.isConnected())
+        if (!NetManager.instance.isConnected() || LoginControl.instance.isLogining)
         {
             if (!_isNetDisconect)
             {
@@ -535,6 +536,12 @@ public class TeamDungeonController
             case 1720:
                 MvcEventDispatcher.instance.dispatch(new EventSimpleParam("battle_player_exit", msg));
                 break;
+            case 1752:
+                {
+                    Proto_MSG_BATTLE_P_EMOTION p = msg as Proto_MSG_BATTLE_P_EMOTION;
+                    showTankMotion(p.oid, p.emotion_id);
+                    break;
+                }
             case 1767:
                 TeamDungeonProtoHandler.resultStatic = msg as Proto_MSG_BATTLE_STATIC;
                 break;

@@ -1263,13 +1263,24 @@ public class Proto_MSG_BATTLE_TEAM_CAP_PROCESS : ProtoDataClass{
 /// 协议 MSG_BATTLE_P_EMOTION = 1752
 /// 
 public class Proto_MSG_BATTLE_P_EMOTION : ProtoDataClass{
+    public int oid;
+    public int emotion_id;
     public Proto_MSG_BATTLE_P_EMOTION(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_P_EMOTION(int oid, int emotion_id){
+        isConfirm = true;
+        this.oid = oid;
+        this.emotion_id = emotion_id;
+    }
+
+    
     public Proto_MSG_BATTLE_P_EMOTION(System.IO.BinaryReader br):
         base(br){
+            this.oid = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.emotion_id = (int)br.ReadByte();
     }
     public override uint getProtoID() {
         return 1752;
@@ -1277,6 +1288,8 @@ public class Proto_MSG_BATTLE_P_EMOTION : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.oid, bw);
+        bw.writeByte(System.Convert.ToByte(this.emotion_id));
     }
            
 
@@ -1286,6 +1299,8 @@ public class Proto_MSG_BATTLE_P_EMOTION : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("oid:");_sb.Append(this.oid);_sb.Append(",");;
+        _sb.Append("emotion_id:");_sb.Append(this.emotion_id);
         _sb.Append("}");
         return _sb.ToString();
     }

@@ -147,6 +147,12 @@ public class GameServer : IDisposable
         ClientLink link;
         if (data[0] == 0xFF)
         {
+            // The player's session starts again: the links before this login are gone.
+            foreach (ClientLink old in _links.Values)
+            {
+                Handlers.dropLink(old);
+            }
+            _links.Clear();
             link = new ClientLink(this, remote, player);
             _links[remote] = link;
             int i = 1;

@@ -14,7 +14,7 @@ public static partial class Handlers
     const int gmGiveDiamond = 2;
 
     /// <summary>
-    /// "give kind id count" and "lv n"; any other line, or one whose numbers don't read, changes
+    /// "give kind id count", "lv n" and "kick" (out of the battle); any other line, or one whose numbers don't read, changes
     /// nothing and is only logged.
     /// </summary>
     static void gmCmd(ClientLink link, ProtoDataClass msg)
@@ -52,6 +52,11 @@ public static partial class Handlers
                     new Proto_MSG_MAKE_GIVES_count(kindItem, nums[2], nums[3]) }));
                 return;
             }
+        }
+        if (args.Length == 1 && args[0] == "kick")
+        {
+            kickFromBattle(link);
+            return;
         }
         if (args.Length == 2 && args[0] == "lv" && nums[1] > 0)
         {

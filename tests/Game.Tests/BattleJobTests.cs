@@ -21,6 +21,15 @@ public class BattleJobTests
         return last;
     }
 
+    /// <summary>
+    /// The battles the server runs, by link.
+    /// </summary>
+    static Dictionary<ClientLink, Handlers.Battle> battles()
+    {
+        FieldInfo f = typeof(Handlers).GetField("_battles", BindingFlags.NonPublic | BindingFlags.Static);
+        return f.GetValue(null) as Dictionary<ClientLink, Handlers.Battle>;
+    }
+
     static void addBot(PlayerFile p)
     {
         p.battleTime = 8;
@@ -184,5 +193,104 @@ public class BattleJobTests
         Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.NORMAL
             && UIManager.instance.mainUI.gameObject.activeInHierarchy, 900));
         closeNoviceTeaching();
+    }
+
+    [Fact]
+    public void ALineOfTheBattleChatAndAnEmotionShowOnTheFightScreen()
+    {
+        TeamDungeonPlayerInfo me = enterFreeBattle();
+        FightUI fightUI = DungeonSceneMan.instance.fightUI;
+        const string chat = "UI/pre_ui_fight_ui(Clone)/pre_ui_chat_fight_ui";
+        Transform table = fightUI.transform.Find("pre_ui_chat_fight_ui/middle/middleView/middleViewTable");
+
+        // The line goes to the server and comes back as the battle's chat, under the player's name.
+        Assert.Null(Boot.Run("type " + chat + "/bottom/input Cover me"));
+        Assert.Null(Boot.Run("click " + chat + "/bottom/sendBtn"));
+        Transform row = null;
+        Assert.True(Boot.FramesUntil(() => (row = rowHolding(table, "word", "Cover me")) != null, 100));
+        Assert.Equal("Steel", label(row, "name"));
+        Assert.Equal(string.Empty, fightUI.transform.Find("pre_ui_chat_fight_ui/bottom/input").GetComponent<UIInput>().value);
+
+        // The emotion list opens; a picked emotion closes it and shows over the player's tank.
+        const string motion = "UI/pre_ui_fight_ui(Clone)/chatMotionUI/motionRight";
+        Assert.Null(Boot.Run("click " + motion + "/chatMotionBtn"));
+        Assert.True(fightUI.transform.Find("chatMotionUI/motionRight/chatMotionView").gameObject.activeSelf);
+        Assert.Null(Boot.Run("click " + motion + "/chatMotionView/chatMotionGrid/chatMotionItem3"));
+        Assert.False(fightUI.transform.Find("chatMotionUI/motionRight/chatMotionView").gameObject.activeSelf);
+        Transform icon = TransformUtil.FindChild(fightUI.transform, "exp" + me.uid, true).Find("motionIconParent");
+        Assert.StartsWith("chatMotionItem3", icon.GetChild(0).name);
+
+        // The server shows it to the battle's players: the player's tank shows it again from there.
+        Transform shown = icon.GetChild(0);
+        Assert.True(Boot.FramesUntil(() => icon.childCount == 1 && icon.GetChild(0) != shown
+            && icon.GetChild(0).name.StartsWith("chatMotionItem3"), 30));
+
+        continueToMainScreen(freeResult(900));
+    }
+
+    /// <summary>
+    /// The shown row under table whose label child holds text, or null. The rows are clones of
+    /// one name, so they are clicked as objects, not by path.
+    /// </summary>
+    static Transform rowHolding(Transform table, string child, string text)
+    {
+        for (int i = 0; i < table.childCount; i++)
+        {
+            Transform label = table.GetChild(i).Find(child);
+            if (table.GetChild(i).gameObject.activeSelf && label != null && label.GetComponent<UILabel>().text.Contains(text))
+            {
+                return table.GetChild(i);
+            }
+        }
+        return null;
+    }
+
+    [Fact]
+    public void TheGmKickTakesThePlayerOutOfTheBattleWithoutARecordAndBackToTheMainScreen()
+    {
+        enterFreeBattle();
+        PlayerFile p = SharedGame.server.player;
+        uint battlesBefore = p.record.allBattle;
+        uint scoreBefore = p.score;
+
+        // The tester's word in the battle chat opens the GM window on the battle's commands.
+        Assert.Null(Boot.Run("type UI/pre_ui_fight_ui(Clone)/pre_ui_chat_fight_ui/bottom/input !opengmzhaoxi"));
+        Assert.Null(Boot.Run("click UI/pre_ui_fight_ui(Clone)/pre_ui_chat_fight_ui/bottom/sendBtn"));
+        GMCodeUI gm = null;
+        Transform kick = null;
+        Assert.True(Boot.FramesUntil(() => (gm = Object.FindObjectOfType<GMCodeUI>()) != null && gm.gameObject.activeInHierarchy
+            && (kick = rowHolding(gm.transform.Find("Scroll View/Grid"), "message", "Leave the battle")) != null, 300));
+        UICamera.Click(kick.Find("btn").gameObject);
+
+        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.NORMAL
+            && UIManager.instance.mainUI.gameObject.activeInHierarchy, 900));
+        Assert.Null(Object.FindObjectOfType<WarfareResultMineUI>());
+        Assert.False(battles().ContainsKey(link()));
+        Assert.Equal(battlesBefore, p.record.allBattle);
+        Assert.Equal(scoreBefore, p.score);
+        UICamera.Click(gm.transform.Find("closeBtn").gameObject);
+        Assert.True(Boot.FramesUntil(() => !gm.gameObject.activeInHierarchy, 100));
+        closeNoviceTeaching();
+    }
+
+    [Fact]
+    public void LosingTheConnectionInABattleTellsThePlayerAndGoesBackToTheMainScreen()
+    {
+        enterFreeBattle();
+        ClientLink lost = link();
+
+        // The link goes down, as the debug console's "disconnect" takes it down.
+        NetManager.instance.close();
+        GameObject box = null;
+        Assert.True(Boot.FramesUntil(() => (box = GameObject.Find("UI/pre_ui_message_box(Clone)")) != null
+            && box.activeInHierarchy && box.transform.Find("mes").GetComponent<UILabel>().text == "与服务器的连接已断开", 300));
+        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.NORMAL
+            && UIManager.instance.mainUI.gameObject.activeInHierarchy, 900));
+        UICamera.Click(box.transform.Find("btn0").gameObject);
+        closeNoviceTeaching();
+
+        // The game logs in again on a new link, and the server takes the player out of the lost one's battle.
+        Assert.True(Boot.FramesUntil(() => !LoginControl.instance.isLogining && link() != lost, 300));
+        Assert.Empty(battles());
     }
 }
