@@ -260,24 +260,9 @@ public static partial class Handlers
         runBattle(link, battle);
     }
 
-    static void battleSkill(ClientLink link, ProtoDataClass msg)
-    {
-        Battle battle = battleOf(link);
-        if (battle != null && battle.entered)
-        {
-            runBattle(link, battle);
-        }
-    }
-
-    static void toRelive(ClientLink link, ProtoDataClass msg)
-    {
-        Battle battle = battleOf(link);
-        if (battle != null && battle.entered)
-        {
-            runBattle(link, battle);
-        }
-    }
-
+    /// <summary>
+    /// The heartbeat, a skill and a relive request: each brings an entered battle up to now.
+    /// </summary>
     static void battleHeart(ClientLink link, ProtoDataClass msg)
     {
         Battle battle = battleOf(link);
