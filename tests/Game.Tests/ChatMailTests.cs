@@ -1,30 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static SharedGame;
 
 public class ChatMailTests
 {
-    static string pathOf(Transform tf)
-    {
-        return tf.parent == null ? tf.name : pathOf(tf.parent) + "/" + tf.name;
-    }
-
-    /// <summary>
-    /// The shown row under table whose child label child reads text.
-    /// </summary>
-    static Transform rowNamed(Transform table, string child, string text)
-    {
-        for (int i = 0; i < table.childCount; i++)
-        {
-            Transform row = table.GetChild(i);
-            Transform label = row.Find(child);
-            if (row.gameObject.activeSelf && label != null && label.GetComponent<UILabel>().text == text)
-            {
-                return row;
-            }
-        }
-        return null;
-    }
-
     static void addPlayer(uint uid, string name, int state)
     {
         PlayerFile p = SharedGame.server.player;

@@ -3,31 +3,10 @@ using System.IO;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
+using static SharedGame;
 
 public class GmTests
 {
-    static string pathOf(Transform tf)
-    {
-        return tf.parent == null ? tf.name : pathOf(tf.parent) + "/" + tf.name;
-    }
-
-    /// <summary>
-    /// The shown row under grid whose child label child reads text. The rows are clones of one
-    /// name, so they are clicked as objects, not by path.
-    /// </summary>
-    static Transform rowNamed(Transform grid, string child, string text)
-    {
-        for (int i = 0; i < grid.childCount; i++)
-        {
-            Transform row = grid.GetChild(i);
-            if (row.gameObject.activeSelf && row.Find(child).GetComponent<UILabel>().text == text)
-            {
-                return row;
-            }
-        }
-        return null;
-    }
-
     /// <summary>
     /// The main screen of a game started with "-debugui" in its game info options, as a tester
     /// starts it: the debug tools are added as the game preloads. The test of this class that

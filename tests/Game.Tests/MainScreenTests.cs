@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static SharedGame;
 
 public class MainScreenTests
 {
-    static string pathOf(Transform tf)
-    {
-        return tf.parent == null ? tf.name : pathOf(tf.parent) + "/" + tf.name;
-    }
-
     static string main
     {
         get { return pathOf(UIManager.instance.mainUI.transform); }

@@ -1,13 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static SharedGame;
 
 public class SocialTests
 {
-    static string pathOf(Transform tf)
-    {
-        return tf.parent == null ? tf.name : pathOf(tf.parent) + "/" + tf.name;
-    }
-
     /// <summary>
     /// Another player of the server's player file, once.
     /// </summary>
@@ -46,19 +42,6 @@ public class SocialTests
             }
         }
         return names;
-    }
-
-    static Transform rowNamed(Transform grid, string child, string text)
-    {
-        for (int i = 0; i < grid.childCount; i++)
-        {
-            Transform row = grid.GetChild(i);
-            if (row.gameObject.activeSelf && row.Find(child).GetComponent<UILabel>().text == text)
-            {
-                return row;
-            }
-        }
-        return null;
     }
 
     [Fact]

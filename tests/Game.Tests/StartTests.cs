@@ -69,9 +69,30 @@ public static class SharedGame
             && UIManager.instance.mainUI.gameObject.activeInHierarchy, 3000));
     }
 
-    static string pathOf(Transform tf)
+    /// <summary>
+    /// The object's path from its root, as the Player's commands take it.
+    /// </summary>
+    public static string pathOf(Transform tf)
     {
         return tf.parent == null ? tf.name : pathOf(tf.parent) + "/" + tf.name;
+    }
+
+    /// <summary>
+    /// The shown row under table whose child label child reads text. The rows are clones of one
+    /// name, so they are clicked as objects, not by path.
+    /// </summary>
+    public static Transform rowNamed(Transform table, string child, string text)
+    {
+        for (int i = 0; i < table.childCount; i++)
+        {
+            Transform row = table.GetChild(i);
+            Transform label = row.Find(child);
+            if (row.gameObject.activeSelf && label != null && label.GetComponent<UILabel>().text == text)
+            {
+                return row;
+            }
+        }
+        return null;
     }
 }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static SharedGame;
 
 public class WarTeamTests
 {
@@ -199,19 +200,6 @@ public class WarTeamTests
         }
     }
 
-    static Transform rowNamed(Transform grid, string child, string name)
-    {
-        for (int i = 0; i < grid.childCount; i++)
-        {
-            Transform row = grid.GetChild(i);
-            if (row.gameObject.activeSelf && text(row, child) == name)
-            {
-                return row;
-            }
-        }
-        return null;
-    }
-
     /// <summary>
     /// The three steps of the creation, from the create tab.
     /// </summary>
@@ -301,10 +289,5 @@ public class WarTeamTests
         Assert.Null(team.findMember(p.uid));
         close(ui);
         GameData.itn.mp.role.score = score;
-    }
-
-    static string pathOf(Transform tf)
-    {
-        return tf.parent == null ? tf.name : pathOf(tf.parent) + "/" + tf.name;
     }
 }
