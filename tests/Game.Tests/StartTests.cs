@@ -28,7 +28,7 @@ public static class SharedGame
         settings.httpPort = 0;
         settings.loginPort = 0;
         settings.dataPort = 0;
-        settings.playerFile = Path.Combine(Path.GetTempPath(), "shared-game-player.json");
+        settings.playerFile = Path.Combine(Path.GetTempPath(), "shared-game-player-" + System.Environment.ProcessId + ".json");
         File.WriteAllText(settings.playerFile, player ?? playerJson);
         server = new GameServer(settings);
         server.start();
