@@ -16,6 +16,7 @@ public class MainUIGameTeamUI
     public UILabel _realTimeLabel;
     public UILabel _expectTimeLabel;
     public UILabel timepanelLabel;
+    private GameObject _timePanel;
     /// <summary>
     /// Set when all players were invited; MainUI counts the cooldown down and clears it.
     /// </summary>
@@ -38,6 +39,7 @@ public class MainUIGameTeamUI
         _realTimeLabel = tf.Find("timePanel/realTime").GetComponent<UILabel>();
         _expectTimeLabel = tf.Find("timePanel/expectTime").GetComponent<UILabel>();
         timepanelLabel = tf.Find("timePanel/tipLab").GetComponent<UILabel>();
+        _timePanel = tf.Find("timePanel").gameObject;
         _teamPanel = tf.Find("teamPanel").gameObject;
         _teamNum = tf.Find("teamPanel/teamNum").GetComponent<UILabel>();
         _inviteFriendBtn = tf.Find("teamPanel/inviteFriendBtn").GetComponent<UIButton>();
@@ -107,10 +109,14 @@ public class MainUIGameTeamUI
     }
 
     /// <summary>
-    /// Called every frame by MainUI.
+    /// Called every frame by MainUI. The cancel button and the queue time labels show only while
+    /// MainUI is matching, as it fills them only then.
     /// </summary>
     public void sendRefreshTeamsProto()
     {
+        bool matching = UIManager.instance.mainUI.isMatching;
+        _cancelMatch.gameObject.SetActive(matching);
+        _timePanel.SetActive(matching);
         if (!_teamPanel.activeInHierarchy || !GameData.itn.mp.teamMan.inRoom())
         {
             return;
@@ -144,6 +150,7 @@ public class MainUIGameTeamUI
         else if (UIButton.current == _matchBtn)
         {
             teamGaemData.startMatching();
+            _inviteFriendUI.setInviteFriendUIVisible(false);
             _teamPanel.SetActive(false);
             UIManager.instance.mainUI.join5V5();
             UIManager.instance.mainUI.refreshSelectModeState();

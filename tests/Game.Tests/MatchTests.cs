@@ -155,6 +155,39 @@ public class MatchTests
         click(team, "teamPanel/closeBtn");
     }
 
+    /// <summary>
+    /// The team panel's cancel button and queue time show only while matching; its match button
+    /// takes the friend list down with the panel.
+    /// </summary>
+    [Fact]
+    public void TheTeamPanelsMatchingViewShowsOnlyWhileTheTeamMatches()
+    {
+        SharedGame.toMainScreen();
+        PlayerFile p = SharedGame.server.player;
+        p.match.waitSeconds = 30;
+        Transform team = mainUI.Find("pre_ui_mainui_invite/gameInvite");
+        Boot.Frames(2);
+        Assert.False(team.Find("cancelMatch").gameObject.activeSelf);
+        Assert.False(team.Find("timePanel").gameObject.activeSelf);
+
+        click(mainUI, "btn11");
+        Assert.True(Boot.FramesUntil(() => GameData.itn.mp.teamMan.isRoomLeader(), 100));
+        click(team, "teamPanel/inviteFriendBtn");
+        click(team, "teamPanel/matchBtn");
+        Assert.True(Boot.FramesUntil(() => p.match.team.matching && team.Find("timePanel").gameObject.activeSelf, 100));
+        Assert.False(team.Find("inviteFriend").gameObject.activeSelf);
+        Assert.StartsWith("组队竞技匹配中", label(team, "timePanel/tipLab").text);
+
+        click(team, "cancelMatch");
+        confirm();
+        Assert.True(Boot.FramesUntil(() => !p.match.team.matching && !team.Find("cancelMatch").gameObject.activeSelf, 100));
+        Assert.False(team.Find("timePanel").gameObject.activeSelf);
+        click(mainUI, "btn11");
+        Boot.Frames(2);
+        click(team, "teamPanel/exitBtn");
+        Assert.True(Boot.FramesUntil(() => !GameData.itn.mp.teamMan.inRoom(), 100));
+    }
+
     [Fact]
     public void TheVisitorListShowsLiveBattlesAndAWatcherEntersOneAndLeaves()
     {
