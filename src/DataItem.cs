@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One row in the config editor's data list: shows a config row's name and passes its click on
-/// through onItemClick.
+/// through onItemClick; ConfigTable hears its selection and its edits.
 /// </summary>
 public class DataItem
 {
@@ -42,8 +42,18 @@ public class DataItem
         _name.text = ConfigTable.getDataItemName(data);
     }
 
+    /// <summary>
+    /// Called by the property window after a submit: the row reads its edited data again.
+    /// </summary>
+    public void onDataChanged()
+    {
+        updateByData(_data);
+        ConfigTable.onDataItemChanged(this);
+    }
+
     private void onClick()
     {
+        ConfigTable.onDataItemSelected(this);
         if (onItemClick != null)
         {
             onItemClick(this);

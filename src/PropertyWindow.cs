@@ -5,7 +5,8 @@ using System.Reflection;
 
 /// <summary>
 /// Shows the public fields of the picked config row, one name and input per field; submit writes
-/// the inputs back into the row. Arrays and other non-convertible fields are shown read-only.
+/// the inputs back into the row, and the list's row reads it again. Arrays and other
+/// non-convertible fields are shown read-only.
 /// </summary>
 public class PropertyWindow
 {
@@ -87,6 +88,7 @@ public class PropertyWindow
                 return;
             }
         }
+        GMConfigEditorUI.Instance.DataWindow.ItemSelect.onDataChanged();
         ToolTipManager.instance.showNormalMes("修改成功");
     }
 

@@ -139,13 +139,18 @@ public class GmTests
         Assert.True(rows.gameObject.activeInHierarchy);
         UICamera.Click(rowNamed(rows, "dataName", "2:Striker").gameObject);
         UIInput value = rowNamed(fields, "name", "des").Find("value").GetComponent<UIInput>();
+        UIInput name = rowNamed(fields, "name", "name").Find("value").GetComponent<UIInput>();
         Assert.Equal(des, value.value);
         value.value = "Edited striker";
+        name.value = "Raider";
         Assert.Null(Boot.Run("click " + pathOf(editor.transform) + "/propertyWindow/submitBtn"));
         Assert.Equal("Edited striker", GameData.itn.cfg.getTankConfigByID(2).des);
+        Assert.NotNull(rowNamed(rows, "dataName", "2:Raider"));
         value.value = des;
+        name.value = "Striker";
         Assert.Null(Boot.Run("click " + pathOf(editor.transform) + "/propertyWindow/submitBtn"));
         Assert.Equal(des, GameData.itn.cfg.getTankConfigByID(2).des);
+        Assert.NotNull(rowNamed(rows, "dataName", "2:Striker"));
 
         Assert.Null(Boot.Run("click " + pathOf(editor.transform) + "/configList/configCloseBtn"));
         Assert.Null(Boot.Run("click " + pathOf(chat.transform) + "/chatObj/closeBtn"));
