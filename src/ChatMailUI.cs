@@ -299,7 +299,7 @@ public class ChatMailUI {
 		sendName.text = mailData.senderName;
 		// Rewards are cleared only when the new mail has some. Otherwise the whole reward view is
 		// hidden.
-		if (mailData.others.Length > 0) {
+		if (mailData.others != null && mailData.others.Length > 0) {
 			// 删除所有奖励列表子物体
 			TransformUtil.destroyAllChild(_goodsItems.transform);
 			for (int i = 0; i < mailData.others.Length; i++) {

@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AutoProtoClass;
 
 /// <summary>
 /// Chat of the main screen. _minichat shows the last world lines under the main UI; a click on it,
 /// or "chat_open", opens the full panel with its channels: world, team, private (with the contact
 /// list), system and the chat mail, and the chat settings window. "chat_close" folds it back to the
-/// mini chat.
+/// mini chat. A line refused while muted ("chat_silence") shows a tip with the mute's end.
 /// </summary>
 public class ChatUIMain : MonoBehaviour
 {
@@ -89,6 +90,7 @@ public class ChatUIMain : MonoBehaviour
         MvcEventDispatcher.instance.addEventListener("chat_close", chatClose);
         MvcEventDispatcher.instance.addEventListener("chat_change", chatChangeHandler);
         MvcEventDispatcher.instance.addEventListener("player_base_sns_info", snsInfoHandler);
+        MvcEventDispatcher.instance.addEventListener("chat_silence", chatSilenceHandler);
     }
 
     /** 更新，进入主界面时使用 */
@@ -185,6 +187,12 @@ public class ChatUIMain : MonoBehaviour
         }
     }
 
+    void chatSilenceHandler(EventBase e)
+    {
+        DateTime dt = (DateTime)(e as EventSimpleParam).objParams;
+        ToolTipManager.instance.showNormalMes(string.Format(GameData.itn.cfg.getLanguageTip(71, MainUI.LanguageType), dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute));
+    }
+
     void btnClickHandler()
     {
         if (UIButton.current == _closeBtn)
@@ -222,6 +230,8 @@ public class ChatUIMain : MonoBehaviour
         if (isMail)
         {
             _mailUI.OpenWindow();
+            // The list reply (664) raises "mail_change", which fills the mail page.
+            NetManager.instance.sendProto(663, new Proto_MSG_MAIL_GET_LIST(), true);
         }
         else
         {

@@ -85,6 +85,7 @@ public class MailProtoHandler
                 }
             }
         }
+        MvcEventDispatcher.instance.dispatch(new EventBase("mail_change"));
         // The mail window is loaded even when the list comes back empty.
         UIManager.instance.loadWindow("pre_ui_mail_ui", null, null, null, true, true, 0.5f, 3);
     }
@@ -118,5 +119,6 @@ public class MailProtoHandler
         mail.content = content;
         mail.others = array;
         MvcEventDispatcher.instance.dispatch(new EventSimpleParam("mail_read", mail));
+        MvcEventDispatcher.instance.dispatch(new EventSimpleParam("mail_detial_change", mail));
     }
 }

@@ -19,6 +19,37 @@ public class ChatMailTests
         p.follows.Add(uid);
     }
 
+    /// <summary>
+    /// A mail with coins and diamonds attached, added once to the shared player.
+    /// </summary>
+    static void addMail(PlayerFile p)
+    {
+        if (!p.mails.Exists(m => m.id == 901))
+        {
+            PlayerFile.Mail mail = new PlayerFile.Mail();
+            mail.id = 901;
+            mail.sender = "System";
+            mail.title = "Supplies";
+            mail.content = "For the road.";
+            mail.time = 1765000000;
+            p.mails.Add(mail);
+            p.mailAttachs.Add(new PlayerFile.MailAttach { mailId = 901, type = 11, num = 500 });
+            p.mailAttachs.Add(new PlayerFile.MailAttach { mailId = 901, type = 1, num = 20 });
+        }
+    }
+
+    /// <summary>
+    /// Opens the main chat from the main screen on the tab; the chat window's path.
+    /// </summary>
+    static string openChatTab(int tab)
+    {
+        SharedGame.toMainScreen();
+        string window = pathOf(UIManager.instance.chatUIMain.transform);
+        Assert.Null(Boot.Run("click " + pathOf(UIManager.instance.mainUI.transform) + "/btn0"));
+        Assert.Null(Boot.Run("click " + window + "/chatObj/tabs/tab" + tab));
+        return window;
+    }
+
     [Fact]
     public void ALineSaidInTheWorldAndTeamChannelsShowsInTheChannelAndTheMiniChat()
     {
@@ -64,6 +95,38 @@ public class ChatMailTests
         Transform mini = chat.transform.Find("minichat/middleView/middleViewTable");
         Assert.True(Boot.FramesUntil(() => mini.gameObject.activeInHierarchy && rowNamed(mini, "word", "Hello tankers") != null, 100));
         Assert.True(Boot.FramesUntil(() => !box.activeInHierarchy, 100));
+    }
+
+    [Fact]
+    public void AMutedPlayersLineGetsATipWithTheMutesEnd()
+    {
+        string window = openChatTab(1);
+        PlayerFile p = SharedGame.server.player;
+        p.silenceEnd = 1900000000;
+        Assert.Null(Boot.Run("type " + window + "/chatObj/bottom/input Hold fire"));
+        Assert.Null(Boot.Run("submit " + window + "/chatObj/bottom/input"));
+        Assert.True(Boot.FramesUntil(() => Boot.Screen().Contains("\"Muted until 2030-3-"), 300));
+        p.silenceEnd = 0;
+        Assert.Null(Boot.Run("click " + window + "/chatObj/closeBtn"));
+    }
+
+    [Fact]
+    public void TheChatsMailTabShowsAnIconPerMail()
+    {
+        SharedGame.toMainScreen();
+        PlayerFile p = SharedGame.server.player;
+        addMail(p);
+        string window = openChatTab(4);
+        Transform chat = UIManager.instance.chatUIMain.transform;
+        Transform grid = chat.Find("chatObj/mailObj/mailView/mailGrid");
+        MailUI ui = null;
+        Assert.True(Boot.FramesUntil(() => grid.childCount == p.mails.Count && grid.Find("icon100") != null
+            && (ui = Object.FindObjectOfType<MailUI>()) != null && ui.gameObject.activeInHierarchy, 300));
+        Assert.False(chat.Find("chatObj/mailObj/mailView/isNull").gameObject.activeSelf);
+
+        Assert.Null(Boot.Run("click " + pathOf(ui.transform) + "/closeBtn"));
+        Assert.Null(Boot.Run("click " + window + "/chatObj/closeBtn"));
+        Assert.True(Boot.FramesUntil(() => !ui.gameObject.activeInHierarchy && !chat.Find("chatObj").gameObject.activeSelf, 300));
     }
 
     [Fact]
@@ -132,18 +195,7 @@ public class ChatMailTests
     {
         SharedGame.toMainScreen();
         PlayerFile p = SharedGame.server.player;
-        if (!p.mails.Exists(m => m.id == 901))
-        {
-            PlayerFile.Mail mail = new PlayerFile.Mail();
-            mail.id = 901;
-            mail.sender = "System";
-            mail.title = "Supplies";
-            mail.content = "For the road.";
-            mail.time = 1765000000;
-            p.mails.Add(mail);
-            p.mailAttachs.Add(new PlayerFile.MailAttach { mailId = 901, type = 11, num = 500 });
-            p.mailAttachs.Add(new PlayerFile.MailAttach { mailId = 901, type = 1, num = 20 });
-        }
+        addMail(p);
         uint coin = p.coin;
         uint diamond = p.diamond;
         Transform main = UIManager.instance.mainUI.transform;
