@@ -112,10 +112,11 @@ public class UIToggle : MonoBehaviour
     public void Set(bool state, bool notify)
     {
         if (mValue == state) return;
-        mValue = state;
+        // the others of the group go off first, then this one goes on
         if (state && group != 0 && mLive.Contains(this))
             foreach (UIToggle t in mLive.ToArray())
                 if (t != this && t.group == group && t.mValue) t.Set(false, notify);
+        mValue = state;
         if (notify)
         {
             UIToggle prev = current;

@@ -119,10 +119,17 @@ public class WarTeamTests
         Assert.Equal("We roll at dawn", text(detail, "WarTeamInfoLab"));
         Assert.Equal("解散\n队伍", text(detail, "RightBtnList/ExitWarTeamBtn/Label"));
 
+        // a tab sends its request once: the tab left goes off before the new one goes on
+        int[] sent = NetManager.instance.protoCounts;
+        int members = sent[(int)Message.MSG_MARINES_REQUEST_SEND_MEMBER];
         click(panels, "WarTeamDetailPanel/Left/MemberToggle");
+        Assert.Equal(members + 1, sent[(int)Message.MSG_MARINES_REQUEST_SEND_MEMBER]);
         Transform grid = panels.Find("WarTeamDetailPanel/AllPanel/WarTeamDetailMemberPanel/ScrollView/Grid");
         Assert.True(Boot.FramesUntil(() => rowNamed(grid, "PlayerName", p.name) != null
             && text(rowNamed(grid, "PlayerName", p.name), "TeamIdenLab") == "队长", 300));
+        int events = sent[438];
+        click(panels, "WarTeamDetailPanel/Left/EventToggle");
+        Assert.Equal(events + 1, sent[438]);
 
         click(panels, "WarTeamDetailPanel/Left/MainToggle");
         Assert.True(Boot.FramesUntil(() => detail.gameObject.activeInHierarchy, 300));
