@@ -99,6 +99,8 @@ public class UIToggle : MonoBehaviour
     // toggles of the same group other than 0: at most one is on
     public int group;
     public bool optionCanBeNone;
+    // the view's starting tab: turned on at Start, its onChange told
+    public bool startsActive;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     bool mValue;
@@ -125,6 +127,8 @@ public class UIToggle : MonoBehaviour
             current = prev;
         }
     }
+
+    void Start() { if (startsActive) Set(true, true); }
 
     void OnEnable() { mLive.Add(this); }
 

@@ -99,8 +99,8 @@ public class SocialTests
         MainUIRankView ui = null;
         Assert.True(Boot.FramesUntil(() => (ui = Object.FindObjectOfType<MainUIRankView>()) != null, 300));
         string window = pathOf(ui.transform);
+        // the players' tab is the starting one
         Transform grid = ui.transform.Find("Panel/PresonPanel/view/grid");
-        Assert.Null(Boot.Run("click " + window + "/tab/tab0"));
         Assert.True(Boot.FramesUntil(() => rowNamed(grid, "heroName", "Rook") != null, 300));
         Assert.Equal("01", rowNamed(grid, "heroName", "Rook").name);
         Assert.Equal("pic_paiming1", rowNamed(grid, "heroName", "Rook").Find("RankIcon").GetComponent<UISprite>().spriteName);
