@@ -321,7 +321,27 @@ public class UIProgressBar : MonoBehaviour
     }
 }
 
-public class UISlider : UIProgressBar { }
+// A bar the finger moves: a drag on the bar or on its thumb moves the value by the drag's share of the
+// bar's widget, left to right, and so tells onChange.
+public class UISlider : UIProgressBar
+{
+    public Transform thumb;
+
+    void Awake()
+    {
+        if (thumb != null) UIEventListener.Get(thumb.gameObject).onDrag += OnDragThumb;
+    }
+
+    void OnDrag(Vector2 delta)
+    {
+        UIWidget w = GetComponent<UIWidget>();
+        if (w == null) return;
+        // a world unit is half the screen's height in pixels, as UICamera places its touches
+        value += delta.x / (w.width * transform.lossyScale.x * Screen.height * 0.5f);
+    }
+
+    void OnDragThumb(GameObject go, Vector2 delta) { OnDrag(delta); }
+}
 
 public class UITextList : MonoBehaviour
 {

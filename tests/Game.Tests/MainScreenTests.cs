@@ -87,6 +87,12 @@ public class MainScreenTests
         {
             Assert.Null(Boot.Run("click " + toggle));
         }
+        // the bar follows the finger, held above 0; the volume dragged to is kept for after a mute
+        string bar = pathOf(set.transform) + "/musicSet/blackMusic/Bar/bot";
+        Assert.Null(Boot.Run("drag " + bar + " -300 0 1"));
+        Assert.Equal(0.01f, set.LastbgVolum);
+        Assert.Null(Boot.Run("drag " + bar + " 150 0 1"));
+        Assert.Equal(0.51f, sound.bgVolum, 3);
 
         Assert.Null(Boot.Run("click " + toggle));
         Assert.Equal(0f, sound.bgVolum);
@@ -95,6 +101,7 @@ public class MainScreenTests
         Assert.Equal(0f, set.transform.Find("musicSet/blackMusic/Bar").GetComponent<UISlider>().value);
 
         Assert.Null(Boot.Run("click " + toggle));
+        Assert.Equal(0.51f, set.LastbgVolum, 3);
         Assert.Equal(set.LastbgVolum, sound.bgVolum);
         Assert.Equal(sound.bgVolum, PlayerPrefs.GetFloat("sound_bg", -1));
         Assert.True(sound._bgSource.volume > 0);
