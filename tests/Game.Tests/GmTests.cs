@@ -140,6 +140,7 @@ public class GmTests
         UICamera.Click(rowNamed(rows, "dataName", "2:Striker").gameObject);
         UIInput value = rowNamed(fields, "name", "des").Find("value").GetComponent<UIInput>();
         Assert.Equal(des, value.value);
+        Assert.Contains("Label \"" + des + "\"", Boot.Screen());
         value.value = "Edited striker";
         Assert.Null(Boot.Run("click " + pathOf(editor.transform) + "/propertyWindow/submitBtn"));
         Assert.Equal("Edited striker", GameData.itn.cfg.getTankConfigByID(2).des);
