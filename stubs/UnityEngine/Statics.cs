@@ -106,8 +106,11 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 
-        // every scene name can be loaded: a scene without a file is built empty
-        public static bool CanStreamedLevelBeLoaded(string levelName) { return !string.IsNullOrEmpty(levelName); }
+        // a scene can be loaded when its file StreamingAssets/scenes/<name>.scene is there
+        public static bool CanStreamedLevelBeLoaded(string levelName)
+        {
+            return !string.IsNullOrEmpty(levelName) && File.Exists(Path.Combine(streamingAssetsPath, "scenes", levelName + ".scene"));
+        }
         public static bool CanStreamedLevelBeLoaded(int levelIndex) { return levelIndex >= 0; }
     }
 

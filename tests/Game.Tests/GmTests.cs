@@ -243,6 +243,11 @@ public class GmTests
         // A command missing its argument is reported with the error, and changes nothing.
         Assert.EndsWith("timespeed\nIndex was outside the bounds of the array.", command("timespeed"));
         Assert.Equal(1f, Time.timeScale);
+        // a scene that isn't there leaves the game as it was
+        command("loadtest nosuch");
+        Boot.Frames(10);
+        Assert.Equal(GAME_STATE.NORMAL, GameModeController.instance.curState);
+        Assert.True(UIManager.instance.mainUI.gameObject.activeInHierarchy);
         toggleConsole();
     }
 
