@@ -209,7 +209,7 @@ public static class Boot
 
     /// <summary>
     /// The active objects under UI, indented by level, each with its label's text in quotes and its
-    /// sprite's name in brackets.
+    /// sprite's name in brackets where a player sees them.
     /// </summary>
     public static string Screen()
     {
@@ -217,21 +217,34 @@ public static class Boot
         GameObject ui = GameObject.Find("UI");
         if (ui != null)
         {
-            printTree(ui.transform, 0, sb);
+            printTree(ui.transform, 0, 1f, sb);
         }
         return sb.ToString();
     }
 
-    static void printTree(Transform tf, int level, StringBuilder sb)
+    /// <summary>
+    /// Whether a player sees the widget: it is there and switched on, and the alpha of its own and its
+    /// parents' widgets and panels leaves it not faded out.
+    /// </summary>
+    static bool shown(UIWidget widget, float alpha)
     {
+        return widget != null && widget.enabled && alpha > 0f;
+    }
+
+    static void printTree(Transform tf, int level, float alpha, StringBuilder sb)
+    {
+        foreach (UIRect rect in tf.GetComponents<UIRect>())
+        {
+            alpha *= rect.alpha;
+        }
         sb.Append(' ', level * 2).Append(tf.name);
         UILabel label = tf.GetComponent<UILabel>();
-        if (label != null)
+        if (shown(label, alpha))
         {
             sb.Append(" \"").Append(label.text).Append('"');
         }
         UISprite sprite = tf.GetComponent<UISprite>();
-        if (sprite != null)
+        if (shown(sprite, alpha))
         {
             sb.Append(" [").Append(sprite.spriteName).Append(']');
         }
@@ -241,7 +254,7 @@ public static class Boot
             Transform child = tf.GetChild(i);
             if (child.gameObject.activeSelf)
             {
-                printTree(child, level + 1, sb);
+                printTree(child, level + 1, alpha, sb);
             }
         }
     }

@@ -72,9 +72,12 @@ public class OccupyTests
         return result;
     }
 
-    static bool shows(OccupyResultView result, string label)
+    /// <summary>
+    /// Whether the screen shows the result's label: the other two are switched off.
+    /// </summary>
+    static bool shows(string label)
     {
-        return result.transform.Find("View/" + label).GetComponent<UILabel>().enabled;
+        return Boot.Screen().Contains(" " + label + " \"");
     }
 
     /// <summary>
@@ -116,8 +119,8 @@ public class OccupyTests
         Assert.Equal(1, occupy.capArea.colorid);
         OccupyResultView result = waitResult();
         Assert.Equal("100%", fightUI.transform.Find("OccupyUI/ShowBarObj/BlueTeamPrecent").GetComponent<UILabel>().text);
-        Assert.True(shows(result, "ResultLabel1"));
-        Assert.False(shows(result, "ResultLabel2"));
+        Assert.True(shows("ResultLabel1"));
+        Assert.False(shows("ResultLabel2"));
         leave(result);
     }
 
@@ -130,8 +133,8 @@ public class OccupyTests
         OccupyFightData occupy = enterCaptureBattle(p);
         OccupyResultView result = waitResult();
         Assert.Equal(0, occupy.curCapTeamId);
-        Assert.True(shows(result, "ResultLabel0"));
-        Assert.False(shows(result, "ResultLabel1"));
+        Assert.True(shows("ResultLabel0"));
+        Assert.False(shows("ResultLabel1"));
         leave(result);
     }
 }
