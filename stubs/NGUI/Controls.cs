@@ -99,6 +99,8 @@ public class UIToggle : MonoBehaviour
     // toggles of the same group other than 0: at most one is on
     public int group;
     public bool optionCanBeNone;
+    // the view's starting tab: turned on at Start, its onChange told
+    public bool startsActive;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     bool mValue;
@@ -112,10 +114,11 @@ public class UIToggle : MonoBehaviour
     public void Set(bool state, bool notify)
     {
         if (mValue == state) return;
-        mValue = state;
+        // the others of the group go off first, then this one goes on
         if (state && group != 0 && mLive.Contains(this))
             foreach (UIToggle t in mLive.ToArray())
                 if (t != this && t.group == group && t.mValue) t.Set(false, notify);
+        mValue = state;
         if (notify)
         {
             UIToggle prev = current;
@@ -124,6 +127,8 @@ public class UIToggle : MonoBehaviour
             current = prev;
         }
     }
+
+    void Start() { if (startsActive) Set(true, true); }
 
     void OnEnable() { mLive.Add(this); }
 
@@ -316,7 +321,27 @@ public class UIProgressBar : MonoBehaviour
     }
 }
 
-public class UISlider : UIProgressBar { }
+// A bar the finger moves: a drag on the bar or on its thumb moves the value by the drag's share of the
+// bar's widget, left to right, and so tells onChange.
+public class UISlider : UIProgressBar
+{
+    public Transform thumb;
+
+    void Awake()
+    {
+        if (thumb != null) UIEventListener.Get(thumb.gameObject).onDrag += OnDragThumb;
+    }
+
+    void OnDrag(Vector2 delta)
+    {
+        UIWidget w = GetComponent<UIWidget>();
+        if (w == null) return;
+        // a world unit is half the screen's height in pixels, as UICamera places its touches
+        value += delta.x / (w.width * transform.lossyScale.x * Screen.height * 0.5f);
+    }
+
+    void OnDragThumb(GameObject go, Vector2 delta) { OnDrag(delta); }
+}
 
 public class UITextList : MonoBehaviour
 {
