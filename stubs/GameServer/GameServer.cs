@@ -130,6 +130,7 @@ public class GameServer : IDisposable
             {
                 link.checkReSend();
                 Handlers.tick(link);
+                Handlers.boxTick(link);
             }
         }
     }

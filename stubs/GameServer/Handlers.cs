@@ -315,16 +315,64 @@ public static partial class Handlers
         link.send(new Proto_MSG_MAKE_RESEARCH_INFO(list.ToArray()));
     }
 
+    /// <summary>
+    /// A time chest comes every timeBoxSeconds, up to timeBoxMax waiting, as the client's text on
+    /// the time chest says; the next one's time runs while fewer wait (0: none runs).
+    /// </summary>
+    const uint timeBoxSeconds = 4 * 3600;
+    const int timeBoxMax = 2;
+    /// <summary>
+    /// The star chests of a day ("每天最多领取一个积分宝箱哦！"); they come again at the day's end
+    /// (starBoxNextTime), the midnight of the server's time the client counts down to.
+    /// </summary>
+    const int starBoxesADay = 1;
+
     static void getTimeBoxInfo(ClientLink link, ProtoDataClass msg)
     {
         PlayerFile.Boxes box = link.player.box;
+        while (box.timeBoxNextTime != 0 && box.timeBoxNextTime <= now())
+        {
+            box.timeBoxCount++;
+            box.timeBoxNextTime = box.timeBoxCount < timeBoxMax ? box.timeBoxNextTime + timeBoxSeconds : 0;
+        }
+        if (box.timeBoxCount < timeBoxMax && box.timeBoxNextTime == 0)
+        {
+            box.timeBoxNextTime = now() + timeBoxSeconds;
+        }
         link.send(new Proto_MSG_MAKE_TIME_BOX_INFO(box.timeBoxCount, box.timeBoxNextTime));
     }
 
     static void getStarBoxInfo(ClientLink link, ProtoDataClass msg)
     {
         PlayerFile.Boxes box = link.player.box;
+        if (box.starBoxNextTime <= now())
+        {
+            if (box.starBoxNextTime != 0)
+            {
+                box.starBoxCount = starBoxesADay;
+            }
+            box.starBoxNextTime = (uint)new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeSeconds();
+        }
         link.send(new Proto_MSG_MAKE_STARBOX_INFO(box.starBoxNextTime, box.needStar, box.star, box.starBoxCount));
+    }
+
+    /// <summary>
+    /// Called by the server's loop: when the next time chest's time or the day's end comes, the
+    /// client hears of its chests, as it does not ask.
+    /// </summary>
+    public static void boxTick(ClientLink link)
+    {
+        PlayerFile.Boxes box = link.player.box;
+        if (box.timeBoxNextTime != 0 && box.timeBoxNextTime <= now())
+        {
+            getTimeBoxInfo(link, null);
+            link.flush();
+        }
+        if (box.starBoxNextTime != 0 && box.starBoxNextTime <= now())
+        {
+            getStarBoxInfo(link, null);
+            link.flush();
+        }
     }
 
     static void getMailUnread(ClientLink link, ProtoDataClass msg)

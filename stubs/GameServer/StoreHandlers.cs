@@ -18,6 +18,7 @@ public static partial class Handlers
     const int kindSkin = 2;
     const int kindBox = 8;
     const int kindItem = 9;
+    const int kindEquip = 10;
     const int kindCoin = 11;
 
     /// <summary>
@@ -258,18 +259,42 @@ public static partial class Handlers
     }
 
     /// <summary>
-    /// What a chest holds: its coins and numberRate of each of its parts.
+    /// What a chest holds, as numberRate cards (the count its window shows before it opens): first
+    /// equipCount pieces of equipment of equipOut, taken in turn (a piece owned gains a point of
+    /// exp, a new one comes at exp 0, and the client hears of it before the cards), then parts of
+    /// its elements in turn, and last its coins (coinOut), each a card.
     /// </summary>
     static Proto_MSG_MAKE_GIVES giveBox(ClientLink link, BoxConfig config)
     {
         PlayerFile p = link.player;
         List<Proto_MSG_MAKE_GIVES_count> gives = new List<Proto_MSG_MAKE_GIVES_count>();
-        foreach (int element in config.elements)
+        int cards = config.coinOut > 0 ? config.numberRate - 1 : config.numberRate;
+        for (int i = 0; i < cards; i++)
         {
-            addItem(p, element, config.numberRate);
-            gives.Add(new Proto_MSG_MAKE_GIVES_count(kindItem, element, config.numberRate));
+            if (i < config.equipCount)
+            {
+                int id = config.equipOut[i % config.equipOut.Length];
+                PlayerFile.Equip equip = p.equips.Find(e => e.equipId == id);
+                if (equip == null)
+                {
+                    equip = new PlayerFile.Equip();
+                    equip.equipId = id;
+                    equip.lv = 1;
+                    p.equips.Add(equip);
+                }
+                else
+                {
+                    equip.exp++;
+                }
+                sendEquip(link, equip);
+                gives.Add(new Proto_MSG_MAKE_GIVES_count(kindEquip, id, 1));
+                continue;
+            }
+            int element = config.elements[(i - config.equipCount) % config.elements.Length];
+            addItem(p, element, 1);
+            gives.Add(new Proto_MSG_MAKE_GIVES_count(kindItem, element, 1));
         }
-        if (config.coinOut > 0)
+        if (config.coinOut > 0 && config.numberRate > 0)
         {
             p.coin += (uint)config.coinOut;
             gives.Add(new Proto_MSG_MAKE_GIVES_count(kindCoin, 0, config.coinOut));

@@ -293,7 +293,7 @@ public class ChestTests
         click(window, "ion");
         Assert.True(Boot.FramesUntil(() => window.Find("gainTip").gameObject.activeSelf, 100));
         List<string> cards = window.Find("grid").Cast<Transform>().Select(c => c.Find("lastShow/name2").GetComponent<UILabel>().text).ToList();
-        Assert.Equal(new List<string> { "Steel part", "金币" }, cards);
+        Assert.Equal(new List<string> { "Light shell", "金币" }, cards);
         Boot.Frames(60);
         click(window, "ion");
         Assert.True(Boot.FramesUntil(() => !window.gameObject.activeInHierarchy, 100));
@@ -304,10 +304,11 @@ public class ChestTests
         Assert.True(Boot.FramesUntil(() => timeBox.Find("baoxiang/yijingjiesuo").gameObject.activeInHierarchy, 100));
         click(timeBox, "baoxiang/icon");
         Assert.True(Boot.FramesUntil(() => window.gameObject.activeInHierarchy
-            && window.Find("stateChange/yijingjiesuo/cont").GetComponent<UILabel>().text == "2", 300));
+            && window.Find("stateChange/yijingjiesuo/cont").GetComponent<UILabel>().text == "3"
+            && UIManager.instance.mainUI.transform.Find("rightTop/GoldDiamond/`coin/coinCount").GetComponent<UILabel>().text == (coins + 150).ToString(), 300));
         Assert.Equal(0, player.box.timeBoxCount);
         Assert.Equal(coins + 150, player.coin);
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < 5; i++)
         {
             click(window, "ion");
             Boot.Frames(60);
