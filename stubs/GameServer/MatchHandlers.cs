@@ -100,7 +100,9 @@ public static partial class Handlers
     }
 
     /// <summary>
-    /// The list of open teams is empty; a player without a team is invited by the file's inviters.
+    /// The list of open teams is empty; a player without a team is invited by the file's inviters,
+    /// each once: the invite stays open until the player accepts it or refuses it (which the client
+    /// keeps to itself).
     /// </summary>
     static void teamGetList(ClientLink link, ProtoDataClass msg)
     {
@@ -112,8 +114,9 @@ public static partial class Handlers
         }
         foreach (uint uid in match.inviters)
         {
-            if (link.player.findPlayer(uid) != null)
+            if (link.player.findPlayer(uid) != null && !match.invitesSent.Contains(uid))
             {
+                match.invitesSent.Add(uid);
                 link.send(new Proto_MSG_TEAM_INVITE_INFO(uid, uid));
             }
         }

@@ -66,6 +66,11 @@ public partial class PlayerFile
         public DateTime foundTime = DateTime.MaxValue;
         [JsonIgnore]
         public int foundType;
+        /// <summary>
+        /// The inviters whose invite has been sent (TEAM_INVITE_INFO), while the server runs.
+        /// </summary>
+        [JsonIgnore]
+        public List<uint> invitesSent = new List<uint>();
     }
 
     public Match match = new Match();
