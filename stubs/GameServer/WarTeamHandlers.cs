@@ -348,6 +348,8 @@ public static partial class Handlers
 
     /// <summary>
     /// 419: state is the viewer's post in the team shown: 0 none, 1 member, 2 assistant, 3 leader.
+    /// An assistant viewing his team hears of his appointment too (454 naming him): the client's
+    /// team panel takes its identity state 4, and so its resign button, only from that notice.
     /// </summary>
     static void warTeamGetInfo(ClientLink link, ProtoDataClass msg)
     {
@@ -363,6 +365,10 @@ public static partial class Handlers
         int viewer = me == null ? viewerNone : me.state == warTeamLeader ? viewerLeader : me.state == warTeamAssistant ? viewerAssistant : viewerMember;
         link.send(new Proto_MSG_MARINES_INFO(t.id, t.iconId, t.name, t.word, t.rank, t.score, (uint)t.members.Count, warTeamFans(p, t),
             t.leader, viewer, p.focusTeams.Contains(t.id) ? 1 : 0));
+        if (viewer == viewerAssistant)
+        {
+            link.send(new Proto_MSG_MARINES_APPOINT_NOTICE(0, p.uid, p.name));
+        }
     }
 
     static void warTeamChangeLeader(ClientLink link, ProtoDataClass msg)
