@@ -2,19 +2,23 @@
 // lines of 651 CHAT_GM_CMD that GMCodeUI and DebugUI send, carried out on the in-memory player, who hears
 // of the change as of any other (diamonds, base info, gives).
 using System;
+using System.Reflection;
 using AutoProtoClass;
 
 public static partial class Handlers
 {
     /// <summary>
     /// What "give" gives, as DebugUI's buttons send it: give 1 1 n coins, give 2 1 n diamonds; give 9
-    /// id n items, the bag's kind.
+    /// id n items, the bag's kind. give 14 1 n, the pink diamonds, gives diamonds too: the client has
+    /// no other diamonds (Landebex.pinkDiamond is read nowhere; the tank factory's red diamond cost
+    /// reads the diamonds).
     /// </summary>
     const int gmGiveCoin = 1;
     const int gmGiveDiamond = 2;
+    const int gmGivePinkDiamond = 14;
 
     /// <summary>
-    /// "give kind id count", "lv n" and "kick" (out of the battle); any other line, or one whose numbers don't read, changes
+    /// "give kind id count", "lv n", "kick" (out of the battle) and "reset"; any other line, or one whose numbers don't read, changes
     /// nothing and is only logged.
     /// </summary>
     static void gmCmd(ClientLink link, ProtoDataClass msg)
@@ -39,7 +43,7 @@ public static partial class Handlers
                 sendMoney(link, kindCoin);
                 return;
             }
-            if (nums[1] == gmGiveDiamond)
+            if (nums[1] == gmGiveDiamond || nums[1] == gmGivePinkDiamond)
             {
                 p.diamond += (uint)nums[3];
                 sendMoney(link, kindDiamond);
@@ -58,6 +62,11 @@ public static partial class Handlers
             kickFromBattle(link);
             return;
         }
+        if (args.Length == 1 && args[0] == "reset")
+        {
+            resetPlayer(link);
+            return;
+        }
         if (args.Length == 2 && args[0] == "lv" && nums[1] > 0)
         {
             p.lv = nums[1];
@@ -65,5 +74,20 @@ public static partial class Handlers
             return;
         }
         GameServer.log("GM command not carried out: " + req.cmd);
+    }
+
+    /// <summary>
+    /// The player as the player file started him: every field read from the file again; he hears
+    /// of his money and base info.
+    /// </summary>
+    static void resetPlayer(ClientLink link)
+    {
+        PlayerFile start = PlayerFile.load(link.server.settings.playerFile);
+        foreach (FieldInfo field in typeof(PlayerFile).GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            field.SetValue(link.player, field.GetValue(start));
+        }
+        sendMoney(link, kindDiamond);
+        sendMoney(link, kindCoin);
     }
 }
