@@ -64,6 +64,9 @@ public class LoginUI : WindowBase
             return;
         }
         _svrDatas = JsonMapper.ToObject<List<SvrData>>(www.text);
+        // The servers that need a newer app are dropped, by PreLoading's rule and app version.
+        string apkVersion = Application.isEditor ? "10.0.0.0" : FNSdk.Instance().getCurApkVersion();
+        _svrDatas.RemoveAll(s => PreLoading.compareVersion(apkVersion, s.apkversion) < 0);
         if (_svrDatas.Count <= 0)
         {
             _svrDatas = null;

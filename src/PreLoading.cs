@@ -467,7 +467,7 @@ public class PreLoading : MonoBehaviour {
     /// The packed values are subtracted, for example "1.2.3" gives 10203, "1.3" gives 103, and
     /// 10203 - 103 &gt; 0.
     /// </summary>
-    private int compareVersion(string v1, string v2) { //v1 > v2 return >0 , v1==v2 return 0 , v1< v2 return < 0 
+    public static int compareVersion(string v1, string v2) { //v1 > v2 return >0 , v1==v2 return 0 , v1< v2 return < 0 
         return calVersionV(v1) - calVersionV(v2);
     }
 
@@ -475,7 +475,7 @@ public class PreLoading : MonoBehaviour {
     /// Each dot-separated part is one base-100 digit. A part of 100 or more carries into the next
     /// digit, a non-numeric part throws FormatException, and an empty or null string gives 0.
     /// </summary>
-    int calVersionV(string v) {
+    static int calVersionV(string v) {
         if (string.IsNullOrEmpty(v))
         {
             return 0;

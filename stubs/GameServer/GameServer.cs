@@ -270,17 +270,28 @@ public class GameServer : IDisposable
         stream.Write(bodyBytes, 0, bodyBytes.Length);
     }
 
+    /// <summary>
+    /// The player file's servers, or else the settings' one; each entry points at this server.
+    /// </summary>
     string svrListJson()
     {
-        SvrData svr = new SvrData();
-        svr.sID = settings.svrID;
-        svr.sName = settings.svrName;
-        svr.sIP = ServerSettings.host;
-        svr.port = loginPort.ToString();
-        svr.state = 1;
-        svr.apkversion = string.Empty;
+        List<SvrData> svrs = player.servers;
+        if (svrs.Count == 0)
+        {
+            SvrData svr = new SvrData();
+            svr.sID = settings.svrID;
+            svr.sName = settings.svrName;
+            svr.state = 1;
+            svr.apkversion = string.Empty;
+            svrs = new List<SvrData> { svr };
+        }
+        foreach (SvrData svr in svrs)
+        {
+            svr.sIP = ServerSettings.host;
+            svr.port = loginPort.ToString();
+        }
         JsonSerializerOptions options = new JsonSerializerOptions();
         options.IncludeFields = true;
-        return JsonSerializer.Serialize(new SvrData[] { svr }, options);
+        return JsonSerializer.Serialize(svrs, options);
     }
 }

@@ -140,4 +140,10 @@ public partial class PlayerFile
         options.AllowTrailingCommas = true;
         return JsonSerializer.Deserialize<PlayerFile>(File.ReadAllText(path), options);
     }
+
+    /// <summary>
+    /// The server list (sID, sName, state, apkversion: the app version an entry needs); empty:
+    /// the settings' one server.
+    /// </summary>
+    public List<SvrData> servers = new List<SvrData>();
 }

@@ -1,0 +1,40 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static SharedGame;
+
+/// <summary>
+/// A player file that gives the server list, one entry needing a newer app than this one (whose
+/// version the code takes as 10.0.0.0 in the editor): a game of its own, booted in this class's process.
+/// </summary>
+public class ServerListTests
+{
+    const string player = "{\"uid\":20028,\"name\":\"Picker\",\"sex\":1,\"coin\":100,\"diamond\":10,"
+        + "\"guide\":[{\"step\":1,\"time\":0},{\"step\":2,\"time\":0}],"
+        + "\"servers\":[{\"sID\":1,\"sName\":\"Alpha\",\"state\":1,\"apkversion\":\"\"},"
+        + "{\"sID\":2,\"sName\":\"Beta\",\"state\":1,\"apkversion\":\"11.0.0.0\"},"
+        + "{\"sID\":3,\"sName\":\"Gamma\",\"state\":1,\"apkversion\":\"9.0.0.0\"}]}";
+
+    /// <summary>
+    /// The login window lists the servers this app can join, as the preloading's list does; the one
+    /// chosen is logged in to.
+    /// </summary>
+    [Fact]
+    public void TheLoginWindowDropsTheServersThatNeedANewerAppAndLogsInToTheOneChosen()
+    {
+        SharedGame.start(false, player);
+        LoginUI login = null;
+        Assert.True(Boot.FramesUntil(() => (login = Object.FindObjectOfType<LoginUI>()) != null
+            && login.transform.Find("svrList/svrGrid").childCount > 0, 3000));
+        Assert.Equal(new string[] { "svr1", "svr3" }, login.transform.Find("svrList/svrGrid").Cast<Transform>().Select(s => s.name).ToArray());
+
+        click(login.transform, "svrBtn");
+        click(login.transform, "svrList/svrGrid/svr3");
+        Assert.Equal("Gamma", login.transform.Find("svrBtn/svrName").GetComponent<UILabel>().text);
+        Assert.Null(Boot.Run("type " + pathOf(login.transform) + "/account picker"));
+        click(login.transform, "loginBtn");
+        Assert.True(Boot.FramesUntil(() => UIManager.instance.mainUI != null
+            && UIManager.instance.mainUI.gameObject.activeInHierarchy, 3000));
+        Assert.Equal(3, PlayerPrefs.GetInt("lastSvr", 0));
+    }
+}
