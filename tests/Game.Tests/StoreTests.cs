@@ -295,6 +295,7 @@ public class ChestTests
         List<string> cards = window.Find("grid").Cast<Transform>().Select(c => c.Find("lastShow/name2").GetComponent<UILabel>().text).ToList();
         Assert.Equal(new List<string> { "Steel part", "金币" }, cards);
         Boot.Frames(60);
+        Assert.All(window.Find("grid").Cast<Transform>(), c => Assert.True(c.gameObject.activeSelf, c.name));
         click(window, "ion");
         Assert.True(Boot.FramesUntil(() => !window.gameObject.activeInHierarchy, 100));
         Assert.True(Boot.FramesUntil(() => BoxSystemManager.instance.baoxiangLst.Count == 0, 100));
