@@ -232,6 +232,8 @@ public class TankFactoryTests
         Assert.Equal(coin - 100, player.coin);
         Assert.True(Boot.FramesUntil(() => coinCount.text == (shown - 100).ToString(), 300));
         Assert.True(Boot.FramesUntil(() => bagItem(ui, "pic_equip_6").Find("iconParent/level").GetComponent<UILabel>().text == "2级", 300));
+        // The bag item's bar plays from the old exp to the new.
+        Assert.True(Boot.FramesUntil(() => bagItem(ui, "pic_equip_6").Find("ExpBar").GetComponent<UIProgressBar>().value == 0.5f, 100));
         click(info, "closeBtn");
 
         PlayerFile.Equip blue = player.equips.Find(e => e.equipId == 4);
