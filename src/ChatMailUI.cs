@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
+using AutoProtoClass;
 /// <summary>
 /// 邮件界面
 /// </summary>
@@ -168,7 +169,7 @@ public class ChatMailUI {
 	/// </summary>
 	/// <param name="data"></param>
 	private void openLookUI(object data) {
-		UIManager.instance.loadWindow("pre_ui_main_look_other", data, null, null, true, true, 0.5f, 3);
+		UIManager.instance.loadWindow("pre_ui_main_look_other", (int)(data as Proto_MSG_PLAYER_BASE_INFO).uid, null, null, true, true, 0.5f, 3);
 	}
 
 	private void getAwardsHandler() {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using AutoProtoClass;
 /// <summary>
 /// 聊天 tip
 /// </summary>
@@ -234,7 +235,7 @@ public class ChatTipUI {
     /// </summary>
     /// <param name="data"></param>
     private void openLookUI(object data) {
-        UIManager.instance.loadWindow("pre_ui_main_look_other", data, null, null, true, true, 0.5f, 3);
+        UIManager.instance.loadWindow("pre_ui_main_look_other", (int)(data as Proto_MSG_PLAYER_BASE_INFO).uid, null, null, true, true, 0.5f, 3);
     }
 
     private void checkBtnHandler() {
