@@ -99,6 +99,8 @@ public class GmTests
         Assert.Null(Boot.Run("type " + gmPath + "/InputGMParam2 2"));
         UICamera.Click(rowNamed(grid, "message", "(3)Give items").Find("btn").gameObject);
         Assert.True(Boot.FramesUntil(() => p.box.items.Exists(i => i.id == 10 && i.num >= 2), 300));
+        // Item 10 is the rename card, which the game counts and names in its tip.
+        Assert.True(Boot.FramesUntil(() => Boot.Screen().Contains("恭喜你获得了Rename card"), 300));
 
         UICamera.Click(rowNamed(grid, "message", "(4)Set level").Find("btn").gameObject);
         setLevel(gmPath + "/InputGMParam1", gmPath + "/sureBtn", 7);

@@ -200,8 +200,8 @@ public class BagItemTests
     {
         StoreGame.toMainScreen();
         PlayerFile player = SharedGame.server.player;
-        player.box.items.RemoveAll(i => i.id == 50);
-        player.box.items.Add(new PlayerFile.BoxItem { id = 50, num = 2 });
+        player.box.items.RemoveAll(i => i.id == 10);
+        player.box.items.Add(new PlayerFile.BoxItem { id = 10, num = 2 });
         GameData.itn.mp.role.changeNameCard = 0;
 
         UIManager.instance.loadWindow("pre_ui_bag_ui", 4, null, null, true, true);
@@ -222,7 +222,7 @@ public class BagItemTests
         Assert.Contains("2", info.transform.Find("mainPage/setPanel/candCount/count").GetComponent<UILabel>().text);
         click(info.transform, "Anchor_TopRight/closeBtn");
         Assert.True(Boot.FramesUntil(() => !info.isOpen, 300));
-        player.box.items.RemoveAll(i => i.id == 50);
+        player.box.items.RemoveAll(i => i.id == 10);
     }
 }
 
