@@ -495,6 +495,7 @@ public class GameActorTank : GameActorSimple {
     }
     public void playDieByProtoInfo(TankConfig killer)
     {
+        setDieImmediately();
         if (killer != null)
         {
             SoundController.instance.play3D(killer.killSound, _mTransform.position, 1f, TeamDungeonController.instance.isMeWatchOID(_playerInfo.oid));

@@ -536,6 +536,54 @@ public class TeamDungeonController
             case 1720:
                 MvcEventDispatcher.instance.dispatch(new EventSimpleParam("battle_player_exit", msg));
                 break;
+            case 1729:
+                {
+                    // A shot: the turret turns to its heading and every cannon fires.
+                    Proto_MSG_BATTLE_SHOOT p = msg as Proto_MSG_BATTLE_SHOOT;
+                    TeamDungeonPlayerInfo info = getPlayerInfo(p.oid);
+                    if (info != null && info.action != null)
+                    {
+                        info.shootDir = p.dir;
+                        info.action.gunAlwayEuler = new Vector3(0f, p.dir, 0f);
+                        for (int i = 0; i < info.tankConfig.cannonID.Length; i++)
+                        {
+                            info.action.playCannonFir(info.tankConfig.cannonID[i][1]);
+                        }
+                    }
+                    break;
+                }
+            case 1722:
+                {
+                    Proto_MSG_BATTLE_UPDATE_ENERGY p = msg as Proto_MSG_BATTLE_UPDATE_ENERGY;
+                    TeamDungeonPlayerInfo info = getPlayerInfo(p.oid);
+                    if (info != null)
+                    {
+                        info.energy = p.energy;
+                        if (info.action != null)
+                        {
+                            info.action.updateEnergy(false);
+                        }
+                    }
+                    break;
+                }
+            case 1771:
+            case 1772:
+                updateExp(msg);
+                break;
+            case 1793:
+                {
+                    // time: how long the buff lasts, in milliseconds.
+                    Proto_MSG_BATTLE_UPDATE_BUFF p = msg as Proto_MSG_BATTLE_UPDATE_BUFF;
+                    TeamDungeonPlayerInfo info = getPlayerInfo(p.oid);
+                    if (info != null && info.action != null)
+                    {
+                        info.action.addBuff(p.buff_id, p.time);
+                    }
+                    break;
+                }
+            case 1796:
+                castSkill(msg as Proto_MSG_BATTLE_PLAYER_SKILL);
+                break;
             case 1752:
                 {
                     Proto_MSG_BATTLE_P_EMOTION p = msg as Proto_MSG_BATTLE_P_EMOTION;
@@ -561,6 +609,64 @@ public class TeamDungeonController
                 break;
             default:
                 break;
+        }
+    }
+
+    /// <summary>
+    /// In-battle exp (the exp within the level) and level: the tank's level and exp bar, and for the
+    /// player the screen follows the fight screen's weapon level; a level-up shows the property-up
+    /// effect.
+    /// </summary>
+    private void updateExp(ProtoDataClass msg)
+    {
+        Proto_MSG_BATTLE_UPDATE_EXP exp = msg as Proto_MSG_BATTLE_UPDATE_EXP;
+        Proto_MSG_BATTLE_UPDATE_LV lv = msg as Proto_MSG_BATTLE_UPDATE_LV;
+        TeamDungeonPlayerInfo info = getPlayerInfo(exp != null ? exp.oid : lv.oid);
+        if (info == null)
+        {
+            return;
+        }
+        if (exp != null)
+        {
+            info.exp = exp.exp;
+        }
+        else
+        {
+            info.lv = lv.lv;
+        }
+        if (info.action != null)
+        {
+            info.action.updateExp(false);
+            if (lv != null)
+            {
+                info.action.createAndShowActroPropertyUpTip(true);
+            }
+        }
+        if (lv != null && info.isMeOrWatch)
+        {
+            DungeonSceneMan.instance.fightUI.updateCurDungeonPlayerInfo();
+        }
+    }
+
+    /// <summary>
+    /// A skill cast the server accepted: the tank's controller of that skill plays it, aimed at the
+    /// heading and (server units) target point of the cast.
+    /// </summary>
+    private void castSkill(Proto_MSG_BATTLE_PLAYER_SKILL p)
+    {
+        TeamDungeonPlayerInfo info = getPlayerInfo(p.oid);
+        if (info == null || info.action == null)
+        {
+            return;
+        }
+        GameActorTankSkillController skill = info.action.skillController;
+        if (skill == null || skill.config.id != p.skill_id)
+        {
+            skill = info.action.skillController2;
+        }
+        if (skill != null && skill.config.id == p.skill_id)
+        {
+            skill.castSkill(MapProtoHandler.calWorldPosBySvrPos(p.x, p.y, false), new Vector3(0f, p.dir, 0f));
         }
     }
 

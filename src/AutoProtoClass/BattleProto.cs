@@ -427,13 +427,30 @@ public class Proto_MSG_BATTLE_CAPTURE_AREA : ProtoDataClass{
 /// 协议 MSG_BATTLE_DROP = 1709
 /// 
 public class Proto_MSG_BATTLE_DROP : ProtoDataClass{
+    public int id;
+    public int config_id;
+    public int x;
+    public int y;
     public Proto_MSG_BATTLE_DROP(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_DROP(int id, int config_id, int x, int y){
+        isConfirm = true;
+        this.id = id;
+        this.config_id = config_id;
+        this.x = x;
+        this.y = y;
+    }
+
+    
     public Proto_MSG_BATTLE_DROP(System.IO.BinaryReader br):
         base(br){
+            this.id = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.config_id = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.x = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.y = (int)ProtoStreamUtil.readUInt32Reverse(br);
     }
     public override uint getProtoID() {
         return 1709;
@@ -441,6 +458,10 @@ public class Proto_MSG_BATTLE_DROP : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.id, bw);
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.config_id, bw);
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.x, bw);
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.y, bw);
     }
            
 
@@ -450,6 +471,10 @@ public class Proto_MSG_BATTLE_DROP : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("id:");_sb.Append(this.id);_sb.Append(",");;
+        _sb.Append("config_id:");_sb.Append(this.config_id);_sb.Append(",");;
+        _sb.Append("x:");_sb.Append(this.x);_sb.Append(",");;
+        _sb.Append("y:");_sb.Append(this.y);
         _sb.Append("}");
         return _sb.ToString();
     }
@@ -555,13 +580,24 @@ public class Proto_MSG_BATTLE_CUBE_HP : ProtoDataClass{
 /// 协议 MSG_BATTLE_PLAYER_GET_DROP = 1713
 /// 
 public class Proto_MSG_BATTLE_PLAYER_GET_DROP : ProtoDataClass{
+    public int oid;
+    public int id;
     public Proto_MSG_BATTLE_PLAYER_GET_DROP(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_PLAYER_GET_DROP(int oid, int id){
+        isConfirm = true;
+        this.oid = oid;
+        this.id = id;
+    }
+
+    
     public Proto_MSG_BATTLE_PLAYER_GET_DROP(System.IO.BinaryReader br):
         base(br){
+            this.oid = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.id = (int)ProtoStreamUtil.readUInt32Reverse(br);
     }
     public override uint getProtoID() {
         return 1713;
@@ -569,6 +605,8 @@ public class Proto_MSG_BATTLE_PLAYER_GET_DROP : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.oid, bw);
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.id, bw);
     }
            
 
@@ -578,6 +616,8 @@ public class Proto_MSG_BATTLE_PLAYER_GET_DROP : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("oid:");_sb.Append(this.oid);_sb.Append(",");;
+        _sb.Append("id:");_sb.Append(this.id);
         _sb.Append("}");
         return _sb.ToString();
     }
@@ -755,13 +795,24 @@ public class Proto_MSG_BATTLE_PLAYER_EXIT : ProtoDataClass{
 /// 协议 MSG_BATTLE_UPDATE_ENERGY = 1722
 /// 
 public class Proto_MSG_BATTLE_UPDATE_ENERGY : ProtoDataClass{
+    public int oid;
+    public int energy;
     public Proto_MSG_BATTLE_UPDATE_ENERGY(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_UPDATE_ENERGY(int oid, int energy){
+        isConfirm = true;
+        this.oid = oid;
+        this.energy = energy;
+    }
+
+    
     public Proto_MSG_BATTLE_UPDATE_ENERGY(System.IO.BinaryReader br):
         base(br){
+            this.oid = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.energy = (int)ProtoStreamUtil.readUInt32Reverse(br);
     }
     public override uint getProtoID() {
         return 1722;
@@ -769,6 +820,8 @@ public class Proto_MSG_BATTLE_UPDATE_ENERGY : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.oid, bw);
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.energy, bw);
     }
            
 
@@ -778,6 +831,8 @@ public class Proto_MSG_BATTLE_UPDATE_ENERGY : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("oid:");_sb.Append(this.oid);_sb.Append(",");;
+        _sb.Append("energy:");_sb.Append(this.energy);
         _sb.Append("}");
         return _sb.ToString();
     }
@@ -947,13 +1002,24 @@ public class Proto_MSG_BATTLE_SHOOT_DIR : ProtoDataClass{
 /// 协议 MSG_BATTLE_SHOOT = 1729
 /// 
 public class Proto_MSG_BATTLE_SHOOT : ProtoDataClass{
+    public int oid;
+    public int dir;
     public Proto_MSG_BATTLE_SHOOT(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_SHOOT(int oid, int dir){
+        isConfirm = true;
+        this.oid = oid;
+        this.dir = dir;
+    }
+
+    
     public Proto_MSG_BATTLE_SHOOT(System.IO.BinaryReader br):
         base(br){
+            this.oid = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.dir = (int)ProtoStreamUtil.readUInt32Reverse(br);
     }
     public override uint getProtoID() {
         return 1729;
@@ -961,6 +1027,8 @@ public class Proto_MSG_BATTLE_SHOOT : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.oid, bw);
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.dir, bw);
     }
            
 
@@ -970,6 +1038,8 @@ public class Proto_MSG_BATTLE_SHOOT : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("oid:");_sb.Append(this.oid);_sb.Append(",");;
+        _sb.Append("dir:");_sb.Append(this.dir);
         _sb.Append("}");
         return _sb.ToString();
     }
@@ -1590,13 +1660,24 @@ public class Proto_MSG_BATTLE_SCORE : ProtoDataClass{
 /// 协议 MSG_BATTLE_UPDATE_EXP = 1771
 /// 
 public class Proto_MSG_BATTLE_UPDATE_EXP : ProtoDataClass{
+    public int oid;
+    public int exp;
     public Proto_MSG_BATTLE_UPDATE_EXP(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_UPDATE_EXP(int oid, int exp){
+        isConfirm = true;
+        this.oid = oid;
+        this.exp = exp;
+    }
+
+    
     public Proto_MSG_BATTLE_UPDATE_EXP(System.IO.BinaryReader br):
         base(br){
+            this.oid = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.exp = (int)ProtoStreamUtil.readUInt32Reverse(br);
     }
     public override uint getProtoID() {
         return 1771;
@@ -1604,6 +1685,8 @@ public class Proto_MSG_BATTLE_UPDATE_EXP : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.oid, bw);
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.exp, bw);
     }
            
 
@@ -1613,6 +1696,8 @@ public class Proto_MSG_BATTLE_UPDATE_EXP : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("oid:");_sb.Append(this.oid);_sb.Append(",");;
+        _sb.Append("exp:");_sb.Append(this.exp);
         _sb.Append("}");
         return _sb.ToString();
     }
@@ -1622,13 +1707,24 @@ public class Proto_MSG_BATTLE_UPDATE_EXP : ProtoDataClass{
 /// 协议 MSG_BATTLE_UPDATE_LV = 1772
 /// 
 public class Proto_MSG_BATTLE_UPDATE_LV : ProtoDataClass{
+    public int oid;
+    public int lv;
     public Proto_MSG_BATTLE_UPDATE_LV(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_UPDATE_LV(int oid, int lv){
+        isConfirm = true;
+        this.oid = oid;
+        this.lv = lv;
+    }
+
+    
     public Proto_MSG_BATTLE_UPDATE_LV(System.IO.BinaryReader br):
         base(br){
+            this.oid = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.lv = (int)ProtoStreamUtil.readUInt32Reverse(br);
     }
     public override uint getProtoID() {
         return 1772;
@@ -1636,6 +1732,8 @@ public class Proto_MSG_BATTLE_UPDATE_LV : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.oid, bw);
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.lv, bw);
     }
            
 
@@ -1645,6 +1743,8 @@ public class Proto_MSG_BATTLE_UPDATE_LV : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("oid:");_sb.Append(this.oid);_sb.Append(",");;
+        _sb.Append("lv:");_sb.Append(this.lv);
         _sb.Append("}");
         return _sb.ToString();
     }
@@ -1888,13 +1988,27 @@ public class Proto_MSG_BATTLE_TALK_END : ProtoDataClass{
 /// 协议 MSG_BATTLE_UPDATE_BUFF = 1793
 /// 
 public class Proto_MSG_BATTLE_UPDATE_BUFF : ProtoDataClass{
+    public int oid;
+    public int buff_id;
+    public int time;
     public Proto_MSG_BATTLE_UPDATE_BUFF(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_UPDATE_BUFF(int oid, int buff_id, int time){
+        isConfirm = true;
+        this.oid = oid;
+        this.buff_id = buff_id;
+        this.time = time;
+    }
+
+    
     public Proto_MSG_BATTLE_UPDATE_BUFF(System.IO.BinaryReader br):
         base(br){
+            this.oid = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.buff_id = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.time = (int)ProtoStreamUtil.readUInt32Reverse(br);
     }
     public override uint getProtoID() {
         return 1793;
@@ -1902,6 +2016,9 @@ public class Proto_MSG_BATTLE_UPDATE_BUFF : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.oid, bw);
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.buff_id, bw);
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.time, bw);
     }
            
 
@@ -1911,6 +2028,9 @@ public class Proto_MSG_BATTLE_UPDATE_BUFF : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("oid:");_sb.Append(this.oid);_sb.Append(",");;
+        _sb.Append("buff_id:");_sb.Append(this.buff_id);_sb.Append(",");;
+        _sb.Append("time:");_sb.Append(this.time);
         _sb.Append("}");
         return _sb.ToString();
     }
@@ -1952,13 +2072,33 @@ public class Proto_MSG_BATTLE_PROMOTION : ProtoDataClass{
 /// 协议 MSG_BATTLE_PLAYER_SKILL = 1796
 /// 
 public class Proto_MSG_BATTLE_PLAYER_SKILL : ProtoDataClass{
+    public int oid;
+    public int skill_id;
+    public int dir;
+    public int x;
+    public int y;
     public Proto_MSG_BATTLE_PLAYER_SKILL(){
         isConfirm = true;
     }
 
     
+    public Proto_MSG_BATTLE_PLAYER_SKILL(int oid, int skill_id, int dir, int x, int y){
+        isConfirm = true;
+        this.oid = oid;
+        this.skill_id = skill_id;
+        this.dir = dir;
+        this.x = x;
+        this.y = y;
+    }
+
+    
     public Proto_MSG_BATTLE_PLAYER_SKILL(System.IO.BinaryReader br):
         base(br){
+            this.oid = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.skill_id = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.dir = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.x = (int)ProtoStreamUtil.readUInt32Reverse(br);
+            this.y = (int)ProtoStreamUtil.readUInt32Reverse(br);
     }
     public override uint getProtoID() {
         return 1796;
@@ -1966,6 +2106,11 @@ public class Proto_MSG_BATTLE_PLAYER_SKILL : ProtoDataClass{
 
     
     public override void writeBytes(MyBinaryArr bw){
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.oid, bw);
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.skill_id, bw);
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.dir, bw);
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.x, bw);
+        ProtoStreamUtil.writeUInt32Reverse((uint)this.y, bw);
     }
            
 
@@ -1975,6 +2120,11 @@ public class Proto_MSG_BATTLE_PLAYER_SKILL : ProtoDataClass{
         StringBuilder _sb = new StringBuilder();        
         
         _sb.Append("{" );
+        _sb.Append("oid:");_sb.Append(this.oid);_sb.Append(",");;
+        _sb.Append("skill_id:");_sb.Append(this.skill_id);_sb.Append(",");;
+        _sb.Append("dir:");_sb.Append(this.dir);_sb.Append(",");;
+        _sb.Append("x:");_sb.Append(this.x);_sb.Append(",");;
+        _sb.Append("y:");_sb.Append(this.y);
         _sb.Append("}");
         return _sb.ToString();
     }

@@ -2,7 +2,7 @@
 // select before a battle, then the battle itself with the player file's bots. The battle clock runs
 // from the enter request; every battle request of the client (moves, shoot state, skills, relive,
 // the battle heartbeat) and the server's own tick brings the battle up to now: the run time, the
-// player's shots on the nearest enemy, the bots' moves and shots, deaths, relives, scores, and at
+// player's shots along its heading, the bots' moves and shots, deaths, relives, scores, and at
 // the end the statistics and the result.
 using System;
 using System.Collections.Generic;
@@ -20,7 +20,7 @@ public static partial class Handlers
     const int dmgByBullet = 2;
     const int maxKillShow = 3;
 
-    public class BattlePlayer
+    public partial class BattlePlayer
     {
         public int oid;
         public uint uid;
@@ -57,7 +57,7 @@ public static partial class Handlers
         public uint dmgTaken;
     }
 
-    public class Battle
+    public partial class Battle
     {
         public DateTime beginTime;
         public bool entered;
@@ -75,7 +75,7 @@ public static partial class Handlers
 
         public double runTime
         {
-            get { return entered ? (DateTime.UtcNow - beginTime).TotalSeconds : 0; }
+            get { return entered ? startTime + (DateTime.UtcNow - beginTime).TotalSeconds : 0; }
         }
     }
 
@@ -118,6 +118,7 @@ public static partial class Handlers
             bornPos(link, b, i);
         }
         startCapture(link, battle, mapId, type);
+        battle.type = type;
         _battles[link] = battle;
         link.send(new Proto_MSG_BATTLE_GO_TO_BATTLE(mapId, type));
         link.flush();
@@ -207,9 +208,10 @@ public static partial class Handlers
             GameServer.log("enter without a battle");
             return;
         }
+        startBattle(link, battle);
         battle.entered = true;
         battle.beginTime = DateTime.UtcNow;
-        link.send(new Proto_MSG_BATTLE_ENTER(0));
+        link.send(new Proto_MSG_BATTLE_ENTER((uint)(battle.startTime * 1000)));
         foreach (BattlePlayer b in battle.players)
         {
             link.send(new Proto_MSG_BATTLE_PLAYER_BASE_INFO(b.oid, b.uid, b.name, b.teamId, b.tankId, 0, b.hp,
@@ -257,11 +259,12 @@ public static partial class Handlers
             battle.me.nextShotTime = battle.runTime;
         }
         battle.shootState = req.state;
+        battle.me.shootDir = req.dir;
         runBattle(link, battle);
     }
 
     /// <summary>
-    /// The heartbeat, a skill and a relive request: each brings an entered battle up to now.
+    /// The heartbeat and a relive request: each brings an entered battle up to now.
     /// </summary>
     static void battleHeart(ClientLink link, ProtoDataClass msg)
     {
@@ -288,7 +291,7 @@ public static partial class Handlers
 
     /// <summary>
     /// The server's clock (Handlers.tick): every botStepSeconds an entered battle is brought up to
-    /// now, so the bots move and shoot while the client sends nothing.
+    /// now and what it sends goes out, so the bots move and shoot while the client sends nothing.
     /// </summary>
     static void battleTick(ClientLink link)
     {
@@ -297,6 +300,7 @@ public static partial class Handlers
         {
             battle.tickTime = battle.runTime;
             runBattle(link, battle);
+            link.flush();
         }
     }
 
@@ -307,7 +311,7 @@ public static partial class Handlers
     static void runBattle(ClientLink link, Battle battle)
     {
         PlayerFile p = link.player;
-        double now = Math.Min(battle.runTime, p.battleTime);
+        double now = Math.Min(battle.runTime, battle.endTime);
         link.send(new Proto_MSG_BATTLE_RUN_TIME((uint)(now * 1000)));
         BattlePlayer me = battle.me;
         while (battle.shootState == 1 && me.alive && me.nextShotTime <= now)
@@ -323,7 +327,7 @@ public static partial class Handlers
                 b.hp = p.battleHp;
                 b.nextShotTime = now;
                 b.nextStepTime = now;
-                link.send(new Proto_MSG_BATTLE_RELIVE(b.oid));
+        link.send(new Proto_MSG_BATTLE_RELIVE(b.oid));
                 link.send(new Proto_MSG_BATTLE_PLAYER_HP(b.oid, b.hp));
                 link.send(new Proto_MSG_BATTLE_PLAYER_POS(b.oid, (uint)(now * 1000), b.x, b.y));
             }
@@ -336,7 +340,7 @@ public static partial class Handlers
                 b.nextStepTime += p.botStepSeconds;
             }
         }
-        if (runCapture(link, battle, now) || battle.runTime >= p.battleTime)
+        if (runCapture(link, battle, now) || battle.runTime >= battle.endTime)
         {
             endBattle(link, battle);
         }
@@ -366,8 +370,30 @@ public static partial class Handlers
     }
 
     /// <summary>
+    /// The living enemy first along from's shot heading within reach: ahead of from and no more
+    /// than hitRadius off the line; null when there is none.
+    /// </summary>
+    static BattlePlayer enemyOnRay(ClientLink link, Battle battle, BattlePlayer from, double reach)
+    {
+        double dx = Math.Sin(from.shootDir * Math.PI / 180);
+        double dy = Math.Cos(from.shootDir * Math.PI / 180);
+        BattlePlayer target = null;
+        foreach (BattlePlayer b in battle.players)
+        {
+            double along = (b.x - from.x) * dx + (b.y - from.y) * dy;
+            double off = Math.Abs((b.x - from.x) * dy - (b.y - from.y) * dx);
+            if (b.alive && b.teamId != from.teamId && along >= 0 && along <= reach && off <= link.player.hitRadius)
+            {
+                reach = along;
+                target = b;
+            }
+        }
+        return target;
+    }
+
+    /// <summary>
     /// A step of a bot: it drives towards the nearest living enemy until it is botRange away, and
-    /// when its shot is due it shoots.
+    /// when its shot is due it shoots at it.
     /// </summary>
     static void botStep(ClientLink link, Battle battle, BattlePlayer bot, double time)
     {
@@ -381,20 +407,22 @@ public static partial class Handlers
             bot.y += (int)((target.y - bot.y) * step / dis);
             link.send(new Proto_MSG_BATTLE_PLAYER_POS(bot.oid, (uint)(time * 1000), bot.x, bot.y));
         }
-        if (bot.nextShotTime <= time)
+        if (bot.nextShotTime <= time && target != null)
         {
+            bot.shootDir = (int)(Math.Atan2(target.x - bot.x, target.y - bot.y) * 180 / Math.PI);
             shoot(link, battle, bot, p.botShotDamage, time);
             bot.nextShotTime = time + 1 / p.botShotsPerSecond;
         }
     }
 
     /// <summary>
-    /// A shot hits the nearest living enemy of the shooter in reach, if any.
+    /// A shot along the shooter's heading hits the first living enemy on it in reach, if any.
     /// </summary>
     static void shoot(ClientLink link, Battle battle, BattlePlayer from, uint damage, double time)
     {
         PlayerFile p = link.player;
-        BattlePlayer target = nearestEnemy(battle, from, p.shotRange);
+        link.send(new Proto_MSG_BATTLE_SHOOT(from.oid, from.shootDir));
+        BattlePlayer target = enemyOnRay(link, battle, from, p.shotRange);
         if (target == null)
         {
             return;
@@ -405,6 +433,7 @@ public static partial class Handlers
         target.dmgTaken += dmg;
         link.send(new Proto_MSG_BATTLE_DMG(target.oid, from.oid, dmgByBullet));
         link.send(new Proto_MSG_BATTLE_PLAYER_HP(target.oid, target.hp));
+        hitEnergy(link, from, dmg);
         if (target.hp > 0)
         {
             return;
@@ -420,6 +449,7 @@ public static partial class Handlers
         link.send(new Proto_MSG_BATTLE_DIE(target.oid, from.oid, Math.Min(from.killRow, maxKillShow)));
         link.send(new Proto_MSG_BATTLE_PLAYER_INFO(target.oid, (uint)(target.reliveTime * 1000)));
         link.send(new Proto_MSG_BATTLE_SCORE(from.oid, from.score));
+        killExp(link, from, target);
     }
 
     /// <summary>

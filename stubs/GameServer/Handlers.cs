@@ -112,7 +112,7 @@ public static partial class Handlers
         { 1705, playerMove },
         { 1714, battleHeart },
         { 1717, leaveDungeon },
-        { 1721, battleHeart },
+        { 1721, castSkill },
         { 1727, shootState },
         { 1742, battleHeart },
         { 1751, battleEmotion },

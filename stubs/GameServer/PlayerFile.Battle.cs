@@ -23,7 +23,8 @@ public partial class PlayerFile
     /// </summary>
     public int battleTankId = 1;
     /// <summary>
-    /// Seconds from the enter to the result.
+    /// Seconds from the enter to the result; at most the scene's game_time, which the battle's clock
+    /// counts down.
     /// </summary>
     public int battleTime = 60;
     public uint battleHp = 1000;
@@ -36,6 +37,10 @@ public partial class PlayerFile
     /// Server units (256 a client unit): how far a shot reaches, and the side of the square map.
     /// </summary>
     public int shotRange = 30 * 256;
+    /// <summary>
+    /// Server units: how far off a shot's line a tank's middle may be and the shot still hit it.
+    /// </summary>
+    public int hitRadius = 2 * 256;
     public int mapSize = 40 * 256;
     public int reliveSeconds = 3;
     /// <summary>

@@ -67,6 +67,19 @@ public class BattleJobTests
     const string sticks = "UI/pre_ui_fight_ui(Clone)/joyPanel";
 
     /// <summary>
+    /// Holds the fire stick towards target's tank, as the Player's drag does; a living target only.
+    /// </summary>
+    static void aimAt(TeamDungeonPlayerInfo target)
+    {
+        Vector3 d = target.action.transform.position - TeamDungeonController.instance.curMePlayerInfo.action.transform.position;
+        Vector2 drag = new Vector2(d.x, d.z).normalized * 100f;
+        if (target.isAlive)
+        {
+            Assert.Null(Boot.Run("drag " + sticks + "/shootJoyObj/shootJoyStick " + (int)drag.x + " " + (int)drag.y));
+        }
+    }
+
+    /// <summary>
     /// A free battle with the test's bot: the tank select counts down, then the battle loads and
     /// the player's tank is built.
     /// </summary>
@@ -117,15 +130,15 @@ public class BattleJobTests
         TeamDungeonPlayerInfo me = enterFreeBattle();
         Vector3 from = me.action.transform.position;
 
-        // Drive right with the move stick and hold the fire stick, as the Player's drag does: the
-        // tank moves where the server puts it, the bot dies and the kill shows on the kill tip.
+        // Hold the fire stick towards the bot, then drive right with the move stick, as the Player's
+        // drag does: the bot dies, the kill shows on the kill tip and the tank moves where the
+        // server puts it.
         FightUI fightUI = DungeonSceneMan.instance.fightUI;
         TeamDungeonPlayerInfo bot = TeamDungeonController.instance.getPlayerInfoByUid(30001);
-        Assert.Null(Boot.Run("drag " + sticks + "/dirJoyStick 100 0"));
-        Assert.Null(Boot.Run("drag " + sticks + "/shootJoyObj/shootJoyStick 100 0"));
-        Assert.True(Boot.FramesUntil(() => !bot.isAlive, 300));
+        Assert.True(Boot.FramesUntil(() => { aimAt(bot); return !bot.isAlive; }, 300));
         Assert.Equal("Rusty", TransformUtil.FindChild(fightUI.transform, "deadName", true).GetComponent<UILabel>().text);
         Assert.Equal("Steel", TransformUtil.FindChild(fightUI.transform, "killerName", true).GetComponent<UILabel>().text);
+        Assert.Null(Boot.Run("drag " + sticks + "/dirJoyStick 100 0"));
         Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.FIGHT_READY_END, 900));
         Assert.True(me.action.transform.position.x > from.x + 1f);
 
@@ -181,10 +194,9 @@ public class BattleJobTests
             && TeamDungeonController.instance.curMePlayerInfo.action != null, 300));
 
         FightUI fightUI = DungeonSceneMan.instance.fightUI;
-        fightUI.shootJoystick.SendMessage("OnPress", true);
-        fightUI.shootJoystick.SendMessage("OnDrag", new Vector2(0f, 100f));
+        TeamDungeonPlayerInfo bot = TeamDungeonController.instance.getPlayerInfoByUid(30001);
         HighLadderResultUI result = null;
-        Assert.True(Boot.FramesUntil(() => (result = Object.FindObjectOfType<HighLadderResultUI>()) != null, 900));
+        Assert.True(Boot.FramesUntil(() => { aimAt(bot); return (result = Object.FindObjectOfType<HighLadderResultUI>()) != null; }, 900));
         fightUI.shootJoystick.SendMessage("OnPress", false);
         Assert.True(result.transform.Find("mainPanel/Top/win").gameObject.activeSelf);
         Assert.Contains("Steel", label(result.transform.Find("mainPanel/meView/grid").GetChild(0), "pName"));
