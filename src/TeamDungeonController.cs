@@ -32,6 +32,10 @@ public class TeamDungeonController
     /// Seconds from the result to the result window, while the battle scene stays on screen.
     /// </summary>
     public const float READY_END_TIME = 3f;
+    /// <summary>
+    /// Seconds a taken drop flies to its tank: the tip layer's dropTween.
+    /// </summary>
+    public const float DROP_FLY_TIME = 0.5f;
 
     private ProtoQueue _protoQueue = new ProtoQueue();
     private TeamDungeonPlayerInfo[] _playerInfoList = new TeamDungeonPlayerInfo[MAX_PLAYER];
@@ -584,6 +588,27 @@ public class TeamDungeonController
             case 1796:
                 castSkill(msg as Proto_MSG_BATTLE_PLAYER_SKILL);
                 break;
+            case 1709:
+                {
+                    Proto_MSG_BATTLE_DROP p = msg as Proto_MSG_BATTLE_DROP;
+                    ActorMedicalBag bag = ActorMedicalBag.initObjAtPool(p.id, p.config_id);
+                    bag.cacheTransform.position = MapProtoHandler.calWorldPosBySvrPos(p.x, p.y, false);
+                    _medicalBags[p.id] = bag;
+                    break;
+                }
+            case 1713:
+                {
+                    // A tank takes a drop: it flies to the tank and is gone after DROP_FLY_TIME.
+                    Proto_MSG_BATTLE_PLAYER_GET_DROP p = msg as Proto_MSG_BATTLE_PLAYER_GET_DROP;
+                    TeamDungeonPlayerInfo info = getPlayerInfo(p.oid);
+                    ActorMedicalBag bag;
+                    if (_medicalBags.TryGetValue(p.id, out bag) && info != null && info.action != null)
+                    {
+                        bag.playFly(bag.cacheTransform.position, info.action.transform.position, info.action.transform);
+                        bag.detroyDelay(DROP_FLY_TIME);
+                    }
+                    break;
+                }
             case 1752:
                 {
                     Proto_MSG_BATTLE_P_EMOTION p = msg as Proto_MSG_BATTLE_P_EMOTION;
@@ -951,7 +976,10 @@ public class TeamDungeonController
         }
         _oidToPlayerInfo.Clear();
         _uidToOid.Clear();
-        _medicalBags.Clear();
+        foreach (ActorMedicalBag bag in new List<ActorMedicalBag>(_medicalBags.Values))
+        {
+            bag.setDie(true);
+        }
         _occupyFightData = new OccupyFightData();
         meOID = 0;
         killMePlayerOId = 0;

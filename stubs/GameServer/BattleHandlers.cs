@@ -306,7 +306,7 @@ public static partial class Handlers
 
     /// <summary>
     /// Brings the battle up to now: the run time, the player's shots since the last request,
-    /// the relives due, the bots' steps, and the end when the battle's time is up.
+    /// the relives due, the drops taken, the bots' steps, and the end when the battle's time is up.
     /// </summary>
     static void runBattle(ClientLink link, Battle battle)
     {
@@ -332,6 +332,7 @@ public static partial class Handlers
                 link.send(new Proto_MSG_BATTLE_PLAYER_POS(b.oid, (uint)(now * 1000), b.x, b.y));
             }
         }
+        takeDrops(link, battle);
         foreach (BattlePlayer b in battle.players)
         {
             while (b.isAi && b.alive && b.nextStepTime <= now)
@@ -450,6 +451,7 @@ public static partial class Handlers
         link.send(new Proto_MSG_BATTLE_PLAYER_INFO(target.oid, (uint)(target.reliveTime * 1000)));
         link.send(new Proto_MSG_BATTLE_SCORE(from.oid, from.score));
         killExp(link, from, target);
+        dropBag(link, battle, target);
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 // Stand-in for the game server (stubs/GameServer): not the game's server. What a battle grows from the
 // game's own tables: the battle's length (the scene's game_time), the in-battle level and exp
-// (war_lvup_config), the energy of hits, and the skills (data_skill, their buffs from buff).
+// (war_lvup_config), the energy of hits, the skills (data_skill, their buffs from buff) and the drops
+// a dead tank leaves (drop_config).
 using System;
 using System.Collections.Generic;
 using AutoProtoClass;
@@ -35,6 +36,16 @@ public static partial class Handlers
         public int type;
         public double startTime;
         public double endTime;
+        public List<Drop> drops = new List<Drop>();
+        public int dropCount;
+    }
+
+    public class Drop
+    {
+        public int id;
+        public DropConfig config;
+        public int x;
+        public int y;
     }
 
     /// <summary>
@@ -122,6 +133,39 @@ public static partial class Handlers
         if (buff != null)
         {
             link.send(new Proto_MSG_BATTLE_UPDATE_BUFF(me.oid, buff.id, buff.time));
+        }
+    }
+
+    /// <summary>
+    /// A dead tank leaves a drop of the table's first row where it died.
+    /// </summary>
+    static void dropBag(ClientLink link, Battle battle, BattlePlayer dead)
+    {
+        Drop drop = new Drop();
+        drop.id = ++battle.dropCount;
+        drop.config = table<DropConfig>("drop_config_bin")[0];
+        drop.x = dead.x;
+        drop.y = dead.y;
+        battle.drops.Add(drop);
+        link.send(new Proto_MSG_BATTLE_DROP(drop.id, drop.config.id, drop.x, drop.y));
+    }
+
+    /// <summary>
+    /// A living tank within a drop's range takes it: its hpRecover, up to the full hp.
+    /// </summary>
+    static void takeDrops(ClientLink link, Battle battle)
+    {
+        foreach (Drop drop in battle.drops.ToArray())
+        {
+            BattlePlayer b = battle.players.Find(p => p.alive
+                && Math.Sqrt((double)(drop.x - p.x) * (drop.x - p.x) + (double)(drop.y - p.y) * (drop.y - p.y)) <= drop.config.range);
+            if (b != null)
+            {
+                battle.drops.Remove(drop);
+                b.hp = Math.Min(link.player.battleHp, b.hp + (uint)drop.config.hpRecover);
+                link.send(new Proto_MSG_BATTLE_PLAYER_GET_DROP(b.oid, drop.id));
+                link.send(new Proto_MSG_BATTLE_PLAYER_HP(b.oid, b.hp));
+            }
         }
     }
 }

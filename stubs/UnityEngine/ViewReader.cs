@@ -2,7 +2,8 @@
 // (.prefab and .scene files), the text format of the stand-in bundles:
 //   a line per object or component, indented 2 spaces per level; indent 0 starts a root object;
 //   "+Type {json}" adds a component (type by simple name across the loaded assemblies; a type the object
-//   already has, such as Transform, is set instead) to the object one level up, the JSON setting fields
+//   already has, such as Transform, is set instead, unless an earlier line of the object names it: so two
+//   lines of a type give two components) to the object one level up, the JSON setting fields
 //   or settable properties by name; any other line is a child object, inactive when it starts with "-"
 //   (a name in double quotes is taken as it is, so "-name" is an active object named -name);
 //   "#" starts a comment line. Values: numbers, strings, bools, enums (name or number), arrays and lists,
@@ -26,6 +27,7 @@ namespace UnityEngine
             List<GameObject> levels = new List<GameObject>();
             List<KeyValuePair<Component, string>> values = new List<KeyValuePair<Component, string>>();
             Dictionary<Component, GameObject> rootOf = new Dictionary<Component, GameObject>();
+            HashSet<Component> listed = new HashSet<Component>();
             string[] lines = text.Replace("\r", "").Split('\n');
             for (int n = 0; n < lines.Length; n++)
             {
@@ -47,8 +49,9 @@ namespace UnityEngine
                         Debug.LogError(source + ":" + (n + 1) + ": no component type " + typeName);
                         continue;
                     }
-                    Component c = go.GetComponent(type);
-                    if (c == null || c.GetType() != type) c = go.AddComponent(type);
+                    Component c = Array.Find(go.GetComponents(type), k => k.GetType() == type && !listed.Contains(k));
+                    if (c == null) c = go.AddComponent(type);
+                    listed.Add(c);
                     if (!string.IsNullOrEmpty(json))
                     {
                         values.Add(new KeyValuePair<Component, string>(c, json));

@@ -77,6 +77,22 @@ public class BattleRuleTests
     }
 
     [Fact]
+    public void ADeadTankLeavesADropWhereItDiedWhichALivingTankThereTakes()
+    {
+        enterFreeBattle(0);
+        TeamDungeonPlayerInfo rusty = bot;
+        Assert.True(Boot.FramesUntil(() => { BattleJobTests.aimAt(rusty); return !rusty.isAlive; }, 300));
+        ActorMedicalBag bag = null;
+        Assert.True(Boot.FramesUntil(() => (bag = Object.FindObjectOfType<ActorMedicalBag>()) != null, 30));
+        Assert.True(Vector3.Distance(rusty.action.transform.position, bag.transform.position) < 1f);
+
+        // The bot lives again where it died and takes the drop: it flies to the bot and is gone.
+        Assert.True(Boot.FramesUntil(() => rusty.isAlive, 150));
+        Assert.True(Boot.FramesUntil(() => !bag.gameObject.activeInHierarchy, 60));
+        BattleJobTests.continueToMainScreen(BattleJobTests.freeResult(900));
+    }
+
+    [Fact]
     public void TheSkillButtonCastsTheSkillWithItsBuffAndTheServerHoldsItsCooldown()
     {
         TeamDungeonPlayerInfo me = enterFreeBattle(0);
@@ -103,7 +119,8 @@ public class BattleRuleTests
         Assert.True(Boot.FramesUntil(() => fightUI.remainTime > 0, 30));
         Assert.InRange(fightUI.remainTime, 1, SharedGame.server.player.battleTime);
         Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.FIGHT_READY_END, 300));
-        Assert.InRange(fightUI.remainTime, 0, 1);
+        // The clock counts whole seconds of the server time from the enter: within a second of 0.
+        Assert.InRange(fightUI.remainTime, -1, 1);
         BattleJobTests.continueToMainScreen(BattleJobTests.freeResult(900));
     }
 }
