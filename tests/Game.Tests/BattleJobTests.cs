@@ -10,7 +10,7 @@ public class BattleJobTests
     /// The link of the logged-in game, which the server's matchmaking holds when it puts the
     /// player into a battle.
     /// </summary>
-    public static ClientLink link()
+    static ClientLink link()
     {
         FieldInfo f = typeof(GameServer).GetField("_links", BindingFlags.NonPublic | BindingFlags.Instance);
         ClientLink last = null;
@@ -70,7 +70,7 @@ public class BattleJobTests
     /// Holds the fire stick towards target's tank (away from it with a negative length), as the
     /// Player's drag does; a living target only.
     /// </summary>
-    public static void aimAt(TeamDungeonPlayerInfo target, float length = 100f)
+    internal static void aimAt(TeamDungeonPlayerInfo target, float length = 100f)
     {
         Vector3 d = target.action.transform.position - TeamDungeonController.instance.curMePlayerInfo.action.transform.position;
         Vector2 drag = new Vector2(d.x, d.z).normalized * length;
@@ -84,7 +84,7 @@ public class BattleJobTests
     /// A free battle with the test's bot: the tank select counts down, then the battle loads and
     /// the player's tank is built.
     /// </summary>
-    public static TeamDungeonPlayerInfo enterFreeBattle()
+    internal static TeamDungeonPlayerInfo enterFreeBattle()
     {
         SharedGame.toMainScreen();
         addBot(SharedGame.server.player);
@@ -99,7 +99,7 @@ public class BattleJobTests
     /// <summary>
     /// The player's result of a free battle, once its continue button takes clicks.
     /// </summary>
-    public static WarfareResultMineUI freeResult(int maxFrames)
+    internal static WarfareResultMineUI freeResult(int maxFrames)
     {
         WarfareResultMineUI mine = null;
         Assert.True(Boot.FramesUntil(() => (mine = Object.FindObjectOfType<WarfareResultMineUI>()) != null
@@ -110,7 +110,7 @@ public class BattleJobTests
     /// <summary>
     /// Continue shows the ranking of the battle; its button goes back to the main screen.
     /// </summary>
-    public static void continueToMainScreen(WarfareResultMineUI mine)
+    internal static void continueToMainScreen(WarfareResultMineUI mine)
     {
         UICamera.Click(mine.transform.Find("continueWidget").gameObject);
         WarfareResultUI rank = null;
