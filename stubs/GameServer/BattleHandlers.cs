@@ -327,7 +327,7 @@ public static partial class Handlers
                 b.hp = p.battleHp;
                 b.nextShotTime = now;
                 b.nextStepTime = now;
-        link.send(new Proto_MSG_BATTLE_RELIVE(b.oid));
+                link.send(new Proto_MSG_BATTLE_RELIVE(b.oid));
                 link.send(new Proto_MSG_BATTLE_PLAYER_HP(b.oid, b.hp));
                 link.send(new Proto_MSG_BATTLE_PLAYER_POS(b.oid, (uint)(now * 1000), b.x, b.y));
             }
