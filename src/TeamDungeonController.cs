@@ -32,6 +32,10 @@ public class TeamDungeonController
     /// Seconds from the result to the result window, while the battle scene stays on screen.
     /// </summary>
     public const float READY_END_TIME = 3f;
+    /// <summary>
+    /// Seconds a taken drop flies to its tank: the tip layer's dropTween.
+    /// </summary>
+    public const float DROP_FLY_TIME = 0.5f;
 
     private ProtoQueue _protoQueue = new ProtoQueue();
     private TeamDungeonPlayerInfo[] _playerInfoList = new TeamDungeonPlayerInfo[MAX_PLAYER];
@@ -536,6 +540,75 @@ public class TeamDungeonController
             case 1720:
                 MvcEventDispatcher.instance.dispatch(new EventSimpleParam("battle_player_exit", msg));
                 break;
+            case 1729:
+                {
+                    // A shot: the turret turns to its heading and every cannon fires.
+                    Proto_MSG_BATTLE_SHOOT p = msg as Proto_MSG_BATTLE_SHOOT;
+                    TeamDungeonPlayerInfo info = getPlayerInfo(p.oid);
+                    if (info != null && info.action != null)
+                    {
+                        info.shootDir = p.dir;
+                        info.action.gunAlwayEuler = new Vector3(0f, p.dir, 0f);
+                        for (int i = 0; i < info.tankConfig.cannonID.Length; i++)
+                        {
+                            info.action.playCannonFir(info.tankConfig.cannonID[i][1]);
+                        }
+                    }
+                    break;
+                }
+            case 1722:
+                {
+                    Proto_MSG_BATTLE_UPDATE_ENERGY p = msg as Proto_MSG_BATTLE_UPDATE_ENERGY;
+                    TeamDungeonPlayerInfo info = getPlayerInfo(p.oid);
+                    if (info != null)
+                    {
+                        info.energy = p.energy;
+                        if (info.action != null)
+                        {
+                            info.action.updateEnergy(false);
+                        }
+                    }
+                    break;
+                }
+            case 1771:
+            case 1772:
+                updateExp(msg);
+                break;
+            case 1793:
+                {
+                    // time: how long the buff lasts, in milliseconds.
+                    Proto_MSG_BATTLE_UPDATE_BUFF p = msg as Proto_MSG_BATTLE_UPDATE_BUFF;
+                    TeamDungeonPlayerInfo info = getPlayerInfo(p.oid);
+                    if (info != null && info.action != null)
+                    {
+                        info.action.addBuff(p.buff_id, p.time);
+                    }
+                    break;
+                }
+            case 1796:
+                castSkill(msg as Proto_MSG_BATTLE_PLAYER_SKILL);
+                break;
+            case 1709:
+                {
+                    Proto_MSG_BATTLE_DROP p = msg as Proto_MSG_BATTLE_DROP;
+                    ActorMedicalBag bag = ActorMedicalBag.initObjAtPool(p.id, p.config_id);
+                    bag.cacheTransform.position = MapProtoHandler.calWorldPosBySvrPos(p.x, p.y, false);
+                    _medicalBags[p.id] = bag;
+                    break;
+                }
+            case 1713:
+                {
+                    // A tank takes a drop: it flies to the tank and is gone after DROP_FLY_TIME.
+                    Proto_MSG_BATTLE_PLAYER_GET_DROP p = msg as Proto_MSG_BATTLE_PLAYER_GET_DROP;
+                    TeamDungeonPlayerInfo info = getPlayerInfo(p.oid);
+                    ActorMedicalBag bag;
+                    if (_medicalBags.TryGetValue(p.id, out bag) && info != null && info.action != null)
+                    {
+                        bag.playFly(bag.cacheTransform.position, info.action.transform.position, info.action.transform);
+                        bag.detroyDelay(DROP_FLY_TIME);
+                    }
+                    break;
+                }
             case 1752:
                 {
                     Proto_MSG_BATTLE_P_EMOTION p = msg as Proto_MSG_BATTLE_P_EMOTION;
@@ -561,6 +634,64 @@ public class TeamDungeonController
                 break;
             default:
                 break;
+        }
+    }
+
+    /// <summary>
+    /// In-battle exp (the exp within the level) and level: the tank's level and exp bar, and for the
+    /// player the screen follows the fight screen's weapon level; a level-up shows the property-up
+    /// effect.
+    /// </summary>
+    private void updateExp(ProtoDataClass msg)
+    {
+        Proto_MSG_BATTLE_UPDATE_EXP exp = msg as Proto_MSG_BATTLE_UPDATE_EXP;
+        Proto_MSG_BATTLE_UPDATE_LV lv = msg as Proto_MSG_BATTLE_UPDATE_LV;
+        TeamDungeonPlayerInfo info = getPlayerInfo(exp != null ? exp.oid : lv.oid);
+        if (info == null)
+        {
+            return;
+        }
+        if (exp != null)
+        {
+            info.exp = exp.exp;
+        }
+        else
+        {
+            info.lv = lv.lv;
+        }
+        if (info.action != null)
+        {
+            info.action.updateExp(false);
+            if (lv != null)
+            {
+                info.action.createAndShowActroPropertyUpTip(true);
+            }
+        }
+        if (lv != null && info.isMeOrWatch)
+        {
+            DungeonSceneMan.instance.fightUI.updateCurDungeonPlayerInfo();
+        }
+    }
+
+    /// <summary>
+    /// A skill cast the server accepted: the tank's controller of that skill plays it, aimed at the
+    /// heading and (server units) target point of the cast.
+    /// </summary>
+    private void castSkill(Proto_MSG_BATTLE_PLAYER_SKILL p)
+    {
+        TeamDungeonPlayerInfo info = getPlayerInfo(p.oid);
+        if (info == null || info.action == null)
+        {
+            return;
+        }
+        GameActorTankSkillController skill = info.action.skillController;
+        if (skill == null || skill.config.id != p.skill_id)
+        {
+            skill = info.action.skillController2;
+        }
+        if (skill != null && skill.config.id == p.skill_id)
+        {
+            skill.castSkill(MapProtoHandler.calWorldPosBySvrPos(p.x, p.y, false), new Vector3(0f, p.dir, 0f));
         }
     }
 
@@ -845,7 +976,10 @@ public class TeamDungeonController
         }
         _oidToPlayerInfo.Clear();
         _uidToOid.Clear();
-        _medicalBags.Clear();
+        foreach (ActorMedicalBag bag in new List<ActorMedicalBag>(_medicalBags.Values))
+        {
+            bag.setDie(true);
+        }
         _occupyFightData = new OccupyFightData();
         meOID = 0;
         killMePlayerOId = 0;
