@@ -14,6 +14,11 @@ public static partial class Handlers
     const int achieveUnfinish = 0;
     const int achieveFinished = 1;
     const int achieveRewarded = 2;
+    /// <summary>
+    /// Actions of the table (actionIndex) a battle does: a won battle, a tank destroyed.
+    /// </summary>
+    const int achieveActionWin = 1;
+    const int achieveActionKill = 2;
 
     /// <summary>
     /// The tasks of the table the player's cups unlock (unlockAmount), in its order: the player's

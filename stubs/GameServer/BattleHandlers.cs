@@ -1,5 +1,6 @@
 // Stand-in for the game server (stubs/GameServer): not the game's server. Battle handlers: the tank
-// select before a battle, then the battle itself with the player file's bots. The battle clock runs
+// select before a battle, then the battle itself with the player's party and the player file's bots
+// (or a watched player's battle). The battle clock runs
 // from the enter request; every battle request of the client (moves, shoot state, skills, relive,
 // the battle heartbeat) and the server's own tick brings the battle up to now: the run time, the
 // player's shots on the nearest enemy, the bots' moves and shots, deaths, relives, scores, and at
@@ -17,6 +18,7 @@ public static partial class Handlers
     const int selTankOk = 0;
     const int selTankNone = 1;
     const int tankStateReady = 1;
+    const int tankStateNotReady = 2;
     const int dmgByBullet = 2;
     const int maxKillShow = 3;
 
@@ -27,7 +29,10 @@ public static partial class Handlers
         public string name;
         public int teamId;
         public int tankId;
-        public int tankState;
+        /// <summary>
+        /// A player starts the tank select not ready; the server's own players are ready at once.
+        /// </summary>
+        public int tankState = tankStateNotReady;
         public int lv;
         public int sex;
         public bool isAi;
@@ -87,14 +92,30 @@ public static partial class Handlers
     public static void goToBattle(ClientLink link, int mapId, int type)
     {
         PlayerFile p = link.player;
-        Battle battle = new Battle();
         BattlePlayer me = new BattlePlayer();
         me.uid = p.uid;
         me.name = p.name;
         me.tankId = p.battleTankId;
         me.lv = p.lv;
         me.sex = p.sex;
-        battle.players.Add(me);
+        newBattle(link, me, type == battle5v5 ? p.match.team : null, mapId, type);
+        link.send(new Proto_MSG_BATTLE_GO_TO_BATTLE(mapId, type));
+        link.flush();
+    }
+
+    /// <summary>
+    /// The battle of first (the player, or the player a watcher watches) with the members of its
+    /// party (null: none) on its side and the file's bots.
+    /// </summary>
+    static Battle newBattle(ClientLink link, BattlePlayer first, PlayerFile.Team party, int mapId, int type)
+    {
+        PlayerFile p = link.player;
+        Battle battle = new Battle();
+        battle.players.Add(first);
+        foreach (PlayerFile.OtherPlayer o in party == null ? new List<PlayerFile.OtherPlayer>() : p.players.FindAll(x => party.members.Contains(x.uid)))
+        {
+            battle.players.Add(otherInBattle(o));
+        }
         foreach (PlayerFile.Bot bot in p.bots)
         {
             BattlePlayer b = new BattlePlayer();
@@ -111,25 +132,45 @@ public static partial class Handlers
         {
             BattlePlayer b = battle.players[i];
             b.oid = i + 1;
-            // Free for all: a team each. Team battle: the bots join the other team and the
-            // player's in turn.
-            b.teamId = type != battle5v5 ? i + 1 : i == 0 ? 1 : 2 - (i - 1) % 2;
+            // Free for all: a team each. Team battle: the first player's party is its team, and
+            // each bot joins the team of fewer players, the first player's at a tie.
+            b.teamId = type != battle5v5 ? i + 1 : !b.isAi || teamSize(battle, 1) <= teamSize(battle, 2) ? 1 : 2;
             b.hp = p.battleHp;
-            bornPos(link, b, i);
+            bornPos(link, b, i, battle.players.Count);
         }
         startCapture(link, battle, mapId, type);
         _battles[link] = battle;
-        link.send(new Proto_MSG_BATTLE_GO_TO_BATTLE(mapId, type));
-        link.flush();
+        return battle;
+    }
+
+    /// <summary>
+    /// Another player of the file in a battle the server runs for it: ready at once with its tank, at
+    /// the first in-battle level.
+    /// </summary>
+    static BattlePlayer otherInBattle(PlayerFile.OtherPlayer o)
+    {
+        BattlePlayer b = new BattlePlayer();
+        b.uid = o.uid;
+        b.name = o.name;
+        b.tankId = o.tankId;
+        b.tankState = tankStateReady;
+        b.lv = 1;
+        b.sex = o.sex;
+        return b;
+    }
+
+    static int teamSize(Battle battle, int teamId)
+    {
+        return battle.players.FindAll(b => b.teamId == teamId).Count;
     }
 
     /// <summary>
     /// The players stand on a circle round the middle of the map, the player first.
     /// </summary>
-    static void bornPos(ClientLink link, BattlePlayer b, int i)
+    static void bornPos(ClientLink link, BattlePlayer b, int i, int count)
     {
         int size = link.player.mapSize;
-        double angle = 2 * Math.PI * i / Math.Max(1, link.player.bots.Count + 1);
+        double angle = 2 * Math.PI * i / count;
         b.x = size / 2 + (int)(size / 4 * Math.Sin(angle));
         b.y = size / 2 + (int)(size / 4 * Math.Cos(angle));
     }
@@ -330,7 +371,7 @@ public static partial class Handlers
         }
         foreach (BattlePlayer b in battle.players)
         {
-            while (b.isAi && b.alive && b.nextStepTime <= now)
+            while (b.uid != p.uid && b.alive && b.nextStepTime <= now)
             {
                 botStep(link, battle, b, b.nextStepTime);
                 b.nextStepTime += p.botStepSeconds;
@@ -423,26 +464,60 @@ public static partial class Handlers
     }
 
     /// <summary>
-    /// The statistics of every player, then the result: the team of the best score wins, and the
-    /// player's score grows by what it scored.
+    /// The statistics of every player, then the result: the team of the most score (its players'
+    /// scores together) wins, and the best player is the MVP. The player's own battle changes the
+    /// player (battleChanges); a watched one changes nothing.
     /// </summary>
     static void endBattle(ClientLink link, Battle battle)
     {
         List<Proto_MSG_BATTLE_STATIC_count> count = new List<Proto_MSG_BATTLE_STATIC_count>();
+        Dictionary<int, double> teamScore = new Dictionary<int, double>();
         BattlePlayer best = battle.me;
         foreach (BattlePlayer b in battle.players)
         {
             count.Add(new Proto_MSG_BATTLE_STATIC_count(b.uid, b.teamId, b.tankId, b.score, b.kill, b.multiKill, b.die, 0, 0, 0, b.dmg, b.dmgTaken));
+            teamScore[b.teamId] = teamScore.GetValueOrDefault(b.teamId) + b.score;
             if (b.score > best.score)
             {
                 best = b;
             }
         }
+        int winner = captureWinner(link, mostOf(teamScore));
         link.send(new Proto_MSG_BATTLE_STATIC(count.ToArray()));
-        link.send(new Proto_MSG_BATTLE_RESULT(captureWinner(link, best.teamId), best.uid));
-        link.player.score += battle.me.score;
-        addRecord(link.player, battle, best == battle.me);
+        link.send(new Proto_MSG_BATTLE_RESULT(winner, best.uid));
+        if (battle.me.uid == link.player.uid)
+        {
+            battleChanges(link, battle, winner, best == battle.me);
+        }
         _battles.Remove(link);
+    }
+
+    /// <summary>
+    /// What the player's battle changes: the score grows by what the player scored; a win is a
+    /// star (dan) more, a loss a star less, none below 0; the record; the achievements of a win
+    /// and of the kills. The new stars and score are told.
+    /// </summary>
+    static void battleChanges(ClientLink link, Battle battle, int winner, bool mvp)
+    {
+        PlayerFile p = link.player;
+        BattlePlayer me = battle.me;
+        p.score += me.score;
+        uint dan = winner == 0 ? p.dan : winner == me.teamId ? p.dan + 1 : Math.Max(p.dan, 1) - 1;
+        if (dan != p.dan)
+        {
+            p.dan = dan;
+            link.send(new Proto_MSG_PLAYER_UPDATE_DAN(p.dan));
+        }
+        link.send(new Proto_MSG_PLAYER_UPDATE_SCORE(p.score));
+        addRecord(p, battle, mvp);
+        if (winner == me.teamId)
+        {
+            achieveProgress(link, achieveActionWin, 1);
+        }
+        if (me.kill > 0)
+        {
+            achieveProgress(link, achieveActionKill, me.kill);
+        }
     }
 
     /// <summary>

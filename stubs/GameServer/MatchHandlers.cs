@@ -272,7 +272,9 @@ public static partial class Handlers
     }
 
     /// <summary>
-    /// Uid 0 in the answer: that player is no longer in a battle.
+    /// The watcher enters the watched player's battle, which the server runs with that player and
+    /// the file's bots: the client enters it as its own (gameBeginFigtht). Uid 0 in the answer: that
+    /// player is no longer in a battle.
     /// </summary>
     static void watchEnter(ClientLink link, ProtoDataClass msg)
     {
@@ -286,6 +288,7 @@ public static partial class Handlers
         }
         b.watchers++;
         match.watching = b.uid;
+        newBattle(link, otherInBattle(link.player.findPlayer(b.uid)), null, b.mapId, b.battleType);
         link.send(new Proto_MSG_PVP_WATCH_ENTER_OK(b.uid, (uint)b.mapId, b.battleType, match.liked.Contains(b.uid) ? 1 : 0));
     }
 
@@ -303,6 +306,7 @@ public static partial class Handlers
             b.watchers--;
         }
         match.watching = 0;
+        _battles.Remove(link);
         link.send(new Proto_MSG_PVP_WATCH_EXIT_OK());
     }
 

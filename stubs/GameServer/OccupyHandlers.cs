@@ -143,9 +143,17 @@ public static partial class Handlers
             return winner;
         }
         _captures.Remove(link);
-        winner = 0;
+        return mostOf(c.teamCapture);
+    }
+
+    /// <summary>
+    /// The team of the most (capture, score), 0 (a draw) when two teams have the most or none has any.
+    /// </summary>
+    static int mostOf(Dictionary<int, double> byTeam)
+    {
+        int winner = 0;
         double most = 0;
-        foreach (KeyValuePair<int, double> t in c.teamCapture)
+        foreach (KeyValuePair<int, double> t in byTeam)
         {
             if (t.Value > most)
             {

@@ -17,6 +17,11 @@ public partial class PlayerFile
         public uint pictureId;
         public int lv = 1;
         public int roleId = 1;
+        /// <summary>
+        /// The tank it fights with in a battle of the server's: as the player's party member, or
+        /// watched.
+        /// </summary>
+        public int tankId = 1;
         public uint dan;
         public uint score;
         public uint power;

@@ -408,7 +408,8 @@ public static partial class Handlers
     }
 
     /// <summary>
-    /// The short info of the player or of another player (the skin in use, for the player only).
+    /// The short info of the player, of another player or of a bot (the skin in use, for the player
+    /// only).
     /// </summary>
     static void getSnsPlayerInfo(ClientLink link, ProtoDataClass msg)
     {
@@ -428,6 +429,12 @@ public static partial class Handlers
             return;
         }
         PlayerFile.OtherPlayer o = p.findPlayer(req.uid);
+        PlayerFile.Bot bot = p.bots.Find(b => b.uid == req.uid);
+        if (o == null && bot != null)
+        {
+            link.send(new Proto_MSG_SNS_PLAYER_INFO(bot.uid, bot.name, bot.sex, 0, 0, string.Empty, string.Empty, new Proto_MSG_SNS_PLAYER_INFO_skins[0]));
+            return;
+        }
         if (o == null)
         {
             GameServer.log("no player " + req.uid);
