@@ -170,12 +170,22 @@ public class BattleJobTests
         addBot(p);
         Handlers.goToBattle(link(), 1, (int)DungeonType.TEAM_5V5);
 
-        // Ready at once: with every player of the side ready the pick ends and the VS shows.
+        uint danBefore = p.dan;
+
+        // The pick waits for the player's OK, five named slots a side; with every player of the
+        // side ready it ends and the VS shows.
         FightUITankSelectTeam select = null;
         Assert.True(Boot.FramesUntil(() => (select = Object.FindObjectOfType<FightUITankSelectTeam>()) != null, 300));
-        Boot.Frames(10);
+        Boot.Frames(60);
+        Assert.False(select.transform.Find("vsObj").gameObject.activeSelf);
+        Assert.Equal(5, select.transform.Find("pGrid2").childCount);
+        Transform mine = select.transform.Find("pGrid1/-item0");
+        Assert.Equal("Steel", label(mine, "pItem/pName"));
+        Assert.False(mine.Find("tkItem/selectObj").gameObject.activeSelf);
         UICamera.Click(select.transform.Find("tankSelectObj/btnOK").gameObject);
         Assert.True(Boot.FramesUntil(() => select.transform.Find("vsObj").gameObject.activeSelf, 150));
+        Assert.True(mine.Find("tkItem/selectObj").gameObject.activeSelf);
+        Assert.Equal("Rusty", label(select.transform, "pGrid2/-item0/pItem/pName"));
         Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.FIGHTING, 600));
         Assert.True(Boot.FramesUntil(() => TeamDungeonController.instance.curMePlayerInfo != null
             && TeamDungeonController.instance.curMePlayerInfo.action != null, 300));
@@ -189,10 +199,79 @@ public class BattleJobTests
         Assert.True(result.transform.Find("mainPanel/Top/win").gameObject.activeSelf);
         Assert.Contains("Steel", label(result.transform.Find("mainPanel/meView/grid").GetChild(0), "pName"));
 
+        // The win is told: a star more, the new score, the won battle's achievement.
+        Assert.Equal(danBefore + 1, p.dan);
+        Assert.True(Boot.FramesUntil(() => GameData.itn.mp.role.technicalRankStar == p.dan
+            && GameData.itn.mp.role.score == p.score, 100));
+        Assert.Equal(1, GameData.itn.mp.achievementManager.tasks.Find(t => t.taskId == 1).state);
+
         UICamera.Click(result.transform.Find("mainPanel/RightTop/goBtn").gameObject);
         Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.NORMAL
             && UIManager.instance.mainUI.gameObject.activeInHierarchy, 900));
         closeNoviceTeaching();
+    }
+
+    /// <summary>
+    /// The team battle of a party: the pick, the VS, until the player's tank is built.
+    /// </summary>
+    static void enterTeamBattle()
+    {
+        FightUITankSelectTeam select = null;
+        Assert.True(Boot.FramesUntil(() => (select = Object.FindObjectOfType<FightUITankSelectTeam>()) != null, 300));
+        Boot.Frames(10);
+        UICamera.Click(select.transform.Find("tankSelectObj/btnOK").gameObject);
+        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.FIGHTING
+            && TeamDungeonController.instance.curMePlayerInfo != null && TeamDungeonController.instance.curMePlayerInfo.action != null, 900));
+    }
+
+    [Fact]
+    public void ThePartyFightsOnThePlayersSideAndTheTeamOfTheMostScoreTogetherWins()
+    {
+        SharedGame.toMainScreen();
+        PlayerFile p = SharedGame.server.player;
+        addBot(p);
+        p.match.waitSeconds = 1;
+        float shots = p.botShotsPerSecond;
+        p.botShotsPerSecond = 0;
+        Transform mainUI = UIManager.instance.mainUI.transform;
+        SharedGame.click(mainUI, "btn11");
+        Assert.True(Boot.FramesUntil(() => GameData.itn.mp.teamMan.isRoomLeader(), 100));
+
+        // Three friends took the player's invitation; the captain matches the party.
+        uint[] friends = { 40011, 40012, 40013 };
+        foreach (uint uid in friends)
+        {
+            p.players.Add(new PlayerFile.OtherPlayer { uid = uid, name = "Friend" + uid, state = 1 });
+            p.match.team.members.Add(uid);
+        }
+        SharedGame.click(mainUI, "pre_ui_mainui_invite/gameInvite/teamPanel/matchBtn");
+        enterTeamBattle();
+        TeamDungeonPlayerInfo me = TeamDungeonController.instance.curMePlayerInfo;
+        foreach (uint uid in friends)
+        {
+            Assert.Equal(me.teamid, TeamDungeonController.instance.getPlayerInfoByUid((int)uid).teamid);
+        }
+
+        // The bot outscores each of the party, not the party together: the party's team wins.
+        foreach (Handlers.BattlePlayer b in battles()[link()].players)
+        {
+            b.score = b.isAi ? 30u : 10u;
+        }
+        HighLadderResultUI result = null;
+        Assert.True(Boot.FramesUntil(() => (result = Object.FindObjectOfType<HighLadderResultUI>()) != null, 900));
+        Assert.True(result.transform.Find("mainPanel/Top/win").gameObject.activeSelf);
+        Assert.Equal(4, result.transform.Find("mainPanel/meView/grid").childCount);
+
+        p.botShotsPerSecond = shots;
+        p.players.RemoveAll(o => o.uid >= 40011 && o.uid <= 40013);
+        SharedGame.click(result.transform, "mainPanel/RightTop/goBtn");
+        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.NORMAL
+            && UIManager.instance.mainUI.gameObject.activeInHierarchy, 900));
+        closeNoviceTeaching();
+        SharedGame.click(mainUI, "btn11");
+        Boot.Frames(2);
+        SharedGame.click(mainUI, "pre_ui_mainui_invite/gameInvite/teamPanel/exitBtn");
+        Assert.True(Boot.FramesUntil(() => p.match.team == null, 100));
     }
 
     [Fact]

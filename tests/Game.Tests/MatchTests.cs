@@ -189,6 +189,14 @@ public class MatchTests
         Assert.True(Boot.FramesUntil(() => (fightUI = DungeonSceneMan.instance.fightUI) != null
             && fightUI.fightUiWatchUi.gameObject.activeInHierarchy, 900));
 
+        // The watched player's battle arrives; a like of that player turns the heart red.
+        Assert.True(Boot.FramesUntil(() => TeamDungeonController.instance.watchPlayerOID != 0, 300));
+        Assert.Equal("Ace", TeamDungeonController.instance.getPlayerInfo(TeamDungeonController.instance.watchPlayerOID).uName);
+        UISprite heart = fightUI.fightUiWatchUi.gameObject.transform.Find("Chat/LikeBtn").GetComponent<UISprite>();
+        UICamera.Click(heart.gameObject);
+        Assert.True(Boot.FramesUntil(() => heart.spriteName == "pic_hongxin", 100));
+        Assert.Contains(40002u, p.match.liked);
+
         click(fightUI.fightUiWatchUi.gameObject.transform, "rightBottom/ExitBtn");
         Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.NORMAL
             && !TeamDungeonController.instance.isWatchMode && UIManager.instance.mainUI.gameObject.activeInHierarchy, 900));

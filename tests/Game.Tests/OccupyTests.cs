@@ -104,16 +104,21 @@ public class OccupyTests
         Assert.Equal(1, occupy.bornArea.teamID);
         Assert.Single(occupy.otherBornAreas);
 
-        // Drive right from the spawn area into the middle of the capture area and stop there.
+        // Once the spawn areas opened (and their hidden parts went), drive right from the spawn
+        // area into the middle of the capture area and stop there.
+        Assert.True(Boot.FramesUntil(() => TeamDungeonController.instance.curClientFightPlayTime > p.openSeconds + 6, 600));
         TeamDungeonPlayerInfo me = TeamDungeonController.instance.curMePlayerInfo;
         fightUI.dirJoystick.SendMessage("OnPress", true);
         fightUI.dirJoystick.SendMessage("OnDrag", new Vector2(100f, 0f));
         Assert.True(Boot.FramesUntil(() => me.serverPos.x > occupy.capArea.rect.center.x, 300));
         fightUI.dirJoystick.SendMessage("OnPress", false);
 
-        // The own team takes the area (its colour), holds it to full capture and wins.
+        // The own team takes the area (its colour; the line from its spawn area reaches the area's
+        // edge), holds it to full capture and wins.
         Assert.True(Boot.FramesUntil(() => occupy.curCapTeamId == 1, 300));
         Assert.Equal(1, occupy.capArea.colorid);
+        Transform line = occupy.bornArea.effectObj.transform.Find("line");
+        Assert.Equal(occupy.capArea.rect.center.x - occupy.bornArea.rect.center.x - occupy.capArea.rect.width, line.localScale.z, 2);
         OccupyResultView result = waitResult();
         Assert.Equal("100%", fightUI.transform.Find("OccupyUI/ShowBarObj/BlueTeamPrecent").GetComponent<UILabel>().text);
         Assert.True(shows(result, "ResultLabel1"));
