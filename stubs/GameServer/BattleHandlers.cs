@@ -112,9 +112,9 @@ public static partial class Handlers
         PlayerFile p = link.player;
         Battle battle = new Battle();
         battle.players.Add(first);
-        foreach (PlayerFile.OtherPlayer o in party == null ? new List<PlayerFile.OtherPlayer>() : p.players.FindAll(x => party.members.Contains(x.uid)))
+        if (party != null)
         {
-            battle.players.Add(otherInBattle(o));
+            battle.players.AddRange(p.players.FindAll(o => party.members.Contains(o.uid)).ConvertAll(otherInBattle));
         }
         foreach (PlayerFile.Bot bot in p.bots)
         {
