@@ -275,6 +275,27 @@ public class BattleJobTests
     }
 
     [Fact]
+    public void ALostBattleCostsAStar()
+    {
+        SharedGame.toMainScreen();
+        PlayerFile p = SharedGame.server.player;
+        addBot(p);
+        p.dan = 1;
+        Handlers.goToBattle(link(), 1, (int)DungeonType.TEAM_5V5);
+        enterTeamBattle();
+        battles()[link()].players.Find(b => b.isAi).score = 50;
+        HighLadderResultUI result = null;
+        Assert.True(Boot.FramesUntil(() => (result = Object.FindObjectOfType<HighLadderResultUI>()) != null, 900));
+        Assert.False(result.transform.Find("mainPanel/Top/win").gameObject.activeSelf);
+        Assert.Equal(0u, p.dan);
+
+        UICamera.Click(result.transform.Find("mainPanel/RightTop/goBtn").gameObject);
+        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.NORMAL
+            && UIManager.instance.mainUI.gameObject.activeInHierarchy, 900));
+        closeNoviceTeaching();
+    }
+
+    [Fact]
     public void ALineOfTheBattleChatAndAnEmotionShowOnTheFightScreen()
     {
         TeamDungeonPlayerInfo me = enterFreeBattle();
