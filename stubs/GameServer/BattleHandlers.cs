@@ -96,7 +96,6 @@ public static partial class Handlers
         me.uid = p.uid;
         me.name = p.name;
         me.tankId = p.battleTankId;
-        me.lv = p.lv;
         me.sex = p.sex;
         newBattle(link, me, type == battle5v5 ? p.match.team : null, mapId, type);
         link.send(new Proto_MSG_BATTLE_GO_TO_BATTLE(mapId, type));
@@ -123,7 +122,6 @@ public static partial class Handlers
             b.name = bot.name;
             b.tankId = bot.tankId;
             b.tankState = tankStateReady;
-            b.lv = bot.lv;
             b.sex = bot.sex;
             b.isAi = true;
             battle.players.Add(b);
@@ -145,8 +143,7 @@ public static partial class Handlers
     }
 
     /// <summary>
-    /// Another player of the file in a battle the server runs for it: ready at once with its tank, at
-    /// the first in-battle level.
+    /// Another player of the file in a battle the server runs for it: ready at once with its tank.
     /// </summary>
     static BattlePlayer otherInBattle(PlayerFile.OtherPlayer o)
     {
@@ -155,7 +152,6 @@ public static partial class Handlers
         b.name = o.name;
         b.tankId = o.tankId;
         b.tankState = tankStateReady;
-        b.lv = 1;
         b.sex = o.sex;
         return b;
     }

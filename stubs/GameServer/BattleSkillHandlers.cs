@@ -59,9 +59,10 @@ public static partial class Handlers
         battle.endTime = scene.game_time;
         battle.startTime = Math.Max(0, scene.game_time - link.player.battleTime);
         battle.tickTime = battle.startTime;
+        int firstLv = table<WarfareLvUpConfig>("war_lvup_config_bin")[0].id;
         foreach (BattlePlayer b in battle.players)
         {
-            b.lv = table<WarfareLvUpConfig>("war_lvup_config_bin")[0].id;
+            b.lv = firstLv;
             b.exp = 0;
             b.nextStepTime = battle.startTime;
         }

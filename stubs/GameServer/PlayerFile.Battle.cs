@@ -13,7 +13,6 @@ public partial class PlayerFile
         public uint uid;
         public string name = string.Empty;
         public int tankId = 1;
-        public int lv = 1;
         public int sex = 1;
     }
 
