@@ -13,9 +13,15 @@ public static partial class Handlers
     /// <summary>
     /// Reasons of SET_SEX_NAME_ERROR, as the client shows them.
     /// </summary>
+    const int nameErrorUsed = 1;
     const int nameErrorIllegal = 2;
+    const int nameErrorNoCard = 3;
     const int nameErrorSex = 4;
     const int maxNameLen = 14;
+    /// <summary>
+    /// The rename card, the item a role that has a name spends on each rename.
+    /// </summary>
+    const int renameCard = 10;
 
     public static readonly Dictionary<uint, HandleDelegate> handlers = new Dictionary<uint, HandleDelegate>
     {
@@ -243,7 +249,8 @@ public static partial class Handlers
 
     /// <summary>
     /// Names the role: the sex is set once (1 or 2), the name must be one line of at most 14
-    /// characters.
+    /// characters that no other player of the file carries. The first name is free; a rename spends
+    /// a rename card, and the client hears of the cards left before the new name.
     /// </summary>
     static void setSexName(ClientLink link, ProtoDataClass msg)
     {
@@ -259,6 +266,23 @@ public static partial class Handlers
         {
             link.send(new Proto_MSG_PLAYER_SET_SEX_NAME_ERROR(nameErrorIllegal));
             return;
+        }
+        if (p.players.Exists(o => o.name == name))
+        {
+            link.send(new Proto_MSG_PLAYER_SET_SEX_NAME_ERROR(nameErrorUsed));
+            return;
+        }
+        if (!string.IsNullOrEmpty(p.name))
+        {
+            PlayerFile.BoxItem card = p.box.items.Find(i => i.id == renameCard);
+            if (card == null || card.num <= 0)
+            {
+                link.send(new Proto_MSG_PLAYER_SET_SEX_NAME_ERROR(nameErrorNoCard));
+                return;
+            }
+            card.num--;
+            p.box.items.RemoveAll(i => i.num <= 0);
+            getMakeItemsInfo(link, null);
         }
         p.sex = req.sex;
         p.name = name;

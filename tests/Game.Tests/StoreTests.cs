@@ -193,10 +193,11 @@ public class BagItemTests
     /// <summary>
     /// A rename card among the server's parts lies in the bag's items tab; using it closes the bag
     /// and opens the profile's rename panel with the cards held. The bag is opened as the store's
-    /// bag button does (see BagTests).
+    /// bag button does (see BagTests). A rename spends a card; a name another player carries, or a
+    /// rename the server holds no card for, is refused with its tip.
     /// </summary>
     [Fact]
-    public void ARenameCardUsedFromTheBagOpensTheProfilesRenamePanel()
+    public void ARenameCardUsedFromTheBagOpensTheProfilesRenamePanelWhereARenameSpendsOne()
     {
         StoreGame.toMainScreen();
         PlayerFile player = SharedGame.server.player;
@@ -219,7 +220,25 @@ public class BagItemTests
         Assert.True(Boot.FramesUntil(() => (info = Object.FindObjectOfType<RoleInfoUI>()) != null && info.isOpen
             && info.transform.Find("mainPage/setPanel").gameObject.activeInHierarchy, 300));
         Assert.False(bag.isOpen);
-        Assert.Contains("2", info.transform.Find("mainPage/setPanel/candCount/count").GetComponent<UILabel>().text);
+        Transform set = info.transform.Find("mainPage/setPanel");
+        Assert.Contains("2", set.Find("candCount/count").GetComponent<UILabel>().text);
+        void rename(string name)
+        {
+            Assert.Null(Boot.Run("type " + pathOf(set) + "/Input " + name));
+            click(set, "useCard");
+            click(GameObject.Find("pre_ui_tip(Clone)").transform, "gameTipFrameHaveReturn/sure");
+        }
+        player.players.Add(new PlayerFile.OtherPlayer { uid = 40031, name = "Rook" });
+        rename("Rook");
+        Assert.True(Boot.FramesUntil(() => Boot.Screen().Contains("名字已被使用"), 300));
+        rename("Hunter");
+        Assert.True(Boot.FramesUntil(() => set.Find("candCount/count").GetComponent<UILabel>().text.Contains("1"), 300));
+        Assert.Equal("Hunter", player.name);
+        Assert.Equal(1, player.box.items.Find(i => i.id == 10).num);
+        player.box.items.RemoveAll(i => i.id == 10);
+        rename("Tanker");
+        Assert.True(Boot.FramesUntil(() => Boot.Screen().Contains("没有改名卡"), 300));
+        Assert.Equal("Hunter", player.name);
         click(info.transform, "Anchor_TopRight/closeBtn");
         Assert.True(Boot.FramesUntil(() => !info.isOpen, 300));
         player.box.items.RemoveAll(i => i.id == 10);
