@@ -3,6 +3,7 @@
 // of the change as of any other (diamonds, base info, gives).
 using System;
 using System.Reflection;
+using System.Text.Json.Serialization;
 using AutoProtoClass;
 
 public static partial class Handlers
@@ -77,17 +78,27 @@ public static partial class Handlers
     }
 
     /// <summary>
-    /// The player as the player file started him: every field read from the file again; he hears
-    /// of his money and base info.
+    /// The player as the player file started him: every field read from the file again, but for
+    /// what the file doesn't hold (the match's team, match and invites sent), which the client has
+    /// been told of and keeps; he hears of his money, base info, items and skins.
     /// </summary>
     static void resetPlayer(ClientLink link)
     {
         PlayerFile start = PlayerFile.load(link.server.settings.playerFile);
+        foreach (FieldInfo field in typeof(PlayerFile.Match).GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (field.IsDefined(typeof(JsonIgnoreAttribute)))
+            {
+                field.SetValue(start.match, field.GetValue(link.player.match));
+            }
+        }
         foreach (FieldInfo field in typeof(PlayerFile).GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
             field.SetValue(link.player, field.GetValue(start));
         }
         sendMoney(link, kindDiamond);
         sendMoney(link, kindCoin);
+        getMakeItemsInfo(link, null);
+        getSkinList(link, null);
     }
 }

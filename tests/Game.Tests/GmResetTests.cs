@@ -9,7 +9,8 @@ using static SharedGame;
 public class GmResetTests
 {
     const string player = "{\"uid\":20027,\"name\":\"Tester\",\"sex\":1,\"lv\":2,\"coin\":300,\"diamond\":40,"
-        + "\"guide\":[{\"step\":1,\"time\":0},{\"step\":2,\"time\":0}]}";
+        + "\"guide\":[{\"step\":1,\"time\":0},{\"step\":2,\"time\":0}],\"players\":[{\"uid\":10002,\"name\":\"Rook\"}],"
+        + "\"match\":{\"waitSeconds\":30,\"inviters\":[10002]},\"box\":{\"items\":[{\"id\":10,\"num\":1}]}}";
 
     static string label(string path)
     {
@@ -18,7 +19,8 @@ public class GmResetTests
 
     /// <summary>
     /// The pink diamonds button gives diamonds, the client's only diamonds; the reset button puts the
-    /// player back as the file started him, and the main screen shows it.
+    /// player back as the file started him, and the main screen and the rename card count show it; an
+    /// invitation shown before stays the one row.
     /// </summary>
     [Fact]
     public void ThePinkDiamondsButtonGivesDiamondsAndResetGoesBackToThePlayerFile()
@@ -43,10 +45,15 @@ public class GmResetTests
         click(win.transform, "mainPage/addMoney/grid/gold");
         Assert.True(Boot.FramesUntil(() => p.coin == 300 + 99999, 300));
         p.lv = 5;
+        TeamInviteTests.matchAndCancel();
+        GameData.itn.mp.role.changeNameCard = 3;
 
         click(win.transform, "mainPage/resetBtn");
         Assert.True(Boot.FramesUntil(() => label("`diamond/diamondCount") == "40" && label("`coin/coinCount") == "300", 300));
         Assert.Equal(2, p.lv);
         Assert.Equal(2, GameData.itn.mp.role.lv);
+        Assert.True(Boot.FramesUntil(() => GameData.itn.mp.role.changeNameCard == 1, 300));
+        TeamInviteTests.matchAndCancel();
+        Assert.Equal(new string[] { "Rook" }, TeamInviteTests.invites());
     }
 }

@@ -13,7 +13,7 @@ public class TeamInviteTests
     /// <summary>
     /// A free match started and cancelled (which asks for the team list), confirmed in the message box.
     /// </summary>
-    static void matchAndCancel()
+    internal static void matchAndCancel()
     {
         PlayerFile p = SharedGame.server.player;
         click(mainUI, "bottom/startGameBtn");
@@ -30,7 +30,7 @@ public class TeamInviteTests
     /// <summary>
     /// The names of the invitations on the main screen.
     /// </summary>
-    static string[] invites()
+    internal static string[] invites()
     {
         return mainUI.Find("leftBottom/inviteInfoCroll/Grid").Cast<Transform>().Where(r => r.gameObject.activeSelf)
             .Select(r => r.Find("pName").GetComponent<UILabel>().text).ToArray();
