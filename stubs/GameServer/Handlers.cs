@@ -249,8 +249,9 @@ public static partial class Handlers
 
     /// <summary>
     /// Names the role: the sex is set once (1 or 2), the name must be one line of at most 14
-    /// characters that no other player of the file carries. The first name is free; a rename spends
-    /// a rename card, and the client hears of the cards left before the new name.
+    /// characters that no other player of the file carries. The first name is free, as is the one
+    /// the client asks for in place of a name it won't keep (RoleInfoUI.shouldResetName); a rename
+    /// spends a rename card, and the client hears of the cards left before the new name.
     /// </summary>
     static void setSexName(ClientLink link, ProtoDataClass msg)
     {
@@ -272,7 +273,7 @@ public static partial class Handlers
             link.send(new Proto_MSG_PLAYER_SET_SEX_NAME_ERROR(nameErrorUsed));
             return;
         }
-        if (!string.IsNullOrEmpty(p.name))
+        if (!string.IsNullOrEmpty(p.name) && !RoleInfoUI.shouldResetName(p.name))
         {
             PlayerFile.BoxItem card = p.box.items.Find(i => i.id == renameCard);
             if (card == null || card.num <= 0)
