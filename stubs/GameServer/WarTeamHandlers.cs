@@ -28,7 +28,7 @@ public static partial class Handlers
     const int warTeamAlternate = 4;
     const int viewerNone = 0;
     const int viewerMember = 1;
-    const int viewerAssistant = 2;
+    const int viewerAssistant = 4;
     const int viewerLeader = 3;
 
     const int eventCreate = 1;
@@ -347,9 +347,8 @@ public static partial class Handlers
     }
 
     /// <summary>
-    /// 419: state is the viewer's post in the team shown: 0 none, 1 member, 2 assistant, 3 leader.
-    /// An assistant viewing his team hears of his appointment too (454 naming him): the client's
-    /// team panel takes its identity state 4, and so its resign button, only from that notice.
+    /// 419: state is the viewer's post in the team shown: 0 none, 1 member, 4 assistant (the state
+    /// the client's team panel offers resigning for), 3 leader.
     /// </summary>
     static void warTeamGetInfo(ClientLink link, ProtoDataClass msg)
     {
@@ -365,10 +364,6 @@ public static partial class Handlers
         int viewer = me == null ? viewerNone : me.state == warTeamLeader ? viewerLeader : me.state == warTeamAssistant ? viewerAssistant : viewerMember;
         link.send(new Proto_MSG_MARINES_INFO(t.id, t.iconId, t.name, t.word, t.rank, t.score, (uint)t.members.Count, warTeamFans(p, t),
             t.leader, viewer, p.focusTeams.Contains(t.id) ? 1 : 0));
-        if (viewer == viewerAssistant)
-        {
-            link.send(new Proto_MSG_MARINES_APPOINT_NOTICE(0, p.uid, p.name));
-        }
     }
 
     static void warTeamChangeLeader(ClientLink link, ProtoDataClass msg)

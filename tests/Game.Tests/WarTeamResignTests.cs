@@ -14,8 +14,9 @@ public class WarTeamResignTests
         + "\"warTeams\":[{\"id\":301,\"name\":\"Red Hawks\",\"members\":[{\"uid\":40031,\"state\":1},{\"uid\":20026,\"state\":2}]}]}";
 
     /// <summary>
-    /// His team's page offers to resign the post ("解除职位"), and resigning makes him a formal member
-    /// whose button leaves the team.
+    /// His team's page offers to resign the post ("解除职位") each time he opens it, without telling
+    /// him of his appointment again, and resigning makes him a formal member whose button leaves the
+    /// team.
     /// </summary>
     [Fact]
     public void AnAssistantResignsHisPostFromHisTeamsPage()
@@ -23,12 +24,23 @@ public class WarTeamResignTests
         SharedGame.start(false, assistant);
         SharedGame.toMainScreen();
         PlayerFile p = SharedGame.server.player;
-        click(UIManager.instance.mainUI.transform, "btn10");
+        int[] counts = NetManager.instance.protoCounts;
         WarSystemUI ui = null;
-        Assert.True(Boot.FramesUntil(() => (ui = Object.FindObjectOfType<WarSystemUI>()) != null
-            && ui.gameObject.activeInHierarchy, 300));
+        for (int i = 0; i < 2; i++)
+        {
+            if (ui != null)
+            {
+                click(ui.transform, "CloseBtn/CloseBtn");
+                Assert.True(Boot.FramesUntil(() => UIManager.instance.mainUI.gameObject.activeInHierarchy, 300));
+            }
+            int infos = counts[420];
+            click(UIManager.instance.mainUI.transform, "btn10");
+            Assert.True(Boot.FramesUntil(() => (ui = Object.FindObjectOfType<WarSystemUI>()) != null
+                && ui.gameObject.activeInHierarchy && counts[420] > infos, 300));
+        }
         UILabel exit = ui.transform.Find("AllPanel/WarTeamDetailPanel/AllPanel/WarTeamDetailMainPanel/RightBtnList/ExitWarTeamBtn/Label").GetComponent<UILabel>();
-        Assert.True(Boot.FramesUntil(() => exit.text == "解除\n职位", 300));
+        Assert.Equal("解除\n职位", exit.text);
+        Assert.Equal(0, counts[454]);
 
         UICamera.Click(exit.transform.parent.gameObject);
         MessageBox box = null;

@@ -270,9 +270,11 @@ public class WarTeamTests
         Assert.Equal("候补队员", text(rowNamed(grid, "PlayerName", "Gale"), "TeamIdenLab"));
         click(rowNamed(grid, "PlayerName", "Gale"), "Btn");
         Assert.Equal("任命副队长", text(members, "BtnObj/GameObject/AppointBtn"));
+        int notices = NetManager.instance.protoCounts[454];
         click(members, "BtnObj/GameObject/AppointBtn");
         Assert.True(Boot.FramesUntil(() => text(rowNamed(grid, "PlayerName", "Gale"), "TeamIdenLab") == "副队长", 300));
         Assert.Equal(2, team.findMember(41201).state);
+        Assert.Equal(notices + 1, NetManager.instance.protoCounts[454]);
 
         click(rowNamed(grid, "PlayerName", "Flint"), "Btn");
         click(members, "BtnObj/GameObject/KickBtn");
