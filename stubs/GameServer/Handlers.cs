@@ -135,11 +135,22 @@ public static partial class Handlers
     /// <summary>
     /// Any account logs in as the player of the file; the rest of the link goes to the data port.
     /// The web config, the war team notices, the server's notices and the skin list follow the login.
+    /// A closed server or a banned account answers the closure or the ban instead.
     /// </summary>
     static void login(ClientLink link, ProtoDataClass msg)
     {
         Proto_MSG_SYS_LOGIN req = msg as Proto_MSG_SYS_LOGIN;
         GameServer.log("login " + req.account + " from " + link.remote);
+        if (link.player.closed)
+        {
+            link.sendLogin(new Proto_MSG_SYS_SERVER_CLOSE(link.player.reopenTime));
+            return;
+        }
+        if (link.player.banEnd > now())
+        {
+            link.sendLogin(new Proto_MSG_SYS_ACC_BAN(link.player.banEnd));
+            return;
+        }
         uint key = (uint)new Random().Next();
         link.sendLogin(new Proto_MSG_SYS_LOGIN_OK(link.player.uid, now(), link.server.dataPort, key));
         link.send(new Proto_MSG_SYS_WEBCONFIG(link.player.webConfig));

@@ -120,6 +120,15 @@ public partial class PlayerFile
     /// The web config query string (for example "sharebtn=0"), pushed after the login.
     /// </summary>
     public string webConfig = string.Empty;
+    /// <summary>
+    /// Unix seconds the account is banned until (0: not banned); a login before then is refused (21).
+    /// </summary>
+    public uint banEnd;
+    /// <summary>
+    /// The server is closed: a login is refused (22) with reopenTime, unix seconds (0: not known).
+    /// </summary>
+    public bool closed;
+    public uint reopenTime;
     public List<GuideStep> guide = new List<GuideStep>();
     public List<Skin> skins = new List<Skin>();
     public List<Equip> equips = new List<Equip>();
