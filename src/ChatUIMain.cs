@@ -190,7 +190,7 @@ public class ChatUIMain : MonoBehaviour
     void chatSilenceHandler(EventBase e)
     {
         DateTime dt = (DateTime)(e as EventSimpleParam).objParams;
-        ToolTipManager.instance.showNormalMes(string.Format(GameData.itn.cfg.getLanguageTip(71, MainUI.LanguageType), dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute));
+        ToolTipManager.instance.showNormalMes(string.Format(GameData.itn.cfg.getLanguageTip(332, MainUI.LanguageType), dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute));
     }
 
     void btnClickHandler()
