@@ -110,3 +110,52 @@ public class StartTests
         Assert.Contains("\"" + player.diamond + "\"", screen);
     }
 }
+
+/// <summary>
+/// A player file whose server is closed: a game of its own, booted in this class's process.
+/// </summary>
+public class LoginRefusedTests
+{
+    const uint end = 1899965400;
+
+    /// <summary>
+    /// The message box comes to text, the boxes before it dismissed.
+    /// </summary>
+    static void shows(string text)
+    {
+        MessageBox box = MessageBoxManager.instance._box;
+        Assert.True(Boot.FramesUntil(() =>
+        {
+            bool shown = box.transform.gameObject.activeInHierarchy;
+            if (shown && box._mes.text != text)
+            {
+                SharedGame.click(box.transform, "btn0");
+            }
+            return shown && box._mes.text == text;
+        }, 1000), text);
+    }
+
+    [Fact]
+    public void ALoginIsToldTheServersClosureWithOrWithoutItsReopeningAndTheBansEnd()
+    {
+        SharedGame.start(false, "{\"uid\":20031,\"name\":\"Barred\",\"sex\":1,\"closed\":true,"
+            + "\"guide\":[{\"step\":1,\"time\":0},{\"step\":2,\"time\":0}]}");
+        PlayerFile p = SharedGame.server.player;
+        LoginUI login = null;
+        Assert.True(Boot.FramesUntil(() => (login = Object.FindObjectOfType<LoginUI>()) != null
+            && login.transform.Find("svrBtn/svrName").GetComponent<UILabel>().text == SharedGame.server.settings.svrName, 3000));
+        Assert.Null(Boot.Run("type " + SharedGame.pathOf(login.transform) + "/account barred"));
+        SharedGame.click(login.transform, "loginBtn");
+        shows("The server is closed");
+
+        System.DateTime dt = DateUtil.ConvertIntDateTime(end);
+        string time = dt.Year + "-" + dt.Month + "-" + dt.Day + " " + dt.ToString("HH:mm");
+        p.reopenTime = end;
+        shows("The server is closed until " + time);
+        p.closed = false;
+        p.banEnd = end;
+        shows("Banned until " + time);
+        p.banEnd = 0;
+        Assert.True(Boot.FramesUntil(() => UIManager.instance.mainUI != null, 3000));
+    }
+}
