@@ -611,6 +611,9 @@ public class GameModeController : MonoBehaviour{
 				openUIAfterDng();
 			}
 		}
+		if(_lastState == GAME_STATE.FIGHT_END && MilitaryRankUpShow.data != null){
+			UIManager.instance.loadWindow("pre_ui_military_rank_up_show", MilitaryRankUpShow.data);
+		}
 		// The guide check is skipped while a rename is still pending.
 		if(!PlayerProtoHandler.isNeedNewName){
 			PlayerProtoHandler.isGuidStart = GuidControl.instance.checkGuid(false);
