@@ -182,6 +182,9 @@ public class BattleJobTests
         SharedGame.toMainScreen();
         PlayerFile p = SharedGame.server.player;
         addBot(p);
+        // The last star of the first rank, on both sides: the win's star is a rank up.
+        p.dan = 2;
+        GameData.itn.mp.role.technicalRankStar = 2;
         Handlers.goToBattle(link(), 1, (int)DungeonType.TEAM_5V5);
 
         uint danBefore = p.dan;
@@ -222,6 +225,18 @@ public class BattleJobTests
         Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.NORMAL
             && UIManager.instance.mainUI.gameObject.activeInHierarchy, 900));
         closeNoviceTeaching();
+
+        // On the main screen the star window shows the star won, then the rank's up banner; its
+        // close leaves the main screen.
+        MilitaryRankUpShow stars = null;
+        Assert.True(Boot.FramesUntil(() => (stars = Object.FindObjectOfType<MilitaryRankUpShow>()) != null
+            && stars.transform.Find("addStar/bg/top").gameObject.activeInHierarchy, 300));
+        Assert.Equal("+1", label(stars.transform, "addStar/bg/addStarTip/count"));
+        Assert.True(stars.transform.Find("addStar/bg/top/topTipUp").gameObject.activeSelf);
+        SharedGame.click(stars.transform, "addStar/closeBtn");
+        Assert.False(stars.gameObject.activeSelf);
+        Assert.Null(MilitaryRankUpShow.data);
+        Assert.True(UIManager.instance.mainUI.gameObject.activeInHierarchy);
     }
 
     /// <summary>
