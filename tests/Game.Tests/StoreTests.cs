@@ -289,6 +289,8 @@ public class ChestTests
         {
             click(window, "ion");
             Boot.Frames(40);
+            // The Light shell's card, its exp past the upgrade's (player.json), reads so; the coins' not.
+            Assert.Equal(i == 0, Boot.Screen().Contains("canupdate \"Can upgrade\""));
         }
         click(window, "ion");
         Assert.True(Boot.FramesUntil(() => window.Find("gainTip").gameObject.activeSelf, 100));
