@@ -100,14 +100,19 @@ public class BattleRuleTests
         Assert.Null(Boot.Run("click UI/pre_ui_fight_ui(Clone)/skillBtn2"));
         Assert.True(Boot.FramesUntil(() => skill.isCasting, 30));
         FieldInfo buffs = typeof(GameActorTank).GetField("_buffs", BindingFlags.NonPublic | BindingFlags.Instance);
-        GameActorTankBuff buff = Assert.Single(buffs.GetValue(me.action) as System.Collections.Generic.List<GameActorTankBuff>);
+        System.Collections.Generic.List<GameActorTankBuff> list = buffs.GetValue(me.action) as System.Collections.Generic.List<GameActorTankBuff>;
+        GameActorTankBuff buff = Assert.Single(list);
         Assert.Equal(skill.config.buffID, buff.buffId);
+        Assert.True(Boot.FramesUntil(() => buff.isPlay && buff.effect.activeSelf, 30));
 
         // Within the skill's skillCD the server casts it no more, whatever the client sends.
         Assert.True(Boot.FramesUntil(() => !skill.isCasting, 60));
         NetManager.instance.sendProto(1721, new Proto_MSG_BATTLE_SKILL(skill.config.id, 1, 0, 0, 0));
         Boot.Frames(20);
         Assert.False(skill.isCasting);
+        // The buff's effect plays for the buff's time; then the buff is gone.
+        Assert.True(Boot.FramesUntil(() => list.Count == 0, 200));
+        Assert.False(buff.effect.activeSelf);
         BattleJobTests.continueToMainScreen(BattleJobTests.freeResult(900));
     }
 
