@@ -71,6 +71,7 @@ public class PropertyWindow
         {
             return;
         }
+        object[] values = new object[_fields.Length];
         for (int i = 0; i < _fields.Length; i++)
         {
             UIInput input = _items[i].transform.Find("value").GetComponent<UIInput>();
@@ -80,12 +81,19 @@ public class PropertyWindow
             }
             try
             {
-                _fields[i].SetValue(_data, Convert.ChangeType(input.value, _fields[i].FieldType));
+                values[i] = Convert.ChangeType(input.value, _fields[i].FieldType);
             }
             catch (Exception e)
             {
                 ToolTipManager.instance.showNormalMes(_fields[i].Name + ":" + e.Message);
                 return;
+            }
+        }
+        for (int i = 0; i < _fields.Length; i++)
+        {
+            if (values[i] != null)
+            {
+                _fields[i].SetValue(_data, values[i]);
             }
         }
         GMConfigEditorUI.Instance.DataWindow.ItemSelect.onDataChanged();

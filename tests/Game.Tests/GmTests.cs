@@ -154,6 +154,12 @@ public class GmTests
         Assert.Null(Boot.Run("click " + pathOf(editor.transform) + "/propertyWindow/submitBtn"));
         Assert.Equal(des, GameData.itn.cfg.getTankConfigByID(2).des);
         Assert.NotNull(rowNamed(rows, "dataName", "2:Striker"));
+        // A refused submit names the field that won't convert and changes none before it.
+        name.value = "Raider";
+        rowNamed(fields, "name", "tankType").Find("value").GetComponent<UIInput>().value = "x";
+        Assert.Null(Boot.Run("click " + pathOf(editor.transform) + "/propertyWindow/submitBtn"));
+        Assert.True(Boot.FramesUntil(() => Boot.Screen().Contains("tankType:"), 100));
+        Assert.Equal("Striker", GameData.itn.cfg.getTankConfigByID(2).name);
 
         Assert.Null(Boot.Run("click " + pathOf(editor.transform) + "/configList/configCloseBtn"));
         Assert.Null(Boot.Run("click " + pathOf(chat.transform) + "/chatObj/closeBtn"));
