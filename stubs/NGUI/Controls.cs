@@ -101,6 +101,8 @@ public class UIToggle : MonoBehaviour
     public bool optionCanBeNone;
     // the view's starting tab: turned on at Start, its onChange told
     public bool startsActive;
+    // the mark a player sees while the toggle is on: its alpha follows the value
+    public UIWidget activeSprite;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     bool mValue;
@@ -119,6 +121,7 @@ public class UIToggle : MonoBehaviour
             foreach (UIToggle t in mLive.ToArray())
                 if (t != this && t.group == group && t.mValue) t.Set(false, notify);
         mValue = state;
+        if (activeSprite != null) activeSprite.alpha = state ? 1f : 0f;
         if (notify)
         {
             UIToggle prev = current;
@@ -128,7 +131,11 @@ public class UIToggle : MonoBehaviour
         }
     }
 
-    void Start() { if (startsActive) Set(true, true); }
+    void Start()
+    {
+        if (activeSprite != null) activeSprite.alpha = mValue ? 1f : 0f;
+        if (startsActive) Set(true, true);
+    }
 
     void OnEnable() { mLive.Add(this); }
 

@@ -94,14 +94,18 @@ public class MainScreenTests
         Assert.Null(Boot.Run("drag " + bar + " 150 0 1"));
         Assert.Equal(0.51f, sound.bgVolum, 3);
 
+        // the row's toggle that is on shows its mark, the other's is hidden
+        string row = "Label \"Music\"\n        Toggle\n          clo";
         Assert.Null(Boot.Run("click " + toggle));
         Assert.Equal(0f, sound.bgVolum);
+        Assert.Contains(row + " [off]\n          open\n", Boot.Screen());
         Assert.Equal(0f, PlayerPrefs.GetFloat("sound_bg", -1));
         Assert.Equal(0f, sound._bgSource.volume);
         Assert.Equal(0f, set.transform.Find("musicSet/blackMusic/Bar").GetComponent<UISlider>().value);
 
         Assert.Null(Boot.Run("click " + toggle));
         Assert.Equal(0.51f, set.LastbgVolum, 3);
+        Assert.Contains(row + "\n          open [on]\n", Boot.Screen());
         Assert.Equal(set.LastbgVolum, sound.bgVolum);
         Assert.Equal(sound.bgVolum, PlayerPrefs.GetFloat("sound_bg", -1));
         Assert.True(sound._bgSource.volume > 0);
