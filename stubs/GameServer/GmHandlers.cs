@@ -1,6 +1,6 @@
 // Stand-in for the game server (stubs/GameServer): not the game's server. The GM command handler: the
 // lines of 651 CHAT_GM_CMD that GMCodeUI and DebugUI send, carried out on the in-memory player, who hears
-// of the change as of any other (diamonds, base info, gives).
+// of the change as of any other (diamonds, base info, gives, a reset's items and skins).
 using System;
 using System.Reflection;
 using System.Text.Json.Serialization;

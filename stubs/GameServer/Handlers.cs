@@ -147,14 +147,17 @@ public static partial class Handlers
     {
         Proto_MSG_SYS_LOGIN req = msg as Proto_MSG_SYS_LOGIN;
         GameServer.log("login " + req.account + " from " + link.remote);
-        if (link.player.closed)
+        ProtoDataClass refusal = link.player.closed ? new Proto_MSG_SYS_SERVER_CLOSE(link.player.reopenTime)
+            : link.player.banEnd > now() ? new Proto_MSG_SYS_ACC_BAN(link.player.banEnd) : null;
+        if (refusal != null)
         {
-            link.sendLogin(new Proto_MSG_SYS_SERVER_CLOSE(link.player.reopenTime));
-            return;
-        }
-        if (link.player.banEnd > now())
-        {
-            link.sendLogin(new Proto_MSG_SYS_ACC_BAN(link.player.banEnd));
+            // The client sends its login again every 2 s until it is let in: a refusal is told once.
+            string told = refusal.GetType().Name + link.player.reopenTime + link.player.banEnd;
+            if (told != link.player.refusalTold)
+            {
+                link.player.refusalTold = told;
+                link.sendLogin(refusal);
+            }
             return;
         }
         uint key = (uint)new Random().Next();

@@ -4,6 +4,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
+using System.Text.Json.Serialization;
 
 public partial class PlayerFile
 {
@@ -129,6 +130,11 @@ public partial class PlayerFile
     /// </summary>
     public bool closed;
     public uint reopenTime;
+    /// <summary>
+    /// The last refusal the login was answered with.
+    /// </summary>
+    [JsonIgnore]
+    public string refusalTold;
     public List<GuideStep> guide = new List<GuideStep>();
     public List<Skin> skins = new List<Skin>();
     public List<Equip> equips = new List<Equip>();
