@@ -21,6 +21,10 @@ public static partial class Handlers
     const int tankStateNotReady = 2;
     const int dmgByBullet = 2;
     const int maxKillShow = 3;
+    /// <summary>
+    /// The tank model of a player who wears no main skin, as the client takes it.
+    /// </summary>
+    const int plainSkin = 6;
 
     public partial class BattlePlayer
     {
@@ -29,6 +33,7 @@ public static partial class Handlers
         public string name;
         public int teamId;
         public int tankId;
+        public int tankSkin = plainSkin;
         /// <summary>
         /// A player starts the tank select not ready; the server's own players are ready at once.
         /// </summary>
@@ -96,10 +101,28 @@ public static partial class Handlers
         me.uid = p.uid;
         me.name = p.name;
         me.tankId = p.battleTankId;
+        me.tankSkin = wornSkin(p);
         me.sex = p.sex;
         newBattle(link, me, type == battle5v5 ? p.match.team : null, mapId, type);
         link.send(new Proto_MSG_BATTLE_GO_TO_BATTLE(mapId, type));
         link.flush();
+    }
+
+    /// <summary>
+    /// The tank model of the player's worn main skin (SkinConfig.type 3), plainSkin without one.
+    /// </summary>
+    static int wornSkin(PlayerFile p)
+    {
+        int skin = plainSkin;
+        foreach (PlayerFile.Skin s in p.skins)
+        {
+            SkinConfig config = skinConfig(s.id);
+            if (s.use != 0 && config != null && config.type == (int)TankSkinType.main)
+            {
+                skin = config.tankId;
+            }
+        }
+        return skin;
     }
 
     /// <summary>
@@ -251,7 +274,7 @@ public static partial class Handlers
         link.send(new Proto_MSG_BATTLE_ENTER((uint)(battle.startTime * 1000)));
         foreach (BattlePlayer b in battle.players)
         {
-            link.send(new Proto_MSG_BATTLE_PLAYER_BASE_INFO(b.oid, b.uid, b.name, b.teamId, b.tankId, 0, b.hp,
+            link.send(new Proto_MSG_BATTLE_PLAYER_BASE_INFO(b.oid, b.uid, b.name, b.teamId, b.tankId, b.tankSkin, b.hp,
                 link.player.battleHp, b.lv, b.sex, b.isAi ? 1 : 0));
             link.send(new Proto_MSG_BATTLE_PLAYER_POS(b.oid, 0, b.x, b.y));
             link.send(new Proto_MSG_BATTLE_PLAYER_INFO(b.oid, 0));

@@ -4,11 +4,11 @@ using Xunit;
 
 /// <summary>
 /// Free battles of a player whose account level (7) and bot's (9) are above the in-battle level
-/// table's rows: a game of its own, booted in this class's process.
+/// table's rows, and who wears the desert skin: a game of its own, booted in this class's process.
 /// </summary>
 public class BattleRuleTests
 {
-    const string player = "{\"uid\":20004,\"name\":\"Major\",\"sex\":1,\"lv\":7,"
+    const string player = "{\"uid\":20004,\"name\":\"Major\",\"sex\":1,\"lv\":7,\"skins\":[{\"id\":101,\"use\":1}],"
         + "\"guide\":[{\"step\":1,\"time\":0},{\"step\":2,\"time\":0}],"
         + "\"bots\":[{\"uid\":30001,\"name\":\"Rusty\",\"tankId\":1,\"lv\":9,\"sex\":1}]}";
 
@@ -49,6 +49,9 @@ public class BattleRuleTests
         TeamDungeonPlayerInfo rusty = bot;
         Assert.Equal(1, me.lv);
         Assert.Equal(1, rusty.lv);
+        // The worn skin's tank model; the bot wears none.
+        Assert.Equal(GameData.itn.cfg.getSkinConfigByid(101).tankId, me.tankSkin);
+        Assert.Equal(6, rusty.tankSkin);
         Assert.Equal("1", expLabel.GetComponent<UILabel>().text);
 
         // The bot's level 1 gives deadExp 10 a kill, level 1's lvupExp: level 2 with no exp over.
