@@ -127,7 +127,8 @@ public static partial class Handlers
 
     /// <summary>
     /// The battle of first (the player, or the player a watcher watches) with the members of its
-    /// party (null: none) on its side and the file's bots.
+    /// party (null: none) on its side and the file's bots, in a team battle as many as fill the
+    /// two sides of teamMaxNum.
     /// </summary>
     static Battle newBattle(ClientLink link, BattlePlayer first, PlayerFile.Team party, int mapId, int type)
     {
@@ -138,7 +139,8 @@ public static partial class Handlers
         {
             battle.players.AddRange(p.players.FindAll(o => party.members.Contains(o.uid)).ConvertAll(otherInBattle));
         }
-        foreach (PlayerFile.Bot bot in p.bots)
+        int bots = type == battle5v5 ? Math.Min(p.bots.Count, 2 * teamMaxNum - battle.players.Count) : p.bots.Count;
+        foreach (PlayerFile.Bot bot in p.bots.GetRange(0, bots))
         {
             BattlePlayer b = new BattlePlayer();
             b.uid = bot.uid;

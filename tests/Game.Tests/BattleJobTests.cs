@@ -250,8 +250,14 @@ public class BattleJobTests
         SharedGame.click(mainUI, "btn11");
         Assert.True(Boot.FramesUntil(() => GameData.itn.mp.teamMan.isRoomLeader(), 100));
 
-        // Three friends took the player's invitation; the captain matches the party.
-        uint[] friends = { 40011, 40012, 40013 };
+        // Four friends took the player's invitation; the captain matches the party against nine bots.
+        uint[] friends = { 40011, 40012, 40013, 40014 };
+        List<PlayerFile.Bot> bots = p.bots;
+        p.bots = new List<PlayerFile.Bot>(bots);
+        for (uint uid = 30011; p.bots.Count < 9; uid++)
+        {
+            p.bots.Add(new PlayerFile.Bot { uid = uid, name = "Bot" + uid });
+        }
         foreach (uint uid in friends)
         {
             p.players.Add(new PlayerFile.OtherPlayer { uid = uid, name = "Friend" + uid, state = 1 });
@@ -265,18 +271,21 @@ public class BattleJobTests
             Assert.Equal(me.teamid, TeamDungeonController.instance.getPlayerInfoByUid((int)uid).teamid);
         }
 
-        // The bot outscores each of the party, not the party together: the party's team wins.
+        // A bot outscores each of the party, not the party together: the party's team wins.
         foreach (Handlers.BattlePlayer b in battles()[link()].players)
         {
-            b.score = b.isAi ? 30u : 10u;
+            b.score = b.uid == 30001 ? 30u : b.isAi ? 0u : 10u;
         }
         HighLadderResultUI result = null;
         Assert.True(Boot.FramesUntil(() => (result = Object.FindObjectOfType<HighLadderResultUI>()) != null, 900));
         Assert.True(result.transform.Find("mainPanel/Top/win").gameObject.activeSelf);
-        Assert.Equal(4, result.transform.Find("mainPanel/meView/grid").childCount);
+        // Five a side: the party, and as many bots.
+        Assert.Equal(5, result.transform.Find("mainPanel/meView/grid").childCount);
+        Assert.Equal(5, result.transform.Find("mainPanel/otherView/grid").childCount);
 
         p.botShotsPerSecond = shots;
-        p.players.RemoveAll(o => o.uid >= 40011 && o.uid <= 40013);
+        p.bots = bots;
+        p.players.RemoveAll(o => o.uid >= 40011 && o.uid <= 40014);
         SharedGame.click(result.transform, "mainPanel/RightTop/goBtn");
         Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.NORMAL
             && UIManager.instance.mainUI.gameObject.activeInHierarchy, 900));
