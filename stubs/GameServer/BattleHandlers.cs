@@ -282,7 +282,7 @@ public static partial class Handlers
             link.send(new Proto_MSG_BATTLE_PLAYER_INFO(b.oid, 0));
             link.send(new Proto_MSG_BATTLE_SCORE(b.oid, b.score));
         }
-        sendCaptureAreas(link);
+        sendCaptureAreas(link, battle);
     }
 
     /// <summary>

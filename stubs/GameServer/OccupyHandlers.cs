@@ -55,14 +55,17 @@ public static partial class Handlers
         }
     }
 
-    static void sendCaptureAreas(ClientLink link)
+    /// <summary>
+    /// The areas, the spawn areas opening openSeconds after the battle's start time.
+    /// </summary>
+    static void sendCaptureAreas(ClientLink link, Battle battle)
     {
         Capture c;
         if (!_captures.TryGetValue(link, out c))
         {
             return;
         }
-        uint openTime = (uint)(link.player.openSeconds * 1000);
+        uint openTime = (uint)((battle.startTime + link.player.openSeconds) * 1000);
         int id = 0;
         foreach (PlayerFile.Area a in c.map.bornAreas)
         {
@@ -89,7 +92,7 @@ public static partial class Handlers
             return false;
         }
         PlayerFile p = link.player;
-        double dt = now - Math.Max(c.time, p.openSeconds);
+        double dt = now - Math.Max(c.time, battle.startTime + p.openSeconds);
         c.time = now;
         if (dt <= 0)
         {

@@ -135,8 +135,19 @@ public class OccupyTests
         SharedGame.toMainScreen();
         PlayerFile p = captureFile();
         p.battleTime = 4;
+        // The areas open openSeconds after the battle's start, here after its end: the spawn area
+        // counts down, and the player's team, in the capture area laid over its spawn area, never
+        // takes it.
+        p.openSeconds = 5;
+        PlayerFile.CaptureMap map = p.captureMaps.Find(m => m.mapId == 2);
+        PlayerFile.Area area = map.area;
+        map.area = map.bornAreas[0];
         OccupyFightData occupy = enterCaptureBattle(p);
+        float open = GameData.itn.cfg.getSceneConfig((int)DungeonType.TEAM_5V5).game_time - p.battleTime + p.openSeconds;
+        Assert.True(Boot.FramesUntil(() => TeamDungeonController.instance.curClientFightPlayTime > open - 3, 300));
+        Assert.True(DungeonSceneMan.instance.fightUI.transform.Find("teamModelPanel/gameTimeTip").gameObject.activeSelf);
         OccupyResultView result = waitResult();
+        map.area = area;
         Assert.Equal(0, occupy.curCapTeamId);
         Assert.True(shows("ResultLabel0"));
         Assert.False(shows("ResultLabel1"));
