@@ -142,12 +142,7 @@ public static partial class Handlers
         int bots = type == battle5v5 ? Math.Min(p.bots.Count, 2 * teamMaxNum - battle.players.Count) : p.bots.Count;
         foreach (PlayerFile.Bot bot in p.bots.GetRange(0, bots))
         {
-            BattlePlayer b = new BattlePlayer();
-            b.uid = bot.uid;
-            b.name = bot.name;
-            b.tankId = bot.tankId;
-            b.tankState = tankStateReady;
-            b.sex = bot.sex;
+            BattlePlayer b = readyInBattle(bot.uid, bot.name, bot.tankId, bot.sex);
             b.isAi = true;
             battle.players.Add(b);
         }
@@ -168,16 +163,25 @@ public static partial class Handlers
     }
 
     /// <summary>
-    /// Another player of the file in a battle the server runs for it: ready at once with its tank.
+    /// Another player of the file in a battle the server runs for it.
     /// </summary>
     static BattlePlayer otherInBattle(PlayerFile.OtherPlayer o)
     {
+        return readyInBattle(o.uid, o.name, o.tankId, o.sex);
+    }
+
+    /// <summary>
+    /// A player the server runs in a battle, a bot or another player of the file: ready at once
+    /// with its tank.
+    /// </summary>
+    static BattlePlayer readyInBattle(uint uid, string name, int tankId, int sex)
+    {
         BattlePlayer b = new BattlePlayer();
-        b.uid = o.uid;
-        b.name = o.name;
-        b.tankId = o.tankId;
+        b.uid = uid;
+        b.name = name;
+        b.tankId = tankId;
         b.tankState = tankStateReady;
-        b.sex = o.sex;
+        b.sex = sex;
         return b;
     }
 
