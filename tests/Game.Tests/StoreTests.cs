@@ -243,6 +243,45 @@ public class BagItemTests
         Assert.True(Boot.FramesUntil(() => !info.isOpen, 300));
         player.box.items.RemoveAll(i => i.id == 10);
     }
+
+    /// <summary>
+    /// A rename with no card held opens the store at its tab 4, which sells the card; a card bought
+    /// there comes as a gain, and the rename then goes through.
+    /// </summary>
+    [Fact]
+    public void ARenameWithNoCardOpensTheStoreWhereABoughtCardLetsItGoThrough()
+    {
+        StoreGame.toMainScreen();
+        PlayerFile player = SharedGame.server.player;
+        player.box.items.RemoveAll(i => i.id == 10);
+        GameData.itn.mp.role.changeNameCard = 0;
+        uint diamonds = player.diamond;
+        click(UIManager.instance.mainUI.transform, "btn5");
+        RoleInfoUI info = null;
+        Assert.True(Boot.FramesUntil(() => (info = Object.FindObjectOfType<RoleInfoUI>()) != null && info.isOpen
+            && info.transform.Find("mainPage/mainObj/playerName").GetComponent<UILabel>().text == player.name, 300));
+        click(info.transform, "mainPage/mainObj/setBtn");
+        Transform set = info.transform.Find("mainPage/setPanel");
+        void rename()
+        {
+            Assert.Null(Boot.Run("type " + pathOf(set) + "/Input Sapper"));
+            click(set, "useCard");
+            click(GameObject.Find("pre_ui_tip(Clone)").transform, "gameTipFrameHaveReturn/sure");
+        }
+        rename();
+        StoreUI store = null;
+        Assert.True(Boot.FramesUntil(() => (store = Object.FindObjectOfType<StoreUI>()) != null && store.isOpen, 300));
+        click(rowNamed(store.transform.Find("Scroll View/Grid"), "nameLabel", "Rename card"), "optBtn/btn");
+        click(store.transform, "infoBox/duihuanBtn");
+        Assert.True(Boot.FramesUntil(() => GameData.itn.mp.role.changeNameCard == 1, 300));
+        Assert.Equal(diamonds - 100, player.diamond);
+        click(store.transform, "closeBtn");
+        rename();
+        Assert.True(Boot.FramesUntil(() => player.name == "Sapper", 300));
+        Assert.DoesNotContain(player.box.items, i => i.id == 10);
+        click(info.transform, "Anchor_TopRight/closeBtn");
+        Assert.True(Boot.FramesUntil(() => !info.isOpen, 300));
+    }
 }
 
 public class ChestTests
