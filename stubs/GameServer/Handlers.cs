@@ -151,8 +151,9 @@ public static partial class Handlers
             : link.player.banEnd > now() ? new Proto_MSG_SYS_ACC_BAN(link.player.banEnd) : null;
         if (refusal != null)
         {
-            // The client sends its login again every 2 s until it is let in: a refusal is told once.
-            string told = refusal.GetType().Name + link.player.reopenTime + link.player.banEnd;
+            // The client sends its login again every 2 s from its socket until it is let in: a refusal is
+            // told once to each start of the game (each sender).
+            string told = refusal.GetType().Name + link.player.reopenTime + link.player.banEnd + link.remote;
             if (told != link.player.refusalTold)
             {
                 link.player.refusalTold = told;

@@ -131,7 +131,7 @@ public partial class PlayerFile
     public bool closed;
     public uint reopenTime;
     /// <summary>
-    /// The last refusal the login was answered with.
+    /// The last refusal the login was answered with, and the sender it was told to.
     /// </summary>
     [JsonIgnore]
     public string refusalTold;

@@ -136,7 +136,7 @@ public class LoginRefusedTests
     }
 
     [Fact]
-    public void ALoginIsToldTheServersClosureWithOrWithoutItsReopeningAndTheBansEnd()
+    public void ALoginIsToldTheServersClosureWithOrWithoutItsReopeningAndTheBansEndAgainOnANewStart()
     {
         SharedGame.start(false, "{\"uid\":20031,\"name\":\"Barred\",\"sex\":1,\"closed\":true,"
             + "\"guide\":[{\"step\":1,\"time\":0},{\"step\":2,\"time\":0}]}");
@@ -154,6 +154,10 @@ public class LoginRefusedTests
         shows("The server is closed until " + time);
         p.closed = false;
         p.banEnd = end;
+        shows("Banned until " + time);
+        // A new start of the game logs in from a socket of its own and is told again.
+        SharedGame.click(MessageBoxManager.instance._box.transform, "btn0");
+        NetManager.instance.close();
         shows("Banned until " + time);
         p.banEnd = 0;
         Assert.True(Boot.FramesUntil(() => UIManager.instance.mainUI != null, 3000));
