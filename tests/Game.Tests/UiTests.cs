@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using AutoProtoClass;
+using UnityEngine;
 using Xunit;
 
 public class UiTests
@@ -67,5 +68,73 @@ public class UiTests
         BoxSystemManager.instance.initElementData(new Proto_MSG_MAKE_ITEMS_INFO { count = new Proto_MSG_MAKE_ITEMS_INFO_count[] {
             new Proto_MSG_MAKE_ITEMS_INFO_count { id = 8201, num = 3 }, new Proto_MSG_MAKE_ITEMS_INFO_count { id = 8202, num = 2 } } });
         Assert.True(BagManager.instance.chekcSkinCanCompound(config));
+    }
+}
+
+/// <summary>
+/// A player file with no role yet: a game of its own, booted in this class's process.
+/// </summary>
+public class ToggleTests
+{
+    static bool marked(Transform toggle)
+    {
+        return toggle.Find("mark").GetComponent<UISprite>().alpha > 0f;
+    }
+
+    /// <summary>
+    /// At role creation the chosen sex alone shows its mark; with a sex set, the forced rename's mark
+    /// stays where it was. The profile's pair and the team invite's tabs have one on at a time.
+    /// </summary>
+    [Fact]
+    public void TogglesOfOneChoiceShowOneOnAtATime()
+    {
+        SharedGame.start(false, "{\"uid\":20041,\"name\":\"\",\"sex\":0,\"guide\":[{\"step\":1,\"time\":0},{\"step\":2,\"time\":0}]}");
+        SharedGame.toMainScreen();
+        PlayerFile p = SharedGame.server.player;
+        Transform create = null;
+        Assert.True(Boot.FramesUntil(() => (create = GuideTests.shown("pre_ui_role_create")) != null, 300));
+        Assert.False(marked(create.Find("container/toggle1")) || marked(create.Find("container/toggle2")));
+        SharedGame.click(create, "container/toggle2");
+        Assert.False(marked(create.Find("container/toggle1")));
+        Assert.True(marked(create.Find("container/toggle2")));
+        Assert.Null(Boot.Run("type " + SharedGame.pathOf(create) + "/container/input Scout"));
+        SharedGame.click(create, "container/commitBtn");
+        SharedGame.click(GameObject.Find("pre_ui_tip(Clone)").transform, "gameTipFrameHaveReturn/sure");
+        Assert.True(Boot.FramesUntil(() => p.sex == 2 && p.name == "Scout" && GuideTests.shown("pre_ui_role_create") == null, 300));
+
+        UIManager.instance.loadWindow("pre_ui_reset_numName", null);
+        Transform reset = null;
+        Assert.True(Boot.FramesUntil(() => (reset = GuideTests.shown("pre_ui_reset_numName")) != null, 300));
+        SharedGame.click(reset, "container/toggle1");
+        Assert.True(Boot.FramesUntil(() => Boot.Screen().Contains("你已经设置了性别，不可再设置"), 100));
+        Assert.False(marked(reset.Find("container/toggle1")));
+        Assert.True(marked(reset.Find("container/toggle2")));
+
+        Transform mainUI = UIManager.instance.mainUI.transform;
+        SharedGame.click(mainUI, "btn5");
+        RoleInfoUI info = null;
+        Assert.True(Boot.FramesUntil(() => (info = Object.FindObjectOfType<RoleInfoUI>()) != null && info.isOpen
+            && info.transform.Find("mainPage/mainObj/playerName").GetComponent<UILabel>().text == p.name, 300));
+        SharedGame.click(info.transform, "mainPage/mainObj/setBtn");
+        UIToggle boy = info.transform.Find("mainPage/setPanel/ToggleNan").GetComponent<UIToggle>();
+        UIToggle girl = info.transform.Find("mainPage/setPanel/Togglenv").GetComponent<UIToggle>();
+        Assert.True(!boy.value && girl.value);
+        UICamera.Click(boy.gameObject);
+        Assert.True(boy.value && !girl.value);
+        UICamera.Click(girl.gameObject);
+        Assert.True(!boy.value && girl.value);
+        SharedGame.click(info.transform, "Anchor_TopRight/closeBtn");
+
+        Transform team = mainUI.Find("pre_ui_mainui_invite/gameInvite");
+        SharedGame.click(mainUI, "btn11");
+        Assert.True(Boot.FramesUntil(() => GameData.itn.mp.teamMan.isRoomLeader(), 100));
+        SharedGame.click(team, "teamPanel/inviteFriendBtn");
+        UIToggle friends = team.Find("inviteFriend/top/togGrid/goodsItem1").GetComponent<UIToggle>();
+        UIToggle back = team.Find("inviteFriend/top/togGrid/goodsItem2").GetComponent<UIToggle>();
+        Assert.True(Boot.FramesUntil(() => friends.value, 300));
+        UICamera.Click(back.gameObject);
+        Assert.True(!friends.value && back.value);
+        UICamera.Click(friends.gameObject);
+        Assert.True(friends.value && !back.value);
     }
 }
