@@ -103,8 +103,8 @@ public static class Boot
     /// One command of the touch screen; what it prints, or null.
     ///   click PATH         OnPress and OnClick to the object at PATH (as GameObject.Find takes it)
     ///   click PATH#N[/SUB] the N-th (from 0) of the active objects at PATH that share its name (or SUB under it)
-    ///   type PATH TEXT     the UIInput at PATH takes TEXT as its value
-    ///   submit PATH        the UIInput at PATH submits
+    ///   type PATH TEXT     the UIInput at PATH (or PATH#N[/SUB]) takes TEXT as its value
+    ///   submit PATH        the UIInput at PATH (or PATH#N[/SUB]) submits
     ///   key NAME           the key (a KeyCode name, e.g. Escape) goes down in the next frame
     ///   drag PATH DX DY [N] a finger presses the object at PATH and drags it by DX DY; with N it lets
     ///                      go after N frames, without N it stays down (drag PATH 0 0 0 lets go)
@@ -121,25 +121,21 @@ public static class Boot
             case "":
                 return null;
             case "click":
-                int hash = arg.LastIndexOf('#');
-                if (hash < 0)
+                if (arg.LastIndexOf('#') < 0)
                 {
                     return UICamera.Click(arg) ? null : "nothing to click at " + arg;
                 }
-                string[] nthRest = arg.Substring(hash + 1).Split(new char[] { '/' }, 2);
-                int n;
-                GameObject nth = int.TryParse(nthRest[0], out n) ? nthNamed(arg.Substring(0, hash), n) : null;
-                Transform target = nth == null ? null : nthRest.Length > 1 ? nth.transform.Find(nthRest[1]) : nth.transform;
+                GameObject target = at(arg);
                 if (target == null)
                 {
                     return "nothing to click at " + arg;
                 }
-                UICamera.Click(target.gameObject);
+                UICamera.Click(target);
                 return null;
             case "type":
             case "submit":
                 string[] pathText = arg.Split(new char[] { ' ' }, 2);
-                GameObject go = GameObject.Find(pathText[0]);
+                GameObject go = at(pathText[0]);
                 UIInput input = go == null ? null : go.GetComponent<UIInput>();
                 if (input == null)
                 {
@@ -182,6 +178,24 @@ public static class Boot
                 return null;
         }
         return "unknown command " + words[0];
+    }
+
+    /// <summary>
+    /// The object at PATH (as GameObject.Find takes it), or at PATH#N[/SUB]: the N-th (from 0) of the
+    /// active objects at PATH that share its name, or SUB under it; null when there is none.
+    /// </summary>
+    static GameObject at(string path)
+    {
+        int hash = path.LastIndexOf('#');
+        if (hash < 0)
+        {
+            return GameObject.Find(path);
+        }
+        string[] nthRest = path.Substring(hash + 1).Split(new char[] { '/' }, 2);
+        int n;
+        GameObject nth = int.TryParse(nthRest[0], out n) ? nthNamed(path.Substring(0, hash), n) : null;
+        Transform target = nth == null ? null : nthRest.Length > 1 ? nth.transform.Find(nthRest[1]) : nth.transform;
+        return target == null ? null : target.gameObject;
     }
 
     /// <summary>

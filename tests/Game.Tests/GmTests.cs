@@ -146,13 +146,20 @@ public class GmTests
         Assert.Contains("Label \"" + des + "\"", Boot.Screen());
         value.value = "Edited striker";
         name.value = "Raider";
+        // The third field (tankType) is the second row cloned from the template, typed as the Player types.
+        string tankType = pathOf(fields) + "/propertyItemPre(Clone)#1/value";
+        int type = GameData.itn.cfg.getTankConfigByID(2).tankType;
+        Assert.Null(Boot.Run("type " + tankType + " " + (type + 1)));
         Assert.Null(Boot.Run("click " + pathOf(editor.transform) + "/propertyWindow/submitBtn"));
         Assert.Equal("Edited striker", GameData.itn.cfg.getTankConfigByID(2).des);
+        Assert.Equal(type + 1, GameData.itn.cfg.getTankConfigByID(2).tankType);
         Assert.NotNull(rowNamed(rows, "dataName", "2:Raider"));
         value.value = des;
         name.value = "Striker";
+        Assert.Null(Boot.Run("type " + tankType + " " + type));
         Assert.Null(Boot.Run("click " + pathOf(editor.transform) + "/propertyWindow/submitBtn"));
         Assert.Equal(des, GameData.itn.cfg.getTankConfigByID(2).des);
+        Assert.Equal(type, GameData.itn.cfg.getTankConfigByID(2).tankType);
         Assert.NotNull(rowNamed(rows, "dataName", "2:Striker"));
         // A refused submit names the field that won't convert and changes none before it.
         name.value = "Raider";
