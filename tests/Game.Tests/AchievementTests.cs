@@ -71,10 +71,7 @@ public class AchievementTests
         PlayerFile player = SharedGame.server.player;
         uint dan = player.dan;
         player.dan = 4;
-        click(UIManager.instance.mainUI.transform, "btn5");
-        RoleInfoUI info = null;
-        Assert.True(Boot.FramesUntil(() => (info = Object.FindObjectOfType<RoleInfoUI>()) != null && info.isOpen
-            && info.transform.Find("mainPage/mainObj/playerName").GetComponent<UILabel>().text == player.name, 300));
+        RoleInfoUI info = openProfile();
         click(info.transform, "Anchor_Left/tabs/tab1");
         Boot.Frames(2);
         click(info.transform, "recordPage/recordObj/achievementPart/technicalRank/icon");

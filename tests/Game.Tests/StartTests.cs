@@ -50,6 +50,19 @@ public static class SharedGame
     }
 
     /// <summary>
+    /// The player's own profile, opened with the main screen's btn5 and waited for until it shows the
+    /// player's name.
+    /// </summary>
+    public static RoleInfoUI openProfile()
+    {
+        click(UIManager.instance.mainUI.transform, "btn5");
+        RoleInfoUI info = null;
+        Assert.True(Boot.FramesUntil(() => (info = Object.FindObjectOfType<RoleInfoUI>()) != null && info.isOpen
+            && info.transform.Find("mainPage/mainObj/playerName").GetComponent<UILabel>().text == server.player.name, 300));
+        return info;
+    }
+
+    /// <summary>
     /// Logs in once, as a player does (an account typed, the login button clicked), and waits for the
     /// main screen; the jobs' tests start from there.
     /// </summary>

@@ -191,6 +191,16 @@ public class BagTests
 public class BagItemTests
 {
     /// <summary>
+    /// The profile's rename panel: name typed, the card used, the confirmation accepted.
+    /// </summary>
+    static void rename(Transform set, string name)
+    {
+        Assert.Null(Boot.Run("type " + pathOf(set) + "/Input " + name));
+        click(set, "useCard");
+        click(GameObject.Find("pre_ui_tip(Clone)").transform, "gameTipFrameHaveReturn/sure");
+    }
+
+    /// <summary>
     /// A rename card among the server's parts lies in the bag's items tab; using it closes the bag
     /// and opens the profile's rename panel with the cards held. The bag is opened as the store's
     /// bag button does (see BagTests). A rename spends a card; a name another player carries, or a
@@ -222,21 +232,15 @@ public class BagItemTests
         Assert.False(bag.isOpen);
         Transform set = info.transform.Find("mainPage/setPanel");
         Assert.Contains("2", set.Find("candCount/count").GetComponent<UILabel>().text);
-        void rename(string name)
-        {
-            Assert.Null(Boot.Run("type " + pathOf(set) + "/Input " + name));
-            click(set, "useCard");
-            click(GameObject.Find("pre_ui_tip(Clone)").transform, "gameTipFrameHaveReturn/sure");
-        }
         player.players.Add(new PlayerFile.OtherPlayer { uid = 40031, name = "Rook" });
-        rename("Rook");
+        rename(set, "Rook");
         Assert.True(Boot.FramesUntil(() => Boot.Screen().Contains("名字已被使用"), 300));
-        rename("Hunter");
+        rename(set, "Hunter");
         Assert.True(Boot.FramesUntil(() => set.Find("candCount/count").GetComponent<UILabel>().text.Contains("1"), 300));
         Assert.Equal("Hunter", player.name);
         Assert.Equal(1, player.box.items.Find(i => i.id == 10).num);
         player.box.items.RemoveAll(i => i.id == 10);
-        rename("Tanker");
+        rename(set, "Tanker");
         Assert.True(Boot.FramesUntil(() => Boot.Screen().Contains("没有改名卡"), 300));
         Assert.Equal("Hunter", player.name);
         click(info.transform, "Anchor_TopRight/closeBtn");
@@ -256,19 +260,10 @@ public class BagItemTests
         player.box.items.RemoveAll(i => i.id == 10);
         GameData.itn.mp.role.changeNameCard = 0;
         uint diamonds = player.diamond;
-        click(UIManager.instance.mainUI.transform, "btn5");
-        RoleInfoUI info = null;
-        Assert.True(Boot.FramesUntil(() => (info = Object.FindObjectOfType<RoleInfoUI>()) != null && info.isOpen
-            && info.transform.Find("mainPage/mainObj/playerName").GetComponent<UILabel>().text == player.name, 300));
+        RoleInfoUI info = openProfile();
         click(info.transform, "mainPage/mainObj/setBtn");
         Transform set = info.transform.Find("mainPage/setPanel");
-        void rename()
-        {
-            Assert.Null(Boot.Run("type " + pathOf(set) + "/Input Sapper"));
-            click(set, "useCard");
-            click(GameObject.Find("pre_ui_tip(Clone)").transform, "gameTipFrameHaveReturn/sure");
-        }
-        rename();
+        rename(set, "Sapper");
         StoreUI store = null;
         Assert.True(Boot.FramesUntil(() => (store = Object.FindObjectOfType<StoreUI>()) != null && store.isOpen, 300));
         click(rowNamed(store.transform.Find("Scroll View/Grid"), "nameLabel", "Rename card"), "optBtn/btn");
@@ -276,7 +271,7 @@ public class BagItemTests
         Assert.True(Boot.FramesUntil(() => GameData.itn.mp.role.changeNameCard == 1, 300));
         Assert.Equal(diamonds - 100, player.diamond);
         click(store.transform, "closeBtn");
-        rename();
+        rename(set, "Sapper");
         Assert.True(Boot.FramesUntil(() => player.name == "Sapper", 300));
         Assert.DoesNotContain(player.box.items, i => i.id == 10);
         click(info.transform, "Anchor_TopRight/closeBtn");

@@ -111,10 +111,7 @@ public class ToggleTests
         Assert.True(marked(reset.Find("container/toggle2")));
 
         Transform mainUI = UIManager.instance.mainUI.transform;
-        SharedGame.click(mainUI, "btn5");
-        RoleInfoUI info = null;
-        Assert.True(Boot.FramesUntil(() => (info = Object.FindObjectOfType<RoleInfoUI>()) != null && info.isOpen
-            && info.transform.Find("mainPage/mainObj/playerName").GetComponent<UILabel>().text == p.name, 300));
+        RoleInfoUI info = SharedGame.openProfile();
         SharedGame.click(info.transform, "mainPage/mainObj/setBtn");
         UIToggle boy = info.transform.Find("mainPage/setPanel/ToggleNan").GetComponent<UIToggle>();
         UIToggle girl = info.transform.Find("mainPage/setPanel/Togglenv").GetComponent<UIToggle>();
