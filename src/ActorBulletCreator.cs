@@ -180,7 +180,8 @@ public class ActorBulletCreator : MonoBehaviour {
         }
         if (fireEffect == null)
         {
-            fireEffect = gameObj.transform.Find("firEffect").GetComponent<ParticleSystem>();
+            Transform fireT = gameObj.transform.Find("firEffect");
+            if (fireT != null) fireEffect = fireT.GetComponent<ParticleSystem>();
         }
         string preName = _curBulletName;
         if (fireEffect != null)
