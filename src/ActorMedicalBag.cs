@@ -164,7 +164,7 @@ public class ActorMedicalBag : MonoBehaviour {
         // The proto flag is cleared only when the active state changes, so a repeated update with
         // the same state keeps it.
         if (active != _isActiveBag) sendedProto = false;
-        _isActiveBag = true;
+        _isActiveBag = active;
         _activeEndTime = activeEndTime;
         // The model may still be loading. loadedModle calls this method again with the stored
         // state.
