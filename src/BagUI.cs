@@ -568,6 +568,10 @@ public class BagUI : WindowBase
 
                     //show 合成部分
                     setCompoundModelActive(true);
+                    for (int i = skinConfig.compoundCost.Length; i < this._compoundElements.Length; i++)
+                    {
+                        this._compoundElements[i].Find("content").gameObject.SetActive(false);
+                    }
                     bool canConPond = chekcCanCompound(skinConfig);
                     this._compoundBtn.gameObject.SetActive(canConPond);
                     this._notCompounBtn.gameObject.SetActive(!canConPond);
@@ -802,7 +806,7 @@ public class BagUI : WindowBase
             public void update(Element data)
             {
                 // A null element turns a cell into an empty slot by hiding its sprite and clearing
-                // the text; _data keeps the last element it was given.
+                // the text and _data.
                 if (data != null)
                 {
                     _data = data;
@@ -813,6 +817,7 @@ public class BagUI : WindowBase
                 }
                 else
                 {
+                    _data = null;
                     _iconBtn.GetComponent<UISprite>().enabled = false;
                     _name.text = string.Empty;
                     _count.text = string.Empty;
@@ -821,8 +826,11 @@ public class BagUI : WindowBase
 
             private void openElementMessageUI()
             {
-                // For a blank slot, _data is whatever element the cell last held, or null if it
-                // never held one.
+                // A blank slot has no element, so nothing is opened.
+                if (_data == null)
+                {
+                    return;
+                }
                 MvcEventDispatcher.instance.dispatch(new EventSimpleParam("maeksytem_open_elementUI", _data.goods.id));
             }
         }
