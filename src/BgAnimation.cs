@@ -195,6 +195,7 @@ public class BgAnimation : MonoBehaviour
         void OnDisable()
         {
             TimerUtil.instance.unregistRepeatFunc(shoot);
+            TimerUtil.instance.unregistRepeatFunc(CreateBullet);
             TimerUtil.instance.unregistRepeatFunc(rotate);
             TimerUtil.instance.unregistRepeatFunc(move);
         }
