@@ -75,9 +75,9 @@ public class BoxSystemManager
     public void initBoxData(Proto_MSG_MAKE_RESEARCH_INFO data)
     {
         Proto_MSG_MAKE_RESEARCH_INFO_count[] counts = data.count;
-        // counts is dereferenced inside calNewBoxIdx before the null check below, so a reply with
-        // a null array fails here.
-        calNewBoxIdx(counts);
+        // calNewBoxIdx reads counts, so it is skipped when the reply carries no array.
+        if (counts != null)
+            calNewBoxIdx(counts);
         _baoxiangLst.Clear();
         if (counts != null)
         {
