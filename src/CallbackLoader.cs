@@ -161,7 +161,7 @@ public class CallbackLoader {
 			}
 
 			public static int calLoadTypeByUrl(string url) {
-				if(url.StartsWith ("http://") || url.StartsWith ("file://") || url.StartsWith ("jar:file://")) {
+				if(url.StartsWith ("http://") || url.StartsWith ("https://") || url.StartsWith ("file://") || url.StartsWith ("jar:file://")) {
 						return LoadTypeWWW;
 				}else if(url.EndsWith (".assetbundle")){
 						return LoadTypeAssetBundle;
@@ -254,7 +254,7 @@ public class CallbackLoader {
 								_curCallBackInfo.error = e.Message;
 								MyLog.LogExption (e);
 						}
-			} else if(_curCallBackInfo.loadType == CallBackLoaderInfo.LoadTypeFile) {
+			} else if(_curCallBackInfo.loadType == CallBackLoaderInfo.LoadTypeFile || _curCallBackInfo.loadType == CallBackLoaderInfo.LoadTypeImage) {
 						try {
 								byte[] info = File.ReadAllBytes (path);
 								_curCallBackInfo.resObj = info;
@@ -282,12 +282,19 @@ public class CallbackLoader {
 							callDelegateList (_process);
 							if(_www.isDone || _www.error != null) {
 									_isFinished = true;
-					// The list is detached before the callbacks run so a callback that calls load
-					// again starts a fresh list instead of adding to the one being walked.
+					// The state is cleared before the callbacks run so a callback that calls load
+					// again starts a fresh download with its own list.
 					var orignalFinish = _finish;
-					_finish = null;
-					callDelegateList (orignalFinish);
+					var orignalParam = _param;
+					var finishedWww = _www;
+					_www = null;
 						destroy ();
+					callFinishList (orignalFinish, finishedWww, orignalParam);
+					try {
+							finishedWww.Dispose ();
+					} catch (System.Exception e) {
+							MyLog.LogExption (e);
+					}
 					}
 			}
 		}
@@ -306,26 +313,29 @@ public class CallbackLoader {
 							}else{
 						_isFinished = true;
 							var orignalFinish = _finishCallbacks;		
-						_finishCallbacks = null;
+						var orignalInfo = _curCallBackInfo;
+						var orignalParam = _paramLists;
+						// The state is cleared before the callbacks run so a callback that calls
+						// loadFile again starts a fresh load with its own list.
+						destroy ();
 						try{
 								// Order is beforeFinish, queued finish callbacks, then
 								// afterFinish, each isolated so one exception does not skip the
 								// others.
 								if(beforeFinishCallBack != null) {
-										beforeFinishCallBack (_curCallBackInfo,beforeFinishCallBackParam);
+										beforeFinishCallBack (orignalInfo,beforeFinishCallBackParam);
 								}
 						}catch (Exception e) {
 								MyLog.LogExption (e);
 						}
-						callDelegateList (orignalFinish);
+						callFinishList (orignalFinish, orignalInfo, orignalParam);
 						try{
 										if(afterFinishCallBack != null) {
-												afterFinishCallBack (_curCallBackInfo,afterFinishCallBackParam);
+												afterFinishCallBack (orignalInfo,afterFinishCallBackParam);
 										}
 						}catch (Exception e) {
 								MyLog.LogExption (e);
 						}
-				destroy ();
 			}
 		}
 		}
@@ -344,6 +354,34 @@ public class CallbackLoader {
 					}
 				}
 		}
+
+		private void callFinishList (List<LoaderCallBack> calls, WWW www, List<object> param) {
+				if (calls == null)
+						return;
+				for (int i = 0; i < calls.Count; i++) {
+					try{
+						if (calls [i] != null) {
+							calls [i] (www,param[i]);
+						}
+					}catch (Exception e) {
+							MyLog.LogExption (e);
+					}
+				}
+		}
+
+	private void callFinishList (List<LoaderInfoCallBack> calls, CallBackLoaderInfo info, List<object> param) {
+		if (calls == null)
+				return;
+		for (int i = 0; i < calls.Count; i++) {
+			try{
+				if (calls [i] != null) {
+					calls [i] (info,param[i]);
+				}
+			}catch (Exception e) {
+					MyLog.LogExption (e);
+			}
+		}
+	}
 
 	private void callDelegateList (List<LoaderInfoCallBack> calls) {
 		if (calls == null)
