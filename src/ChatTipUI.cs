@@ -105,6 +105,12 @@ public class ChatTipUI {
         if (_heroName) {
             _heroName.text = "" + data.snsInfo.pInfo.name;
         }
+        if (_heroLv) {
+            _heroLv.text = "";
+        }
+        if (_unionName) {
+            _unionName.text = "";
+        }
 
         if (_uidLabel) {
             _uidLabel.text = "" + data.Uid;
