@@ -80,6 +80,12 @@ public class ChatUIFightUI : MonoBehaviour
         EventDelegate.Add(_input.onSubmit,this.SubmitHandler);
     }
 
+    void OnDestroy()
+    {
+        MvcEventDispatcher.instance.removeEventListener("chat_change", this.chatChangeHandler);
+        MvcEventDispatcher.instance.removeEventListener("player_base_sns_info", this.snsInfo);
+    }
+
     int tableSort(Transform t1, Transform t2)
     {
         // Descending by name.

@@ -52,6 +52,11 @@ public class ChatUIViewUI : MonoBehaviour
         MvcEventDispatcher.instance.addEventListener("player_base_sns_info", snsInfo);
     }
 
+    void OnDestroy()
+    {
+        MvcEventDispatcher.instance.removeEventListener("player_base_sns_info", snsInfo);
+    }
+
     private int tableSort(Transform t1, Transform t2)
     {
         // Reverse ordinal order by name; names are zero-padded client IDs, so this puts newer
