@@ -113,8 +113,11 @@ public class ChatUIRecordUI : MonoBehaviour
         }
         else
         {
-            // On failure the audio field is not read, so _curRecordData keeps its previous value.
+            // On failure nothing is sent; the state is reset and the error is shown.
             result = "语音识别异常";
+            _curRecordData = null;
+            resetState(result);
+            return;
         }
         sendReconitionResult(result);
     }
