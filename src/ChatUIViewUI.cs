@@ -315,8 +315,8 @@ public class ChatUIViewUI : MonoBehaviour
 
     public int comparisonFun(PlayerChatData a, PlayerChatData b)
     {
-        // Equal times never return 0, so the order of messages with the same time is not stable.
-        return a.clientCreateTime > b.clientCreateTime ? 1 : -1;
+        // Equal times return 0; the sort is not stable, so messages with the same time may appear in either order.
+        return a.clientCreateTime > b.clientCreateTime ? 1 : (a.clientCreateTime < b.clientCreateTime ? -1 : 0);
     }
     /// <summary>
     /// 排出一下队友的聊天数据
