@@ -25,7 +25,7 @@ public static class CollectionUtil
         List<T> list = new List<T>();
         // Whole copies of array are added while at least one more full copy still fits. For
         // example, 3 items and num 7 give two copies, which is 6 items.
-        while (num - list.Count >= array.Count)
+        while (array.Count > 0 && num - list.Count >= array.Count)
         {
             list.AddRange(array);
         }
@@ -159,7 +159,7 @@ public static class CollectionUtil
         int[] array = new int[num];
         int num2 = starV;
         int num3 = 0;
-        while (num2 <= endV)
+        while (num3 < num)
         {
             array[num3] = num2;
             num2 += interal;
