@@ -34,8 +34,8 @@ public class ConfigTable
                 Debug.LogError("表内容为空，无法获取类型");
             }
             string t = tp.ToString();
-            // Drops the last two characters of the element type name.
-            return t.Substring(0, t.Length - 2);
+            // Uses the full element type name.
+            return t;
         }
     }
 

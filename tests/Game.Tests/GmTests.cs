@@ -137,7 +137,7 @@ public class GmTests
         Transform fields = editor.transform.Find("propertyWindow/propertyView/propertyGrid");
         string des = GameData.itn.cfg.getTankConfigByID(2).des;
 
-        UICamera.Click(rowNamed(tables, "configName", "TankConf").gameObject);
+        UICamera.Click(rowNamed(tables, "configName", "TankConfig").gameObject);
         Assert.True(rows.gameObject.activeInHierarchy);
         UICamera.Click(rowNamed(rows, "dataName", "2:Striker").gameObject);
         UIInput value = rowNamed(fields, "name", "des").Find("value").GetComponent<UIInput>();
