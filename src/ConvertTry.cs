@@ -100,15 +100,22 @@ public class ConvertTry
     public static int jsonData2Int32(JsonData json)
     {
         int result = -1;
-        int.TryParse(json.ToString(), out result);
+        if (!int.TryParse(json.ToString(), out result))
+        {
+            result = -1;
+        }
         return result;
     }
 
     /// <summary>
-    /// Any value other than 0 counts as true.
+    /// A JSON boolean gives its own value; otherwise any value but 0 counts as true.
     /// </summary>
     public static bool jsonData2Bool(JsonData json)
     {
+        if (json.IsBoolean)
+        {
+            return (bool)json;
+        }
         int num = ConvertTry.jsonData2Int32(json);
         MyLog.Asset(num != -1, "something wrong in the excel file");
         if (num == 0)
