@@ -239,7 +239,7 @@ public class DataUtil
         }
         else
         {
-            target = deepCopy(source);
+            copyObjFields(deepCopy(source), target);
         }
 
     }
@@ -280,7 +280,7 @@ public class DataUtil
             _deepCopyDic.Add(source, newObj);
             for (int i = 0; i < sourceArr.Length; i++)
             {
-                newObj.SetValue(sourceArr.GetValue(i), i);
+                newObj.SetValue(deepCopyRecursion(sourceArr.GetValue(i)), i);
             }
             return newObj;
         }
@@ -302,7 +302,7 @@ public class DataUtil
                 }
                 else
                 {
-                    meInfo.Invoke(newObj, new object[] { sourceArr[i] });
+                    meInfo.Invoke(newObj, new object[] { deepCopyRecursion(sourceArr[i]) });
                 }
             }
             return newObj;
@@ -815,7 +815,7 @@ public class DataUtil
         }
         else if (type.IsClass)
         {
-            return JsonMapper.ToObject(json);
+            return JsonMapper.ToObject(json, type);
         }
         else
         {
@@ -833,6 +833,10 @@ public class DataUtil
         if (obj is int)
         {
             bw.Write(BitConverter.GetBytes((int)obj));
+        }
+        else if (obj is uint)
+        {
+            bw.Write(BitConverter.GetBytes((uint)obj));
         }
         else if (obj is int[])
         {
@@ -1424,7 +1428,7 @@ public class DataUtil
     public static string _androidFileUrlHead = "jar:file://";
     public static string convertPlatformUrl(string fp)
     {
-        if (fp.StartsWith("http:"))
+        if (fp.StartsWith("http:") || fp.StartsWith("https:"))
             return fp;
         if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsPlayer)
         {

@@ -1073,7 +1073,7 @@ public class ResManager
 
 	private string convertPlatformUrl(string fp)
 	{
-		if (fp.StartsWith ("http:")) {
+		if (fp.StartsWith ("http:") || fp.StartsWith ("https:")) {
 			return fp;
 		}
 		if (isWinMode ()) {
