@@ -26,9 +26,9 @@ public class ElementTool
 
 	public static int calHurt(int hurt, int elementTypeShooter, int defTypeOther, int[] elementTypeShooterAttArr, int[] elementTypeDefendOtherArr, int addHurtPercent)
 	{
-		// The attack array is indexed by defTypeOther directly, while the defend array uses
+		// The attack array is indexed by defTypeOther minus one, and the defend array uses
 		// elementTypeShooter minus one.
-		int attackBonus = ((defTypeOther < 0 || elementTypeShooterAttArr == null || elementTypeShooterAttArr.Length <= 0) ? 0 : elementTypeShooterAttArr[defTypeOther]);
+		int attackBonus = ((defTypeOther <= 0 || elementTypeShooterAttArr == null || elementTypeShooterAttArr.Length <= 0) ? 0 : elementTypeShooterAttArr[defTypeOther - 1]);
 		int defendBonus = ((elementTypeShooter <= 0 || elementTypeDefendOtherArr == null || elementTypeDefendOtherArr.Length <= 0) ? 0 : elementTypeDefendOtherArr[elementTypeShooter - 1]);
 		// Bonuses are per mille: hurt 1000 with attack 100, defend 50 and extra 0 gives 1000 *
 		// 1050 / 1000 = 1050.
