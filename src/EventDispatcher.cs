@@ -146,6 +146,9 @@ public class EventDispatcher
 			// affects only later dispatches.
 			EventDelegate[] callBacks = new EventDelegate[length];
 			infoArr.CopyTo(callBacks,0);
+			List<EventDelegate> onceList = null;
+			_onceCall.TryGetValue(e.type,out onceList);
+			EventDelegate[] onceSnapshot = onceList != null ? onceList.ToArray() : null;
 			
 			for(int n=0;n<length;n++)
 			{
@@ -154,6 +157,10 @@ public class EventDispatcher
 				if(_onceCall.ContainsKey(e.type) && _onceCall[e.type].Contains(callBacks[n]))
 				{
 					removeEventListener(e.type,callBacks[n]);
+				}
+				else if(onceSnapshot != null && Array.IndexOf(onceSnapshot,callBacks[n]) >= 0)
+				{
+					continue;
 				}
 
 				// A throwing handler is logged and does not stop the remaining handlers.
