@@ -159,7 +159,7 @@ public class FightUIKillInfoUI : UIItemBase
 				component.text = uILabel.text;
 			}
 			// Config id 5 hides the base effect and both names and icons; other types show the
-			// base effect again, but the baseInfo block is never re-shown here once hidden.
+			// base effect and the baseInfo block again.
 			if (configData.id == 5)
 			{
 				_baseEffect.gameObject.SetActive(value: false);
@@ -167,6 +167,7 @@ public class FightUIKillInfoUI : UIItemBase
 				return;
 			}
 			_baseEffect.gameObject.SetActive(value: true);
+			_baseInfo.gameObject.SetActive(value: true);
 			bool flag = TeamDungeonController.instance.isMeTeamOid(curData.kill_id);
 			// The banner sprite is picked by whether the killer is on the own team.
 			string spriteName = (flag ? "pic_5v5wofangxian" : "pic_5v5difangxian");
