@@ -111,6 +111,7 @@ public class FightUIQuickSignle
         /// Static, so one press starts the 5s cooldown for every signal button at once.
         /// </summary>
         private static float _cd;
+        private static int _cdFrame = -1;
         private const  float CD_TIME = 5;
 
         protected override void initUI()
@@ -127,9 +128,12 @@ public class FightUIQuickSignle
 
         public void update()
         {
-            // Every button decrements the shared timer each frame, so with several buttons it runs
-            // down that many times faster than real time.
-            _cd -= Time.deltaTime;
+            // The shared timer is decremented only once per frame, whichever button updates first.
+            if (_cdFrame != Time.frameCount)
+            {
+                _cdFrame = Time.frameCount;
+                _cd -= Time.deltaTime;
+            }
             _cdShield.fillAmount = Mathf.Clamp01(_cd / CD_TIME);
             // Buttons re-enable only once the timer drops below zero, one frame after the shield
             // empties.
