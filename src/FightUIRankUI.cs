@@ -44,7 +44,7 @@ public class FightUIRankUI : UIItemBase
     }
 
     /// <summary>
-    /// A null event clears the list, then fails when reading objParams; callers pass a score event
+    /// A null event clears the list and returns; callers pass a score event
     /// otherwise.
     /// </summary>
     public void resortRankItems(EventBase eventBase)
@@ -52,6 +52,7 @@ public class FightUIRankUI : UIItemBase
         if (eventBase == null)
         {
             topPlayers.Clear();
+            return;
         }
         EventSimpleParam eventSimpleParam = eventBase as EventSimpleParam;
 
@@ -74,6 +75,10 @@ public class FightUIRankUI : UIItemBase
         info.score = (int)score.score;
         if (score.score <= minScore)
         {
+            if (info == TeamDungeonController.instance.curMePlayerInfo)
+            {
+                shouldRank = true;
+            }
             return;
         }
 
