@@ -241,7 +241,7 @@ public class FightUITankSelectTeam : AutoCreateFightUiTankSelectTeam
     {
         if (DungeonSceneMan.instance.isBattleFreeType)
         {
-            if (_btnOK)
+            if (_isSetTankOK)
             {
                 _curRetainTime = 0;
                 updateTimeMes();

@@ -128,7 +128,19 @@ public class BattleJobTests
         PlayerFile p = SharedGame.server.player;
         uint scoreBefore = p.score;
         uint battlesBefore = p.record.allBattle;
-        TeamDungeonPlayerInfo me = enterFreeBattle();
+
+        // The tank select counts down while the player picks; the OK button starts the fight.
+        addBot(p);
+        Handlers.goToBattle(link(), 1, (int)DungeonType.BATTLE_FREE);
+        FightUITankSelectTeam select = null;
+        Assert.True(Boot.FramesUntil(() => (select = Object.FindObjectOfType<FightUITankSelectTeam>()) != null, 300));
+        Boot.Frames(60);
+        Assert.True(select.gameObject.activeInHierarchy);
+        Assert.NotEqual(GAME_STATE.FIGHTING, GameModeController.instance.curState);
+        UICamera.Click(select.transform.Find("tankSelectObj/btnOK").gameObject);
+        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.FIGHTING
+            && TeamDungeonController.instance.curMePlayerInfo != null && TeamDungeonController.instance.curMePlayerInfo.action != null, 900));
+        TeamDungeonPlayerInfo me = TeamDungeonController.instance.curMePlayerInfo;
         Vector3 from = me.action.transform.position;
 
         // Hold the fire stick towards the bot, then drive right with the move stick, as the Player's
