@@ -181,6 +181,9 @@ public class FileUtils {
 				}
 
 				int len = path.LastIndexOf (".");
+				if (len <= s) {
+						len = path.Length;
+				}
 				return path.Substring (s + 1 ,len - s - 1);
 		} 
 
