@@ -340,8 +340,8 @@ public class GameActorSimple : MonoBehaviour {
 			break;
 		case 3:
 			// Measures the gain over baseVal in percent: base 100 and sum 150 give 50, compared
-			// with 100 + val. baseVal of 0 divides by zero.
-			if((int)(((sumVal - baseVal) / (float)(baseVal)) *100) <= (100 + val) ) {
+			// with val. baseVal of 0 divides by zero.
+			if((int)(((sumVal - baseVal) / (float)(baseVal)) *100) <= val ) {
 				over = false;
 			}
 			break;		
