@@ -437,6 +437,10 @@ public class GameActorTank : GameActorSimple {
     public void setAlive()
     {
         _isAlive = true;
+        if (gameObject.GetComponent<Collider>() != null)
+        {
+            gameObject.GetComponent<Collider>().enabled = true;
+        }
         freshModelBinds();
         setUITipActive(true);
         hideAllSimpleEff(false);
@@ -1821,13 +1825,19 @@ public class GameActorTank : GameActorSimple {
         }
     }
     /// <summary>
-    /// Assumes both skill controllers exist; a tank config without both skills would throw here.
+    /// Either skill controller may be absent when the tank config lacks that skill.
     /// </summary>
     public void updateId()
     {
         _id = _playerInfo.oid;
-        _skillController.canChangeUI = _playerInfo.isMe;
-        _skillController2.canChangeUI = _playerInfo.isMe;
+        if (_skillController != null)
+        {
+            _skillController.canChangeUI = _playerInfo.isMe;
+        }
+        if (_skillController2 != null)
+        {
+            _skillController2.canChangeUI = _playerInfo.isMe;
+        }
         if (_eneBar != null && _eneBar != null)
         {
             _eneBar.gameObject.SetActive(_playerInfo.isMe);
