@@ -148,6 +148,8 @@ public class GameActorTankSkillController
         // destroy may be reached from several paths, and this flag makes every later call a no-op.
         if (_destroyed) return;
         _destroyed = true;
+        MvcEventDispatcher.instance.removeEventListener("kill_info_occupy", onHeroDie);
+        MvcEventDispatcher.instance.removeEventListener("relive_info_occupy", onHeroRelive);
         removeBtnEvent();
         if (_castSkill != null)
         {
