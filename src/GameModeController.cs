@@ -410,13 +410,16 @@ public class GameModeController : MonoBehaviour{
 		_tempLastState = _lastState;
 		// _tempLastState keeps the state being left, so exit and the event both see the old state
 		// even if _lastState changes during enter.
+		try{
 		exitState(_tempLastState);
 		_curState = state;
 		enter(state);
 		// A full collection runs on every state change, so each switch costs a GC pause.
 		System.GC.Collect();
 		MvcEventDispatcher.instance.dispatch(new EventSimpleParam("game_mode_change",new string[]{"old","new"},new object[]{_tempLastState,state}));
-		isChangingState=false;
+		}finally{
+			isChangingState=false;
+		}
 	}
 	/// <summary>
 	/// Runs after the try/catch in Update, so queued state changes still go ahead on a frame where
@@ -451,7 +454,9 @@ public class GameModeController : MonoBehaviour{
                     NGUITools.SetActive(UIManager.instance.chatUIMain.gameObject, false);
 				}
 				MessageBoxManager.instance.clearMesAndHide();
-				UIManager.instance.mainUI.baoxiangUI.clear();
+				if(UIManager.instance.mainUI != null){
+					UIManager.instance.mainUI.baoxiangUI.clear();
+				}
 				MvcEventDispatcher.instance.dispatch(new EventBase("chat_close"));
 				if(_uiLight){
 					_uiLight.SetActive(false);
