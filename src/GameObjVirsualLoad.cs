@@ -71,7 +71,13 @@ public class GameObjVirsualLoad
 		{
 			_curResName = rName;
 			_isLoadedRes = false;
-			ResManager.instance.load(rName, loadedObj, null, null, null, true);
+			ResManager.instance.load(rName, (o, i) =>
+			{
+				if (_curResName == rName && !_isLoadedRes)
+				{
+					loadedObj(o, i);
+				}
+			}, null, null, null, true);
 		}
 	}
 
