@@ -131,7 +131,7 @@ public class GameObjVisualLoadSimple
 			}
 			else if (_effObj != null)
 			{
-				_effObj.SetActive(_effObjActive);
+				updateEffInfo();
 			}
 		}
 	}
