@@ -415,6 +415,7 @@ public class GuidHand
 				if (isError)
 				{
 					goNextStep(true);
+					return;
 				}
 				evtName2 = _curStep.eventName;
 				MvcEventDispatcher.instance.addEventListener(_curStep.eventName, eventHandler);
@@ -1164,6 +1165,7 @@ public class GuidHand
 			UIEventListener.Get(btnGo).onDrag -= btnDragHandler;
 		}
 		TimerUtil.instance.unregistRepeatFunc(checkRange);
+		TimerUtil.instance.unregistRepeatFunc(setGoBtnShield);
 		_guidObj.SetActive(false);
 		_isGuiding = false;
 		if (PlayerPrefs.HasKey("guid_" + GameData.itn.mp.id + "_" + _curGuid.id))
