@@ -159,9 +159,15 @@ public class HighLadderResultUI : WindowBase
 
                 if (TeamDungeonController.instance.isWatchMode)//如果是观战模式
                 {
-                    // In watch mode the watched player's OID is compared against team_id to pick
-                    // the left side.
-                    meTeamid = TeamDungeonController.instance.watchPlayerOID;
+                    // In watch mode the team of the watched player's row picks the left side.
+                    for (int j = 0; j < tempList.Count; j++)
+                    {
+                        if (tempList[j].oid == TeamDungeonController.instance.watchPlayerOID)
+                        {
+                            meTeamid = tempList[j].team_id;
+                            break;
+                        }
+                    }
                 }
                 else
                 {
@@ -284,9 +290,12 @@ public class HighLadderResultUI : WindowBase
             // position.
             _meParent.GetComponent<UIGrid>().Reposition();
             _otherParent.GetComponent<UIGrid>().Reposition();
-            // _myItem must have been set by a matching row in this or an earlier update, otherwise
-            // this throws.
-            _highLightSprite.transform.position = _myItem.transform.position;
+            // _myItem is set only by a matching row in this update; otherwise the highlight stays
+            // where it is.
+            if (_myItem != null)
+            {
+                _highLightSprite.transform.position = _myItem.transform.position;
+            }
 
 
 
@@ -303,6 +312,7 @@ public class HighLadderResultUI : WindowBase
             NGUITools.DestroyChildren(_otherParent.transform);
             _winItems.Clear();
             _loserItems.Clear();
+            _myItem = null;
             SetActive(false);
         }
         //view
