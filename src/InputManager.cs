@@ -79,9 +79,13 @@ public class InputManager
             return;
         }
         shootBtn = btn;
+        if (btn == null)
+        {
+            shootEventListner = null;
+            return;
+        }
 
-        // The button is shown only in Manual mode; a null btn that differs from the current one
-        // fails here.
+        // The button is shown only in Manual mode.
         shootBtn.gameObject.SetActive(shootType == GunShootType.Manual);
         shootEventListner = btn.GetComponent<UIEventListener>();
         shootEventListner.onPress = shootBtnPressed;
