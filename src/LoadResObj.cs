@@ -48,6 +48,10 @@ public class LoadResObj : MonoBehaviour {
         _loadedNum = 0;
         for (int i = 0; i < resNames.Length; i++)
         {
+            if (string.IsNullOrEmpty(resNames[i])) _loadedNum++;
+        }
+        for (int i = 0; i < resNames.Length; i++)
+        {
             if (string.IsNullOrEmpty(resNames[i])) continue;
             ResManager.instance.load(resNames[i], loadedRes,null,null,null,true);
         }
