@@ -1425,9 +1425,10 @@ public class MainUIBaoxiangUI : UIItemBase
 					TankEquipConfig tankEquipConfig = data.goods.config as TankEquipConfig;
 					this._type.text = "坦克装备";
 					this._backIcon.spriteName = string.Format("icon_card_{0}", tankEquipConfig.quality + 1);
-					// This needs the equipment to be in the player's tank equipment store; its
-					// level is read without a null check.
-					int level = GameData.itn.mp.tankEquipMan.getEquipById(tankEquipConfig.id).level;
+					// The level comes from the player's tank equipment store, or 0 when the
+					// equipment is not there.
+					TankEquipData equipData = GameData.itn.mp.tankEquipMan.getEquipById(tankEquipConfig.id);
+					int level = (equipData == null) ? 0 : equipData.level;
 					this.LoadEffect(tankEquipConfig.quality);
 					if (this._frame)
 					{
@@ -1649,10 +1650,9 @@ public class MainUIBaoxiangUI : UIItemBase
 					this._expBar.duration = (this._expBar.to - this._expBar.from) * 0.8f;
 					this._expBar.delay = 0.3f;
 					this._expBar.resetToPlay();
-					// equipById is dereferenced here without the null check used above, so this
-					// line needs an equipment record for the id.
-					num2 = Mathf.Max(0, equipById.exp - this.data.count);
-					num3 = Mathf.Max(0, equipById.exp);
+					// Uses the exp read above, which is 0 when there is no equipment record.
+					num2 = Mathf.Max(0, num - this.data.count);
+					num3 = Mathf.Max(0, num);
 					this.tweenNumber.format = "{0:0} / " + num4;
 				}
 				else
