@@ -155,6 +155,7 @@ public class MainUIRankPreSonPanel : UIItemBase, IRankView {
 		private MilitaryRankConfig militaryRankConfig;
 		private UISprite _bg;
 		private Color _myColor =  new Color (255 / 255f, 169.0f / 255, 0.7f, 0.7f);
+		private Color _bgColor;
 		private UISprite _sexIcon;
 		private Transform _technicalRank;
 		private UILabel _lv;
@@ -166,6 +167,7 @@ public class MainUIRankPreSonPanel : UIItemBase, IRankView {
 			_name = tf.FindChild("heroName").GetComponent<UILabel>();
 			_headIcon = tf.FindChild("heroIcon").GetComponent<UISprite>();
 			_bg = tf.FindChild("BG").GetComponent<UISprite>();
+			_bgColor = _bg.color;
 			_numIcon = tf.FindChild("RankIcon").GetComponent<UISprite>();
 			_numLab = tf.FindChild("RankLabel").GetComponent<UILabel>();
 			_sexIcon = tf.Find ("sexIcon").GetComponent<UISprite> ();
@@ -187,7 +189,7 @@ public class MainUIRankPreSonPanel : UIItemBase, IRankView {
 			
 		/// <summary>
 		/// bgIndex is unused for the row background; parity of Rank picks the sprite instead. The
-		/// player's own row gets a tint and keeps it when the item is reused for another row.
+		/// player's own row gets a tint, and other rows get the original background color back.
 		/// </summary>
 		public void setData(RankConfig data, int type ,int bgIndex)
 		{
@@ -199,6 +201,7 @@ public class MainUIRankPreSonPanel : UIItemBase, IRankView {
 				_bg.gameObject.SetActive (true);
 			}
             else {
+                _bg.color = _bgColor;
                 _bg.spriteName = "pic_hang" + (data.Rank % 2 + 1);
 			}
 

@@ -109,6 +109,15 @@ public class SocialTests
         Assert.True(Boot.FramesUntil(() => rowNamed(grid, "heroName", "Rook") != null
             && rowNamed(grid, "heroName", "Rook").name != "01", 300));
         Assert.Equal("01", rowNamed(grid, "heroName", "Tower").name);
+        // the own-row tint moved with the player's row
+        Transform mine = rowNamed(grid, "heroName", p.name);
+        for (int i = 0; i < grid.childCount; i++)
+        {
+            if (grid.GetChild(i).gameObject.activeSelf && grid.GetChild(i) != mine)
+            {
+                Assert.NotEqual(mine.Find("BG").GetComponent<UISprite>().color, grid.GetChild(i).Find("BG").GetComponent<UISprite>().color);
+            }
+        }
 
         if (p.findWarTeam(4101) == null)
         {
