@@ -34,10 +34,10 @@ public class MainUIRankWarTeamPanel : UIItemBase, IRankView {
         EventSimpleParam eventSimpleParam = e as EventSimpleParam;
         Proto_MSG_RANK_MARINES_INFO data = eventSimpleParam.objParams as Proto_MSG_RANK_MARINES_INFO;
         List<Proto_MSG_RANK_MARINES_INFO_count> datas = new List<Proto_MSG_RANK_MARINES_INFO_count>(data.count);
-        // The item count follows datas, and the loop after it reads datas[i] for every item.
+        // The item count follows datas, and the loop after it reads datas[i] for every entry in datas.
         UIUtil.CreateItemByCount<WarTeamRankItem>(datas.Count, _mainUiRankFightItems, _grid.gameObject, _Item, onItemClick);
 
-        for (int i = 0; i < _mainUiRankFightItems.Count; i++)
+        for (int i = 0; i < _mainUiRankFightItems.Count && i < datas.Count; i++)
         {
             _mainUiRankFightItems[i].setData(datas[i], i);
         }
