@@ -136,12 +136,15 @@ public class MessageBoxManager : EventDispatcher
     {
         if (_mode != MODE_SHOW_MES)
         {
-            _isShowing = false;
+            if (_curMes == null)
+            {
+                _isShowing = false;
+            }
             return;
         }
 
         // An empty queue counts as finished and fires the complete event.
-        if (_mesList.Count <= 0)
+        if (_mesList.Count <= 0 && !_isShowing)
         {
             _isShowing = false;
             dispatch(new EventBase(EVENT_SHOW_COMPELETE));
