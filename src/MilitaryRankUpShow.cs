@@ -109,7 +109,7 @@ public class MilitaryRankUpShow : WindowBase
             newRankLevelRange = GameData.itn.cfg.getTechnicalRankConfigByid(data.curRankID + 1) != null ? GameData.itn.cfg.getTechnicalRankConfigByid(data.curRankID + 1).star - newConfig.star : 1 ;
             // newConfig is dereferenced here before any null check, so an unknown current rank id
             // throws at this point.
-            oldRankLevelRange = GameData.itn.cfg.getTechnicalRankConfigByid(data.lastRandkID+ 1) != null ? GameData.itn.cfg.getTechnicalRankConfigByid(data.lastRandkID + 1).star - oldConfig.star : 1 ;
+            oldRankLevelRange = oldConfig != null && GameData.itn.cfg.getTechnicalRankConfigByid(data.lastRandkID+ 1) != null ? GameData.itn.cfg.getTechnicalRankConfigByid(data.lastRandkID + 1).star - oldConfig.star : 1 ;
             // The icon starts at the old rank; onBarMoveFinish switches it to the new rank once
             // the bar has moved.
             IconMananger.instance.updateTechnicalRank(_duanParent, _data.lastRandkID);
