@@ -176,6 +176,8 @@ public class MyUdpClient
         _curReadySendDataLoginList.Clear();
         _curReadySendAckInfoList.Clear();
         _curSvrRecedIdxList.Clear();
+        _RevSinTmpBuff.Clear();
+        rbuffer.clear();
     }
 
     public void update()
@@ -652,6 +654,8 @@ public class MyUdpClient
                             _curIpEndPoint + " re send count error: " + info.reSendCount +
                             " maxSendAck:" + _curMaxSendAck + " maxRecvAck:" + _curMaxRecvAck +
                             " data :" + traceUdpDataInfo(info));
+                        _udpSendWaitConfirmBuff.RemoveAt(i);
+                        i--;
                         callNetFail(info.srcDatas);
                     }
                 }

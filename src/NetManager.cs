@@ -378,8 +378,8 @@ public class NetManager
     }
 
     /// <summary>
-    /// MyUdpClient reports a reliable datagram it gave up on, and again on every update after;
-    /// the link is closed on the first report.
+    /// MyUdpClient reports a reliable datagram it gave up on, once, after dropping it; the link
+    /// is closed on the report.
     /// </summary>
     private bool netFailHandler(byte[] data)
     {
