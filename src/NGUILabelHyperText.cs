@@ -34,15 +34,15 @@ public class NGUILabelHyperText : MonoBehaviour
             _bc.center = label.localCenter;
         }
         initUnderLine();
-        // Setting label.text below fires onChange again. That call inserts another pair of [u]
-        // tags, so the tags may pile up on each change.
+        // Setting label.text below fires onChange again. That call finds the [u] tag already
+        // in place and returns without adding another pair.
         label.onChange = initUnderLine;
     }
 
     void OnClick()
     {
         UILabel label = GetComponent<UILabel>();
-        int linkIndex = label.text.IndexOf("http://");
+        int linkIndex = label.GetCharacterIndexAtPosition(UICamera.lastWorldPosition, false);
         string txt = label.GetUrlAtCharacterIndex(linkIndex);
         if (string.IsNullOrEmpty(txt)) return;
         txt = txt.Trim();
@@ -68,6 +68,10 @@ public class NGUILabelHyperText : MonoBehaviour
             startPos = text.IndexOf(URL_PRE2);
         }
         if (startPos < 0)
+        {
+            return;
+        }
+        if (startPos >= 3 && string.CompareOrdinal(text, startPos - 3, "[u]", 0, 3) == 0)
         {
             return;
         }

@@ -158,6 +158,19 @@ public static class NGUIText
         return text == null ? null : mSymbols.Replace(text, string.Empty);
     }
 
+    // the index in the text of its character that stands at the index in the text without symbols
+    public static int IndexWithSymbols(string text, int strippedIndex)
+    {
+        int pos = 0;
+        foreach (Match m in mSymbols.Matches(text))
+        {
+            if (strippedIndex < m.Index - pos) break;
+            strippedIndex -= m.Index - pos;
+            pos = m.Index + m.Length;
+        }
+        return pos + strippedIndex;
+    }
+
     // a wide character takes the font size, a narrow (ASCII) one half of it
     static float CharWidth(char c) { return c < 128 ? fontSize * 0.5f : fontSize; }
 

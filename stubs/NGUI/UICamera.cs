@@ -23,6 +23,7 @@ public class UICamera : MonoBehaviour
 
     public static MouseOrTouch currentTouch;
     public static Vector2 lastEventPosition;
+    public static Vector3 lastWorldPosition;
 
     public static bool Click(string path)
     {
@@ -79,5 +80,6 @@ public class UICamera : MonoBehaviour
         Vector2 pos = new Vector2((w.x / aspect + 1f) * 0.5f * Screen.width, (w.y + 1f) * 0.5f * Screen.height);
         currentTouch = new MouseOrTouch { pos = pos, current = go };
         lastEventPosition = pos;
+        lastWorldPosition = w;
     }
 }

@@ -167,6 +167,31 @@ public class UILabel : UIWidget
         return mText.Substring(start, end - start);
     }
 
+    // the index in the text of the character under the world point (the nearest on its line when not
+    // precise), or -1; the [..] symbols take no room, as when printed
+    public int GetCharacterIndexAtPosition(Vector3 worldPos, bool precise)
+    {
+        Vector3 p = transform.InverseTransformPoint(worldPos) - localCorners[1];
+        UpdateNGUIText();
+        BetterList<Vector3> verts = new BetterList<Vector3>();
+        BetterList<int> indices = new BetterList<int>();
+        NGUIText.PrintApproximateCharacterPositions(NGUIText.StripSymbols(mText), verts, indices);
+        int shown = -1;
+        float best = float.MaxValue;
+        for (int i = 0; i < indices.size; i++)
+        {
+            Vector3 left = verts[i * 2], right = verts[i * 2 + 1];
+            if (p.y > left.y || p.y < left.y - fontSize) continue;
+            float d = p.x < left.x ? left.x - p.x : Mathf.Max(0f, p.x - right.x);
+            if (d < best && (!precise || d == 0f))
+            {
+                best = d;
+                shown = indices[i];
+            }
+        }
+        return shown < 0 ? -1 : NGUIText.IndexWithSymbols(mText, shown);
+    }
+
     void Update()
     {
         if (!mChanged) return;
