@@ -181,7 +181,7 @@ public class NewFriendUI : WindowBase {
     }
 
     /// <summary>
-    /// An EventBase argument re-clicks whichever of the follow/fans tabs is currently on; an int of
+    /// An EventBase argument requests page 1 of whichever of the follow/fans tabs is on; an int of
     /// 2 opens straight onto the fans tab.
     /// </summary>
     public override void updateByModle( object initData) {
@@ -193,11 +193,11 @@ public class NewFriendUI : WindowBase {
             // requested in turn.
             if (_careTogBtn.GetComponent<UIToggle>().value)
             {
-                simulateOnClick(_careTogBtn);
+                requestData(PlayerFriend.FriendType.ECare, 1);
             }
             if (_fansTogBtn.GetComponent<UIToggle>().value)
             {
-                simulateOnClick(_fansTogBtn);
+                requestData(PlayerFriend.FriendType.EFans, 1);
             }
         }
         if (initData is int)
@@ -350,6 +350,8 @@ public class NewFriendUI : WindowBase {
         // every new search.
         _selectFriendCount = datas.Length;
         _curSelectFrientdIdx = 1;
+        _globalSelectParent.GetComponent<TweenPosition>().enabled = false;
+        _globalSelectParent.transform.localPosition = Vector3.zero;
         for (int i = 0; i < datas.Length; i++)
         {
             GameObject go = NGUITools.AddChild(_globalSelectParent,_globalSelectPre);

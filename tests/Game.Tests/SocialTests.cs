@@ -74,6 +74,17 @@ public class SocialTests
         Assert.Null(Boot.Run("click " + pathOf(found) + "/careBtn"));
         Assert.True(Boot.FramesUntil(() => SharedGame.server.player.follows.Contains(41003), 300));
 
+        // A new search after paging right starts again from its first card.
+        Transform results = ui.transform.Find("selectInfoBox/selectScroll/Grid");
+        Assert.Null(Boot.Run("type " + window + "/selectInfoBox/selectInput e"));
+        Assert.Null(Boot.Run("click " + window + "/selectInfoBox/selectBtn"));
+        Assert.True(Boot.FramesUntil(() => (found = rowNamed(results, "NameLable", "Vixen")) != null, 300));
+        Assert.Null(Boot.Run("click " + window + "/selectInfoBox/rightPagebtn"));
+        Assert.True(Boot.FramesUntil(() => results.localPosition.x == -400, 300));
+        Assert.Null(Boot.Run("click " + window + "/selectInfoBox/selectBtn"));
+        Assert.True(Boot.FramesUntil(() => rowNamed(results, "NameLable", "Vixen") is Transform again && again != found, 300));
+        Assert.Equal(Vector3.zero, results.localPosition);
+
         Assert.Null(Boot.Run("type " + window + "/selectInfoBox/selectInput Nobody At All"));
         Assert.Null(Boot.Run("click " + window + "/selectInfoBox/selectBtn"));
         Assert.True(Boot.FramesUntil(() => Boot.Screen().Contains("没有找到匹配的玩家！"), 300));
