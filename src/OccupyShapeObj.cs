@@ -80,9 +80,10 @@ public class OccupyShapeObj  {
         if (ps!=null&&_effectParticeBeginSizeDict.ContainsKey(path)){
             
              float v = _effectParticeBeginSizeDict[path];  
-            // This multiplies the current localScale by the recorded start size, so the result
-            // builds on any scale already applied rather than resetting from a base value.
-            ps.transform.localScale =ps.transform.localScale* v;
+            // This sets the start size from the recorded start size times the rect width, so
+            // repeated calls start again from the recorded value.
+            ParticleSystem.MainModule main = ps.main;
+            main.startSizeMultiplier = v * len;
         }
         for (int i = 0; i < tf.childCount; i++) {
             
@@ -94,9 +95,9 @@ public class OccupyShapeObj  {
     public void updateRectEffect() {
      
         // Each run ends by recording colorid as colorUpdateOld, so a repeat call with the same
-        // colorid changes nothing. The first call always runs, because -1 never matches a team
-        // color.
-        if(colorUpdateOld ==colorid) {
+        // colorid changes nothing. The first call with the effect loaded always runs, because -1
+        // never matches a team color; a call before that returns without recording anything.
+        if(colorUpdateOld ==colorid || effectObj == null) {
             return;
         }
         if (effectObj != null) {
