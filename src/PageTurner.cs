@@ -178,10 +178,9 @@ public class PageTurner
 
         else if (UIButton.current.Equals(_nextPageBtn))
         {
-            // The index is increased with no bounds check, and buttons and callback are not
-            // refreshed here, unlike in turnPage.
-            _currentPageIndex++;
-            tweenForPage(1);
+            // Goes through turnPage, which checks bounds and refreshes buttons, callback and
+            // indicator.
+            turnPage(1);
         }   
     }
 
