@@ -117,15 +117,14 @@ public class ParamMono : MonoBehaviour
                         if(gameObject.GetComponent(_type) == null)
                         {
                             Component com = gameObject.AddComponent(_type);
-                            // initByParam goes to the whole GameObject before the KP data is
-                            // copied in. Receivers therefore see the new component's field
-                            // defaults rather than the configured values. Only the registered-type
-                            // path sends this message.
-                            gameObject.SendMessage("initByParam", SendMessageOptions.DontRequireReceiver);
+                            // initByParam goes to the whole GameObject after the KP data is
+                            // copied in, so receivers see the configured values. Only the
+                            // registered-type path sends this message.
                             if (autoInitByKpData)
                             {
                                 initDataFromKPData(com, this);
                             }
+                            gameObject.SendMessage("initByParam", SendMessageOptions.DontRequireReceiver);
                         }
                     }
                     else
@@ -133,11 +132,11 @@ public class ParamMono : MonoBehaviour
                         // With autoCreateOnlyIfNone off, another instance is added even when one
                         // already exists.
                         Component com = gameObject.AddComponent(_type);
-                        gameObject.SendMessage("initByParam", SendMessageOptions.DontRequireReceiver);
                         if (autoInitByKpData)
                         {
                             initDataFromKPData(com, this);
                         }
+                        gameObject.SendMessage("initByParam", SendMessageOptions.DontRequireReceiver);
                     }
                 }
                 //兼容C#已有脚本
@@ -387,7 +386,7 @@ public class ParamMono : MonoBehaviour
 
         //serialized  
         //#set parameters
-        for (int i = 0; i < paramMono.kps.Length; ++i)
+        for (int i = 0; paramMono.kps != null && i < paramMono.kps.Length; ++i)
         {
             // kps are applied before kpsSimple. For an int, float, string or bool field named in
             // both lists, the kpsSimple value is the one left.
@@ -445,6 +444,10 @@ public class ParamMono : MonoBehaviour
                     else if (fieldinfo.FieldType.Equals(typeof(Vector3[])))
                     {
                         fieldinfo.SetValue(target, tmpParam.vectorArr);
+                    }
+                    else if (fieldinfo.FieldType.Equals(typeof(Vector3)))
+                    {
+                        fieldinfo.SetValue(target, tmpParam.vectorArr[0]);
                     }
                     else if (fieldinfo.FieldType.Equals(typeof(Color)))
                     {
@@ -551,7 +554,7 @@ public class ParamMono : MonoBehaviour
         }
 
 
-        for (int i = 0; i < paramMono.kpsSimple.Length; ++i)
+        for (int i = 0; paramMono.kpsSimple != null && i < paramMono.kpsSimple.Length; ++i)
         {
             ParamMonoKPDataSimple tmpParam = paramMono.kpsSimple[i];
             FieldInfo fieldinfo = type.GetField(tmpParam.key);
