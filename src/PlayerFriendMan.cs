@@ -193,9 +193,9 @@ public class PlayerFriendMan
     {
         for (int i = 0; i < _friendList.Count; i++)
         {
-            if (_findFriends.Count > i)
+            if (_friendList.Count > i)
             {
-                if (_friendList[i].id == id && _findFriends[i].careTogether)
+                if (_friendList[i].id == id && _friendList[i].careTogether)
                 {
                     return true;
                 }
@@ -212,7 +212,7 @@ public class PlayerFriendMan
     public List<PlayerFriend> selectCareFriend(string name)
     {
         List<PlayerFriend> findFriends = new List<PlayerFriend>();
-        for (int i = 0; i < _curFriendsList.Count; i++)
+        for (int i = 0; i < _carefFriends.Count; i++)
         {
             if (_carefFriends[i].name.Contains(name))
             {
@@ -223,12 +223,12 @@ public class PlayerFriendMan
     }
 
     /// <summary>
-    /// Also indexes _carefFriends within the length of _curFriendsList. The id is compared as uint
+    /// Searches the whole of _carefFriends. The id is compared as uint
     /// against an int.
     /// </summary>
     public bool isCare(uint uid)
     {
-        for (int i = 0; i < _curFriendsList.Count; i++)
+        for (int i = 0; i < _carefFriends.Count; i++)
         {
             if (_carefFriends[i].id == uid)
             {
