@@ -99,6 +99,10 @@ public class PlayerMoveControl : MonoBehaviour
 
         // Converts from this transform's local axes to world space.
         moveDirection = transform.TransformDirection(moveDirection);
+        if (_charControl.isGrounded && moveDirection.y < 0)
+        {
+            moveDirection.y = 0;
+        }
         if (_charControl.isGrounded && Input.GetButton("Jump"))
         {
             moveDirection.y = jumpSpeed;
