@@ -26,6 +26,7 @@ public class PlayerMoveInByRange : MonoBehaviour
         // destroyDelay seconds.
         if (dis <= radiu)
         {
+            finish = true;
             MvcEventDispatcher.instance.dispatch(new EventBase("player in"));
             Destroy(this.gameObject, destroyDelay);
         }
