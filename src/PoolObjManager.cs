@@ -354,6 +354,7 @@ public class PoolObjManager
 			{
 				go = gs.Pop();
 			}
+			if(go != null && go.mGameObject == null)go = null;
 		}
 
 		if(go == null)
