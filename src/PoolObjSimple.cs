@@ -156,11 +156,15 @@ public class PoolObjSimpleGobj<T> where T:PoolGameObject,new()
 	public T getGameObj(Object prefab, GameObject nguiParent = null)
 	{
 		T go = null;
-		// A wrapper whose GameObject is gone leaves the loop but is still returned if it was the
-		// last one popped.
+		// A wrapper whose GameObject is gone is dropped, and a new instance is created when none
+		// is left.
 		while((go == null || go.mGameObject == null) && _caches.Count > 0)
 		{
 			go = _caches.Pop();
+		}
+		if(go != null && go.mGameObject == null)
+		{
+			go = null;
 		}
 		
 		if(go == null)
