@@ -28,7 +28,7 @@ using System.Collections.Generic;
             int tmp = 0;
             for (int i = 0; i < num; i++)
             {
-                if (rand > tmp && rand <= tmp + percentages[i])
+                if (rand >= tmp && rand < tmp + percentages[i])
                 {
                     return array[i];
                 }
