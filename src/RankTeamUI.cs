@@ -119,6 +119,7 @@ public class WarfareResultUI : WindowBase
 
         MyLog.LogWarning("rankdata:"+ rankdata);
         _tankInfo = new Dictionary<int, resultData>();
+        _icons = new Dictionary<int, WarFareRoleResultIco>();
 
         _myRankObj.SetActive(false);
 
@@ -149,17 +150,18 @@ public class WarfareResultUI : WindowBase
                 ico.iconClick += careFriendOnclick;
                 box.SetActive(true);
 
+                TeamDungeonPlayerInfo p_i = TeamDungeonController.instance.getPlayerInfoByUid((int)data.id);
                 // i is 0-based, so i < 3 selects places 1 to 3.
                 if (i < 3)
                 {
-                    _tankInfo[i + 1] = new resultData((int)data.id, (int) data.tank_id, (i + 1), TeamDungeonController.instance.getPlayerInfoByUid((int)data.id).uName, TeamDungeonController.instance.getPlayerInfoByUid((int)data.id).dollSkinId);
+                    _tankInfo[i + 1] = new resultData((int)data.id, (int) data.tank_id, (i + 1), p_i != null ? p_i.uName : "", p_i != null ? p_i.dollSkinId : 0);
                 }
 
                 // The local player is always recorded at their own place, even outside the top
                 // three.
                 if (GameData.itn.isMeUid((int)data.id))
                 {
-                    _tankInfo[i + 1] = new resultData((int)data.id, (int)data.tank_id, (i + 1),  TeamDungeonController.instance.getPlayerInfoByUid((int)data.id).uName, TeamDungeonController.instance.getPlayerInfoByUid((int)data.id).dollSkinId);
+                    _tankInfo[i + 1] = new resultData((int)data.id, (int)data.tank_id, (i + 1),  p_i != null ? p_i.uName : "", p_i != null ? p_i.dollSkinId : 0);
                 }
 
                 // Always false here, so every row starts with the follow label shown and the
@@ -220,7 +222,7 @@ public class WarfareResultUI : WindowBase
             {
                 int idex = 0;
                 // allData only grows by one distinct value per pass, so idex is 0, 1, 2 and so on
-                // in dictionary order.
+                // in dictionary order; the place shown is idex + 1.
                 while (allData.Contains(idex))
                 {
                     idex++;
@@ -233,7 +235,7 @@ public class WarfareResultUI : WindowBase
                 int fixScore = 999999 - temp.score;
                 // The grid orders rows by these names when it repositions them.
                 temp.transf.name = "" + idex  + fixScore.ToString("D6");
-                temp.setRanking(idex);
+                temp.setRanking(idex + 1);
             }
         }
         else if (DungeonSceneMan.instance.isBattleFreeType)
@@ -463,16 +465,16 @@ public class WarFareRoleResultIco
 
         IconMananger.instance.updateRoleSex(_sexIcon, sex);
 
-        // p_i is null-checked for sex above, but it is used here without a check.
-        _name.text = p_i.uName;
+        // p_i may be null, so the name and score fall back to empty and 0.
+        _name.text = p_i != null ? p_i.uName : "";
 
         _dead.text = data.die + "";
 
         //排名更换排行了
         _rank.text = i +"";
         rank = i;
-        _score.text = p_i.score + "";
-        score = p_i.score;
+        _score.text = (p_i != null ? p_i.score : 0) + "";
+        score = p_i != null ? p_i.score : 0;
 
         _kill.text = data.kill + "";
 
