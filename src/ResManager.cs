@@ -154,6 +154,7 @@ public class ResManager
 				j++;
 			}
 		}
+		checkEditorLoadCallback();
 	}
 
 	public delegate void LoadFinish(object asset, object param);
