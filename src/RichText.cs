@@ -89,6 +89,7 @@ public class RichText : MonoBehaviour
 
 	public void setText (string mes)
 	{
+		_rText = mes;
 		if (label == null) {
 			return;
 		}
@@ -157,8 +158,11 @@ public class RichText : MonoBehaviour
 			mes = mes.Replace (motion.code, t_placStr);
 		}
 
-		// The label is only reset here when stripping changed the text it needs to measure.
+		// The label is reset here so it shows and measures the text with placeholders.
 		if (bbccode) {
+			label.text = mes;
+			label.UpdateNGUIText ();
+		} else {
 			label.text = mes;
 			label.UpdateNGUIText ();
 		}
