@@ -286,10 +286,10 @@ public class SigninAwardUI : WindowBase
         {
             for (int i = 0; i < count; i++)
             {
-                // The claimable flag is true only when no bit at or above index i remains set in
-                // _accumulateSignInfo and the shown month is the current server month. A previous
+                // The claimable flag is true only when bit i of _accumulateSignInfo is not set
+                // and the shown month is the current server month. A previous
                 // month is never claimable.
-                _allASignIcon[i].update(i + 1, _signCount, _curMonth, ((this._accumulateSignInfo >> (i)) == 0 && GameData.itn.serverTime.Month == _curMonth));
+                _allASignIcon[i].update(i + 1, _signCount, _curMonth, (((this._accumulateSignInfo >> (i)) & 1) == 0 && GameData.itn.serverTime.Month == _curMonth));
                 _allASignIcon[i].setVisible(true);
             }
 
@@ -303,7 +303,7 @@ public class SigninAwardUI : WindowBase
         {
             for (int i = 0; i < childCount; i++)
             {
-                _allASignIcon[i].update(i + 1, _signCount, _curMonth, (((this._accumulateSignInfo >> i) == 0) && GameData.itn.serverTime.Month == _curMonth));
+                _allASignIcon[i].update(i + 1, _signCount, _curMonth, ((((this._accumulateSignInfo >> i) & 1) == 0) && GameData.itn.serverTime.Month == _curMonth));
                 _allASignIcon[i].setVisible(true);
             }
 
@@ -312,7 +312,7 @@ public class SigninAwardUI : WindowBase
                 GameObject go = NGUITools.AddChild(_rightParent, this._rightPre);
                 go.SetActive(true);
                 ASignIcon aSignIcon = new ASignIcon(go.transform);
-                aSignIcon.update(i + 1, _signCount, _curMonth, ((this._accumulateSignInfo >> i) == 0 && GameData.itn.serverTime.Month == _curMonth));
+                aSignIcon.update(i + 1, _signCount, _curMonth, (((this._accumulateSignInfo >> i) & 1) == 0 && GameData.itn.serverTime.Month == _curMonth));
                 aSignIcon.onclick = openAwardPanel;
                 _allASignIcon.Add(aSignIcon);
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static SharedGame;
@@ -121,6 +122,9 @@ public class MainScreenTests
         PlayerFile p = SharedGame.server.player;
         int today = DateTime.Now.Day;
         Assert.DoesNotContain(today, p.signIn.days);
+        // seven other days signed this month, and the 7-day reward (id 2) taken before the 3-day one
+        p.signIn.days.AddRange(Enumerable.Range(1, 8).Where(d => d != today).Take(7));
+        p.signIn.acc = 2;
         int signed = p.signIn.days.Count;
         int[] reward = GameData.itn.cfg.getDailySignInAwardConfigByid(today).reward[0];
         uint diamond = p.diamond + (uint)(reward[0] == 1 ? reward[2] : 0);
@@ -131,6 +135,10 @@ public class MainScreenTests
         Transform tf = signin.transform;
         Assert.True(Boot.FramesUntil(() => label(tf, "label/signINCountLabel") == signed.ToString(), 100));
         Assert.False(tf.Find("signinBtn/cg").gameObject.activeSelf);
+        // the 3-day reward can still be claimed
+        Assert.Null(Boot.Run("click " + pathOf(tf) + "/rightScroll/Grid/AccumulateSignPre(Clone)#0/btn"));
+        Assert.False(tf.Find("awardPanel/lingquBtn/cg").gameObject.activeSelf);
+        Assert.Null(Boot.Run("click " + pathOf(tf) + "/awardPanel/shieldBtn"));
 
         Assert.Null(Boot.Run("click " + pathOf(tf) + "/signinBtn"));
         Assert.True(Boot.FramesUntil(() => label(tf, "label/signINCountLabel") == (signed + 1).ToString(), 100));
