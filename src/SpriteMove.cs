@@ -50,4 +50,11 @@ public class SpriteMove : MonoBehaviour
 		// Follows the scroll view's moves, scaled by scrollFacto.
 		_transform.localPosition += relative * scrollFacto;
 	}
+
+	void OnDestroy ()
+	{
+		if (scrollPanel != null) {
+			scrollPanel.moveCallBack -= scrollMove;
+		}
+	}
 }
