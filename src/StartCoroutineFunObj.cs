@@ -43,9 +43,9 @@ public class StartCoroutineFunObj : MonoBehaviour
                 MyLog.LogExption(e);
             }
         }
-        // Clears after the loop, so anything added during the callbacks is dropped without
-        // running.
-        _uiThreadDelegates.Clear();
+        // Removes only the callbacks that ran, so anything added during the callbacks runs on
+        // the next call.
+        _uiThreadDelegates.RemoveRange(0, tfunc.Count);
 	}
 
 	public void starFunc (IEnumerator em)
