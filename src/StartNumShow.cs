@@ -44,7 +44,7 @@ public class StartNumShow : MonoBehaviour
         {
             _showFillAmount = value;
             //可显示范围正常
-            if (_showCount < sprites.Length)
+            if (_showCount >= 0 && _showCount < sprites.Length)
             {
                 sprites[_showCount].spriteName = showSpriteName;
                 sprites[_showCount].fillAmount = _showFillAmount;
