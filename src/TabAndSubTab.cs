@@ -38,12 +38,14 @@ public class TabAndSubTab : MonoBehaviour
 
     protected virtual void initMainTabs(IList<string> mainTabNames)
     {
-        // Recycles old main tabs but does not clear either list, so a second call adds new tabs
-        // after the stale ones.
+        // Recycles old main tabs and their sub tabs, then clears both lists before adding new tabs.
         for (int i = 0; i < _mainToogles.Count; i++)
         {
+            clearSubToogle(i);
             PoolObjManager.recycleGameObj(_mainToogles[i].gameObject);
         }
+        _mainToogles.Clear();
+        _subToogles.Clear();
 
         for (int i = 0; i < mainTabNames.Count; i++)
         {
