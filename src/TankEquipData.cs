@@ -91,7 +91,7 @@ public class TankEquipData
     {
         // Suit bonuses exist only for 2, 4 and 6 pieces. Any other count returns null.
         if (count == 1 || count == 3 || count == 5) return null;
-        if (suitData.sConfig == null) return null;
+        if (suitData == null || suitData.sConfig == null) return null;
         if (count == 2) return suitData.sConfig.des2;
         if (count == 4) return suitData.sConfig.des4;
         if (count == 6) return suitData.sConfig.des6;
