@@ -295,9 +295,8 @@ public class TankEquipInfoItem : TankEquipItem
                 {
                     //找到所有兄弟装备
                     _suits[i].text = i >= curItems.Count || curItems[i] == null ? string.Empty : curItems[i].eName;
-                    // The lookup uses this item's own suitPt and part, not the sibling at index i.
-                    // So every row gets the same result and wearedCount ends at either 0 or 6.
-                    TankEquipData siblingOne = manager.getEquipBySuitPart(data.config.suitPt, data.config.part);//已穿兄弟
+                    // The lookup uses the suitPt and part of the sibling at index i; blank rows count as not worn.
+                    TankEquipData siblingOne = i >= curItems.Count || curItems[i] == null ? null : manager.getEquipBySuitPart(curItems[i].suitPt, curItems[i].part);//已穿兄弟
                     _suits[i].color = siblingOne == null ? Color.gray : COLORS[data.config.quality];//已穿颜色变色
                     wearedCount += siblingOne == null ? 0 : 1;
                 }
