@@ -49,7 +49,7 @@ public class TankEquipMan
                 }
                 else
                 {
-                    _flagDic.Add(equipId, true);
+                    _flagDic.Add(equipId, !isInit);
                     _equips[equipId].isNew = !isInit;
                 }
             }
@@ -85,7 +85,7 @@ public class TankEquipMan
 
         // Once an equip is marked new it stays new until setEquipReaded clears it.
         curData.isNew = isNew || oldData.isNew;
-        if (isNew || (curData.isNew != !oldData.isNew))
+        if (isNew || (curData.isNew != oldData.isNew))
         {
             if (_flagDic == null) _flagDic = getNewFlagDatas();
             if (_flagDic == null) _flagDic = new Dictionary<int, bool>();
