@@ -70,7 +70,7 @@ public class TankFactoryEquipUI : UIItemBase
             new[]
             {
                 new[] { GJ, 360},
-                new[] { SM, 1800},
+                new[] { SM, 180},
             },
             //推进器
             new[]
@@ -152,7 +152,7 @@ public class TankFactoryEquipUI : UIItemBase
             new[]
             {
                 new[] { SM, 500},
-                new[] { SD, 500},
+                new[] { SD, 5000},
             },
             
         }
