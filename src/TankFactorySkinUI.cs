@@ -259,7 +259,7 @@ public class TankFactorySkinUI : UIItemBase
                 state = data.curState == -1 ? (canCompound ? 2 : 1) : 0;
             }
             else
-                state = 1;
+                state = canCompound ? 2 : 1;
 
             _using.gameObject.SetActive(data != null && data.curState == 1);
             // The shield covers skins that are not owned or are in state -1.

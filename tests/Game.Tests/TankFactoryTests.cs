@@ -133,6 +133,8 @@ public class TankFactoryTests
         TankFactoryUI ui = openAfterTheStore(2);
         Transform grid = ui.transform.Find("skinPanel/`skinView/skinGrid");
         Transform compound = ui.transform.Find("skinPanel/_skinCompound");
+        // Not owned but its parts are in the box: the craftable lock.
+        Assert.Equal("pic_lock_2", itemShowing(grid, "name", "Desert skin").Find("lock").GetComponent<UISprite>().spriteName);
         click(itemShowing(grid, "name", "Desert skin"), "btn");
         Assert.True(compound.gameObject.activeSelf);
         UILabel count = compound.Find("-material (1)/count").GetComponent<UILabel>();
