@@ -587,7 +587,7 @@ public class TankFactoryUI : AutoCreateTankFactoryUI
                         }
                         break;
                     case (int)UnlockConditionType.TANK_RANK:
-                        int rankLv = GameData.itn.mp.role.rankLV;
+                        int rankLv = GameData.itn.mp.role.technicalRank;
                         if (rankLv < conNum)
                         {
                             allState = false;
