@@ -195,6 +195,11 @@ public class TankItem : UIItemBase
     /// </summary>
     protected void btnClickHandler()
     {
+        if (_skillDes == null)
+        {
+            return;
+        }
+
         if (UIButton.current == _tSkill0)
         {
             SkillConfig sc0 = GameData.itn.cfg.getSkillConfigByidDic(tankConfig.tankSkill);
