@@ -34,6 +34,7 @@ public class TankModelItem : UIItemBase
     }
 
     private int layer;
+    private int _loadCount;
 
     public void update(TankConfig config, int skinId, int layer = 18, int renderQueue = 3000)
     {
@@ -46,11 +47,13 @@ public class TankModelItem : UIItemBase
         tankConfig = config;
         this.skinId = skinId;
         this.layer = layer;
+        _renderQueue = renderQueue;
 
         // Models are reloaded only when the skin or config changes, so repeat calls with the same
         // tank just replay the animation.
         if (this.skinId != lastSkin || tankConfig != lastConfig)
         {
+            _loadCount++;
             //paoTa
             loadPaota(config.tankMdole[1], skinId);
             //cheshen
@@ -72,6 +75,7 @@ public class TankModelItem : UIItemBase
         {
             RenderQuquneSet rqs = TransformUtil.getComponentAddIfNone<RenderQuquneSet>(gameObject);
             rqs.allChild = true;
+            rqs.renderQueue = queue;
             rqs.setQueue();
         }
     }
@@ -92,14 +96,14 @@ public class TankModelItem : UIItemBase
             MyLog.LogError("cheshenskin model is null:" + resName);
             resName = "model_tank_cheshen" + tankModleID;
         }
-        ResManager.instance.load(resName, loadedChenShen);
+        ResManager.instance.load(resName, loadedChenShen, _loadCount);
     }
 
     private void loadedChenShen(object res, object param)
     {
         var gameObj = res as GameObject;
 
-        if (gameObj == null)
+        if (gameObj == null || (int)param != _loadCount)
         {
             return;
         }
@@ -137,13 +141,13 @@ public class TankModelItem : UIItemBase
             MyLog.LogError("paotamodel is null:" + resName);
             resName = "model_tank_paota" + modleID;
         }
-        ResManager.instance.load(resName, loadedPaota);
+        ResManager.instance.load(resName, loadedPaota, _loadCount);
     }
 
     private void loadedPaota(object res, object param)
     {
         GameObject gameObj = res as GameObject;
-        if (gameObj == null)
+        if (gameObj == null || (int)param != _loadCount)
         {
             return;
         }
@@ -327,7 +331,7 @@ public class TankModelItem : UIItemBase
                 resName = "Weapon" + mCannonConfig.modelID;
             }
 
-            ResManager.instance.load(resName, loadedWeaponModel, i);
+            ResManager.instance.load(resName, loadedWeaponModel, new object[] { _weaponList, i });
         }
     }
 
@@ -338,7 +342,12 @@ public class TankModelItem : UIItemBase
     /// <param name="param"></param>
     private void loadedWeaponModel(System.Object resObj, System.Object param)
     {
-        int idx = (int)param;
+        object[] args = (object[])param;
+        if (args[0] != _weaponList)
+        {
+            return;
+        }
+        int idx = (int)args[1];
         GameObject resGo = resObj as GameObject;
         _weaponList[idx] = PoolObjManager.getGameObj(resGo);
         _weaponList[idx].transform.parent = this.transform.transform;
