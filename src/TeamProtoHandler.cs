@@ -38,7 +38,7 @@ public class TeamProtoHandler
 		PlayerTeamDataMan teamMan = GameData.itn.mp.teamMan;
 		// This check reads the stored info before setCurInfo replaces it, so it compares with the
 		// previous state. Moving it after the update changes when these flags are set.
-		if(tInfo.lastTeamInfo.team_id == 0 && tInfo.curTeamInfo.captain_id != 0)
+		if(tInfo.curTeamInfo.team_id == 0 && p.captain_id != 0)
 		{//原先没组队，现在组队了
 			teamMan.shouldShowTeamInfo = true;
 			teamMan.shouldShowTeamList = true;

@@ -38,7 +38,7 @@ public class TeamInviteTests
 
     /// <summary>
     /// Each inviter's invitation comes once, however often the team list is asked for, and one refused
-    /// does not come back.
+    /// does not come back; one accepted opens the team panel, and so does the next after leaving.
     /// </summary>
     [Fact]
     public void EachInvitationShowsOnceAndARefusedOneDoesNotComeBack()
@@ -46,7 +46,7 @@ public class TeamInviteTests
         SharedGame.toMainScreen();
         PlayerFile p = SharedGame.server.player;
         p.match.waitSeconds = 30;
-        foreach (uint uid in new uint[] { 40021, 40022 })
+        foreach (uint uid in new uint[] { 40021, 40022, 40023 })
         {
             PlayerFile.OtherPlayer o = new PlayerFile.OtherPlayer();
             o.uid = uid;
@@ -57,10 +57,19 @@ public class TeamInviteTests
 
         matchAndCancel();
         matchAndCancel();
-        Assert.Equal(new string[] { "Inviter40021", "Inviter40022" }, invites());
+        Assert.Equal(new string[] { "Inviter40021", "Inviter40022", "Inviter40023" }, invites());
 
         click(mainUI.Find("leftBottom/inviteInfoCroll/Grid").GetChild(0), "cancle");
         matchAndCancel();
-        Assert.Equal(new string[] { "Inviter40022" }, invites());
+        Assert.Equal(new string[] { "Inviter40022", "Inviter40023" }, invites());
+
+        Transform grid = mainUI.Find("leftBottom/inviteInfoCroll/Grid");
+        GameObject team = mainUI.Find("pre_ui_mainui_invite/gameInvite/teamPanel").gameObject;
+        click(rowNamed(grid, "pName", "Inviter40022"), "sure");
+        Assert.True(Boot.FramesUntil(() => team.activeSelf, 100));
+        click(team.transform, "exitBtn");
+        Assert.True(Boot.FramesUntil(() => p.match.team == null && !GameData.itn.mp.teamMan.inRoom(), 100));
+        click(rowNamed(grid, "pName", "Inviter40023"), "sure");
+        Assert.True(Boot.FramesUntil(() => team.activeSelf, 100));
     }
 }
