@@ -141,12 +141,12 @@ public class TipUIGetBox : MonoBehaviour
 
         if (startResearch)
         {
-            // Finish callbacks are added, not replaced, so each play adds one more callback.
-            _baoxiangtn.AddOnFinished(this.startResearch);
+            // Finish callbacks are replaced, so each play keeps only one callback.
+            _baoxiangtn.SetOnFinished(this.startResearch);
         }
         else
         {
-            _baoxiangtn.AddOnFinished(closeSelf);
+            _baoxiangtn.SetOnFinished(closeSelf);
         }
     }
 
