@@ -257,9 +257,9 @@ public class ToolTipManager
         // Every click anywhere in the UI triggers the tap effect, not only clicks on tip targets.
         UICamera.onClick += dianjiClick;
 
-        // Broadcasting is also reachable through this delegate; its argument must be a
-        // MesQueueNode, because broadCastGlobelMes casts it without checking.
-        globeDelegateMes += broadCastGlobelMes;
+        // Broadcasting is also reachable through this delegate; its string is queued as a global
+        // message sent now.
+        globeDelegateMes += (mes) => addGlobalMes(mes, DateTime.Now);
     }
 
     public void resetUIState()
@@ -1303,7 +1303,7 @@ public class ToolTipManager
             -_xExtend+tipBound.extents.x,
             targetBound.center.x-targetBound.extents.x-tipBound.extents.x,
             targetBound.center.x+targetBound.extents.x+tipBound.extents.x,
-            _xExtend-tipBound.extents.y,
+            _xExtend-tipBound.extents.x,
         };
 
         float[] ysLimitArr = new float[] { -1.0f + tipBound.extents.y, 1.0f - tipBound.extents.y };
