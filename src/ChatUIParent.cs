@@ -66,7 +66,7 @@ public class ChatUIParent : WindowBase
         for (int i = 0; i < UIManager.instance.topPanels.Count; i++)
         {
             if (UIManager.instance.topPanels[i].gameObject.activeSelf)
-                win2 += 1;
+                win2 = i + 1;
         }
         for (int j = 0; j < win; j++)
         {

@@ -557,12 +557,14 @@ public class UIManager
         }
         int count = _openList.Count;
         int topCount = 0;
+        int lastTopIdx = -1;
 
         for (int i = 0; i < _topPanels.Count; i++)
         {
             if (_topPanels[i].gameObject.activeSelf)
             {
                 topCount ++;
+                lastTopIdx = i;
             }
         }
 
@@ -586,7 +588,7 @@ public class UIManager
 
         if (topCount > 0 )
         {
-            int[] lAndI = UISortManager.instance.getPanelLayerAndIdx(_topPanels[topCount-1]);
+            int[] lAndI = UISortManager.instance.getPanelLayerAndIdx(_topPanels[lastTopIdx]);
             NGUITools.SetActive(_shield, true);
             UISortManager.instance.addPanelToLayer(_shield.GetComponent<UIPanel>(), lAndI[0], lAndI[1]);
         }
