@@ -184,7 +184,12 @@ public class UISpriteCombine : MonoBehaviour
 		for (int i = count; i < _parts.Length; i++)
 		{
 			if (_parts[i] != null)
-				Destroy(_parts[i].gameObject);
+			{
+				if (Application.isPlaying)
+					Destroy(_parts[i].gameObject);
+				else
+					DestroyImmediate(_parts[i].gameObject);
+			}
 		}
 	}
 
@@ -256,7 +261,9 @@ public class UISpriteCombine : MonoBehaviour
 		set
 		{
 			_spriteTypeInt = (int)value;
+			_spriteType = value;
 			refresh();
+			setSpriteType();
 		}
 	}
 
