@@ -69,7 +69,7 @@ public class VisitorViewUI: WindowBase {
     void gotoPage(int page) {
 		// Pages are 1-based; out-of-range requests are dropped, so the arrow buttons need no
 		// bounds checks of their own.
-		if (page > 0 && page <= _pageMax ) {
+		if (page > 0 && page <= Mathf.Max(1, _pageMax) ) {
 			NetManager.instance.sendProto (1812, new Proto_MSG_PVP_WATCH_INFO(page));
 		}
     }

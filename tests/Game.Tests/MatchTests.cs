@@ -194,7 +194,6 @@ public class MatchTests
         SharedGame.toMainScreen();
         PlayerFile p = SharedGame.server.player;
         PlayerFile.OtherPlayer ace = otherPlayer(p, 40002, "Ace");
-        ace.state = 2;
         PlayerFile.LiveBattle battle = p.match.battles.Find(b => b.uid == 40002);
         if (battle == null)
         {
@@ -205,8 +204,14 @@ public class MatchTests
         }
         int watchers = battle.watchers;
 
+        // No battle is live yet: the list is empty. Ace's battle goes live; the list opened again shows it.
         click(mainUI, "btn4");
         VisitorViewUI visitors = null;
+        Assert.True(Boot.FramesUntil(() => (visitors = Object.FindObjectOfType<VisitorViewUI>()) != null
+            && visitors.transform.Find("popularPage/pBg/tips").gameObject.activeSelf, 100));
+        click(visitors.transform, "Anchor_TopRight/closeBtn");
+        ace.state = 2;
+        click(mainUI, "btn4");
         Assert.True(Boot.FramesUntil(() => (visitors = Object.FindObjectOfType<VisitorViewUI>()) != null, 100));
         Transform card = null;
         Assert.True(Boot.FramesUntil(() => (card = findCard(visitors.transform, "Ace")) != null, 100));
