@@ -157,6 +157,7 @@ public class WarTeamCreatePanel3 : UIItemBase,IWarSystemPanel {
         /// </summary>
         public void setData(int id) {
             this.id = id;
+            playerFriendData = null;
             _nameLab.enabled = false;
             _headIcon.enabled = false;
             _tipLabel.enabled = true;

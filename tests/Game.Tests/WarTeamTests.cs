@@ -106,6 +106,18 @@ public class WarTeamTests
         Assert.True(panels.Find("WarTeamCreatePanel2").gameObject.activeSelf);
         click(panels, "WarTeamCreatePanel2/CreateWarTeamBtn");
         Assert.True(panels.Find("WarTeamCreatePanel3").gameObject.activeSelf);
+
+        // a friend put in a slot is not invited once Back has emptied the slots
+        addPlayer(41301, "Birch");
+        p.follows.Add(41301);
+        Transform slots = panels.Find("WarTeamCreatePanel3/ScrollView/Grid");
+        click(slots, "01");
+        Transform friends = panels.Find("InvitePlayerPanel/ScrollView/Grid");
+        Assert.True(Boot.FramesUntil(() => rowNamed(friends, "rankSprite/userName", "Birch") != null, 300));
+        click(rowNamed(friends, "rankSprite/userName", "Birch"), "inviteBtn");
+        Assert.Equal("Birch", text(slots, "01/NameLab"));
+        click(panels, "WarTeamCreatePanel3/BackBtn");
+        click(panels, "WarTeamCreatePanel2/CreateWarTeamBtn");
         uint diamond = p.diamond;
         click(panels, "WarTeamCreatePanel3/CreateWarTeamBtn");
         Transform detail = panels.Find("WarTeamDetailPanel/AllPanel/WarTeamDetailMainPanel");
@@ -116,6 +128,7 @@ public class WarTeamTests
         Assert.Equal(p.uid, team.leader);
         Assert.Equal(diamond - 50, p.diamond);
         Assert.Equal(team.id, GameData.itn.mp.marines_id);
+        Assert.Empty(team.invited);
         Assert.Equal("We roll at dawn", text(detail, "WarTeamInfoLab"));
         Assert.Equal("解散\n队伍", text(detail, "RightBtnList/ExitWarTeamBtn/Label"));
 
