@@ -91,7 +91,7 @@ public class WarTeamDetailPanelManager : UIItemBase
                 this.IWarSystemPanel.SetActive(true);
             }
         }
-        else
+        else if (this.IWarSystemPanel != null)
         {
             // Listeners are added again without removal, so the panel's addEvent must tolerate
             // repeats.
