@@ -497,32 +497,31 @@ public class MainUIBaoxiangUI : UIItemBase
 				return;
 			}
 			BoxSystemManager.BoxBase boxData = baoxiangMessageUI.boxData;
-			bool flag = false;
-			bool flag2;
+			bool sameBox = false;
+			bool sameKind;
 			if ((boxData is BoxSystemManager.BoxNormal && this.box is BoxSystemManager.BoxNormal) || (boxData is BoxSystemManager.TimeBox && this.box is BoxSystemManager.TimeBox))
 			{
-				flag2 = true;
+				sameKind = true;
 			}
 			else
 			{
-				flag2 = (boxData is BoxSystemManager.StarBox && this.box is BoxSystemManager.StarBox);
+				sameKind = (boxData is BoxSystemManager.StarBox && this.box is BoxSystemManager.StarBox);
 			}
-			bool flag3 = flag2;
-			if (flag3)
+			if (sameKind)
 			{
 				if (boxData is BoxSystemManager.BoxNormal)
 				{
 					if ((boxData as BoxSystemManager.BoxNormal).index == (this.box as BoxSystemManager.BoxNormal).index)
 					{
-						flag = true;
+						sameBox = true;
 					}
 				}
 				else
 				{
-					flag = true;
+					sameBox = true;
 				}
 			}
-			if (flag)
+			if (sameBox)
 			{
 				baoxiangMessageUI.closeThisUI();
 				this.openBoxMessageUI();
@@ -1608,24 +1607,24 @@ public class MainUIBaoxiangUI : UIItemBase
 			private void secondSetpFinish()
 			{
 				this._detail.gameObject.SetActive(true);
-				int num = 0;
-				int num2 = 0;
-				int num3 = 0;
-				bool flag = this.data.goods.flag == 10;
-				this._expBar.gameObject.SetActive(flag);
-				if (flag)
+				int total = 0;
+				int fromCount = 0;
+				int toCount = 0;
+				bool isEquip = this.data.goods.flag == 10;
+				this._expBar.gameObject.SetActive(isEquip);
+				if (isEquip)
 				{
 					TankEquipData equipById = GameData.itn.mp.tankEquipMan.getEquipById(this.data.goods.id);
-					num = ((equipById == null) ? 0 : equipById.exp);
+					total = ((equipById == null) ? 0 : equipById.exp);
 					// With no equipment record the threshold defaults to 3, so the division below
 					// never divides by zero in that case.
-					int num4 = (equipById != null) ? equipById.upgradeExp : 3;
-					if (num >= num4)
+					int upgradeExp = (equipById != null) ? equipById.upgradeExp : 3;
+					if (total >= upgradeExp)
 					{
 						// Only when this reward pushed exp past the threshold is the green upgrade
 						// styling delayed until the bar finishes. Otherwise the threshold was
 						// already reached before the reward and it shows at once.
-						if (num - this.data.count < num4)
+						if (total - this.data.count < upgradeExp)
 						{
 							// The delay reads the bar's from and to before they are set below, so
 							// it uses the values left from the previous setup of this item.
@@ -1638,42 +1637,42 @@ public class MainUIBaoxiangUI : UIItemBase
 					}
 					// An exp of zero is treated as a newly gained item: the counter, the green
 					// "+n" and the bar are hidden and the new tip is shown instead.
-					if (num == 0)
+					if (total == 0)
 					{
 						this.newTip.SetActive(true);
 						this._countTween.gameObject.SetActive(false);
 						this._greenAdd.gameObject.SetActive(false);
 						this._expBar.gameObject.SetActive(false);
 					}
-					this._expBar.from = Mathf.Clamp01((float)(num - this.data.count) / (float)num4);
-					this._expBar.to = Mathf.Clamp01((float)num / (float)num4);
+					this._expBar.from = Mathf.Clamp01((float)(total - this.data.count) / (float)upgradeExp);
+					this._expBar.to = Mathf.Clamp01((float)total / (float)upgradeExp);
 					this._expBar.duration = (this._expBar.to - this._expBar.from) * 0.8f;
 					this._expBar.delay = 0.3f;
 					this._expBar.resetToPlay();
 					// Uses the exp read above, which is 0 when there is no equipment record.
-					num2 = Mathf.Max(0, num - this.data.count);
-					num3 = Mathf.Max(0, num);
-					this.tweenNumber.format = "{0:0} / " + num4;
+					fromCount = Mathf.Max(0, total - this.data.count);
+					toCount = Mathf.Max(0, total);
+					this.tweenNumber.format = "{0:0} / " + upgradeExp;
 				}
 				else
 				{
 					Element elementByID = BoxSystemManager.instance.getElementByID(this.data.goods.id);
-					num = ((elementByID == null) ? 0 : elementByID.count);
+					total = ((elementByID == null) ? 0 : elementByID.count);
 					// Flag 11 takes its total from the role's coin balance instead of the element
 					// store.
 					if (this.data.goods.flag == 11)
 					{
-						num = GameData.itn.mp.role.coin;
+						total = GameData.itn.mp.role.coin;
 					}
 					// The number tweens from the count before this reward to the count after. With
 					// count 50 and a reward of 20 it rolls from 30 to 50.
-					num2 = num - this.data.count;
-					num3 = num;
+					fromCount = total - this.data.count;
+					toCount = total;
 					this.tweenNumber.format = "{0:0}";
 				}
 				this.tweenNumber.delay = 0.3f;
-				this.tweenNumber.from = (float)num2;
-				this.tweenNumber.to = (float)num3;
+				this.tweenNumber.from = fromCount;
+				this.tweenNumber.to = toCount;
 				this.tweenNumber.duration = 0.3f;
 				this.tweenNumber.resetToPlay();
 				this.tweenShake.delay = 0.3f;
@@ -1687,7 +1686,7 @@ public class MainUIBaoxiangUI : UIItemBase
 				// centre-plus-extent (plus 0.1) when the bar is shown.
 				Bounds bounds = NGUIMath.CalculateAbsoluteWidgetBounds(this._countTween.transform);
 				Vector3 b = new Vector3(bounds.size.x, 0f, 0f) + this._countTween.transform.position;
-				if (flag)
+				if (isEquip)
 				{
 					bounds = NGUIMath.CalculateAbsoluteWidgetBounds(this._expBar.transform);
 					b = new Vector3(bounds.extents.x + 0.1f, 0f, 0f) + this._expBar.transform.position;
