@@ -54,15 +54,12 @@ public class ConvertTry
         {
             ','
         });
-        int[] array2 = new int[array.Length];
-        int num = 0;
-        string[] array3 = array;
-        for (int i = 0; i < array3.Length; i++)
+        int[] values = new int[array.Length];
+        for (int i = 0; i < array.Length; i++)
         {
-            array2[num] = ConvertTry.toInt32(array[num]);
-            num++;
+            values[i] = ConvertTry.toInt32(array[i]);
         }
-        return array2;
+        return values;
     }
 
     public static float toFloat(object obj)
@@ -86,15 +83,12 @@ public class ConvertTry
         {
             ','
         });
-        float[] array2 = new float[array.Length];
-        int num = 0;
-        string[] array3 = array;
-        for (int i = 0; i < array3.Length; i++)
+        float[] values = new float[array.Length];
+        for (int i = 0; i < array.Length; i++)
         {
-            array2[num] = ConvertTry.toFloat(array[num]);
-            num++;
+            values[i] = ConvertTry.toFloat(array[i]);
         }
-        return array2;
+        return values;
     }
 
     public static int jsonData2Int32(JsonData json)
