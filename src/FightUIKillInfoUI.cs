@@ -75,23 +75,23 @@ public class FightUIKillInfoUI : UIItemBase
 			_baseEffectSprites = TransformUtil.getChildComponentByPreName<UISprite>(_baseEffect.transform, "Sprite", 0);
 			// Keys here must match effectName values in the kill-show config, or the lookup in
 			// updateKillEffect throws.
-			Dictionary<string, GameObject> dictionary = (_killGos = new Dictionary<string, GameObject>());
-			dictionary.Add("base", _baseEffect);
-			dictionary.Add("normal", _normaleffect);
-			dictionary.Add("multikill", _multikillEffect);
-			dictionary.Add("shutDown", _shutDownEffect);
-			dictionary.Add("legend", _legendEffect);
-			dictionary.Add("ace", _aceEffect);
-			dictionary.Add("firstBlood", _firstBloodEffect);
+			_killGos = new Dictionary<string, GameObject>();
+			_killGos.Add("base", _baseEffect);
+			_killGos.Add("normal", _normaleffect);
+			_killGos.Add("multikill", _multikillEffect);
+			_killGos.Add("shutDown", _shutDownEffect);
+			_killGos.Add("legend", _legendEffect);
+			_killGos.Add("ace", _aceEffect);
+			_killGos.Add("firstBlood", _firstBloodEffect);
 			// Every effect but base has a desc label; base is never looked up here because config
 			// effectName is expected to name a labelled effect.
-			Dictionary<GameObject, UILabel> dictionary2 = (_killLabels = new Dictionary<GameObject, UILabel>());
-			dictionary2.Add(_normaleffect, _normaleffect.transform.Find("desc").GetComponent<UILabel>());
-			dictionary2.Add(_multikillEffect, _multikillEffect.transform.Find("desc").GetComponent<UILabel>());
-			dictionary2.Add(_shutDownEffect, _shutDownEffect.transform.Find("desc").GetComponent<UILabel>());
-			dictionary2.Add(_legendEffect, _legendEffect.transform.Find("desc").GetComponent<UILabel>());
-			dictionary2.Add(_aceEffect, _aceEffect.transform.Find("desc").GetComponent<UILabel>());
-			dictionary2.Add(_firstBloodEffect, _firstBloodEffect.transform.Find("desc").GetComponent<UILabel>());
+			_killLabels = new Dictionary<GameObject, UILabel>();
+			_killLabels.Add(_normaleffect, _normaleffect.transform.Find("desc").GetComponent<UILabel>());
+			_killLabels.Add(_multikillEffect, _multikillEffect.transform.Find("desc").GetComponent<UILabel>());
+			_killLabels.Add(_shutDownEffect, _shutDownEffect.transform.Find("desc").GetComponent<UILabel>());
+			_killLabels.Add(_legendEffect, _legendEffect.transform.Find("desc").GetComponent<UILabel>());
+			_killLabels.Add(_aceEffect, _aceEffect.transform.Find("desc").GetComponent<UILabel>());
+			_killLabels.Add(_firstBloodEffect, _firstBloodEffect.transform.Find("desc").GetComponent<UILabel>());
 		}
 
 		public override void refresh()
