@@ -29,16 +29,16 @@ public static class CollectionUtil
         {
             list.AddRange(array);
         }
-        int num2 = num - list.Count;
-        List<T> list2 = new List<T>(array);
-        // Removing Count - num2 random entries leaves exactly num2 of them in their source order,
+        int rest = num - list.Count;
+        List<T> picked = new List<T>(array);
+        // Removing Count - rest random entries leaves exactly rest of them in their source order,
         // so the example ends with 7 items.
-        int num3 = array.Count - num2;
-        for (int i = 0; i < num3; i++)
+        int removeCount = array.Count - rest;
+        for (int i = 0; i < removeCount; i++)
         {
-            list2.RemoveAt(UnityEngine.Random.Range(0, list2.Count));
+            picked.RemoveAt(UnityEngine.Random.Range(0, picked.Count));
         }
-        list.AddRange(list2);
+        list.AddRange(picked);
         return list;
     }
 
@@ -157,13 +157,13 @@ public static class CollectionUtil
         // giving 1, 3, 5.
         int num = (endV - starV) / interal + 1;
         int[] array = new int[num];
-        int num2 = starV;
-        int num3 = 0;
-        while (num3 < num)
+        int value = starV;
+        int idx = 0;
+        while (idx < num)
         {
-            array[num3] = num2;
-            num2 += interal;
-            num3++;
+            array[idx] = value;
+            value += interal;
+            idx++;
         }
         return array;
     }
@@ -192,9 +192,9 @@ public static class CollectionUtil
     /// </summary>
     public static List<T> cloneList<T>(List<T> list)
     {
-        List<T> list2 = new List<T>();
-        list2.AddRange(list);
-        return list2;
+        List<T> copy = new List<T>();
+        copy.AddRange(list);
+        return copy;
     }
     public static T[] cloneArr<T>(T[] arr)
     {
@@ -516,10 +516,9 @@ public static class CollectionUtil
     public static T[] FindAll<T>(T[] array, CollectionUtil.FindHandler<T> handler)
     {
         List<T> list = new List<T>();
-        T[] array2 = array;
-        for (int i = 0; i < array2.Length; i++)
+        for (int i = 0; i < array.Length; i++)
         {
-            T t = array2[i];
+            T t = array[i];
             if (handler(t))
             {
                 list.Add(t);
