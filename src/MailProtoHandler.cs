@@ -71,17 +71,17 @@ public class MailProtoHandler
         {
             for (int i = 0; i < count.Length; i++)
             {
-                uint num = count[i].id;
-                if (!MailProtoHandler.idList.Contains(num))
+                uint mailId = count[i].id;
+                if (!MailProtoHandler.idList.Contains(mailId))
                 {
                     string sender = count[i].sender;
                     string title = count[i].title;
                     // The time value is treated as an int before conversion, so a value larger
                     // than int.MaxValue throws OverflowException.
                     int time = Convert.ToInt32(count[i].time);
-                    int num2 = Convert.ToInt32(count[i].read_state);
-                    GameData.itn.mp.mail.addMail(num, title, sender, DateUtil.ConvertIntDateTime(time), num2);
-                    MailProtoHandler.idList.Add(num);
+                    int readState = Convert.ToInt32(count[i].read_state);
+                    GameData.itn.mp.mail.addMail(mailId, title, sender, DateUtil.ConvertIntDateTime(time), readState);
+                    MailProtoHandler.idList.Add(mailId);
                 }
             }
         }
