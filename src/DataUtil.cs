@@ -184,7 +184,7 @@ public class DataUtil
     /// <returns></returns>
     public static float intToFloatThousand(int p)
     {
-        return (int)p / 1000.0f;
+        return p / 1000.0f;
     }
     private static string[] byteTraceStrArr;
     public static string byteTrace(byte[] bytes)
