@@ -162,13 +162,13 @@ public class ChatProtoHandler {
         }
         public static void sendMes(uint pid, bool showload, string content,byte[] data,int otherid = 0)
         {
-            bool flag = false;
+            bool tooOften = false;
             // Only message id 641 is throttled, with at most one send per 3 seconds of Time.time.
             if(pid == 641 && Time.time - _sendMeslastTime < 3)
             {
-                flag = true;
+                tooOften = true;
             }
-            if(flag)
+            if(tooOften)
             {
                 ToolTipManager.instance.showNormalMes("发送太频繁了");
                 return;

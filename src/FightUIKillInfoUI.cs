@@ -168,9 +168,9 @@ public class FightUIKillInfoUI : UIItemBase
 			}
 			_baseEffect.gameObject.SetActive(value: true);
 			_baseInfo.gameObject.SetActive(value: true);
-			bool flag = TeamDungeonController.instance.isMeTeamOid(curData.kill_id);
+			bool meTeam = TeamDungeonController.instance.isMeTeamOid(curData.kill_id);
 			// The banner sprite is picked by whether the killer is on the own team.
-			string spriteName = (flag ? "pic_5v5wofangxian" : "pic_5v5difangxian");
+			string spriteName = (meTeam ? "pic_5v5wofangxian" : "pic_5v5difangxian");
 			for (int i = 0; i < _baseEffectSprites.Length; i++)
 			{
 				_baseEffectSprites[i].spriteName = spriteName;
@@ -212,14 +212,14 @@ public class FightUIKillInfoUI : UIItemBase
 
 	private void addKillTip(Proto_MSG_BATTLE_DIE info)
 	{
-		bool flag = false;
+		bool show = false;
 		int oid = TeamDungeonController.instance.curMePlayerInfo.oid;
 		// Shown only when the local player is the killer, or, in free-battle mode, the victim.
 		if ((DungeonSceneMan.instance.isBattleFreeType && info.id == oid) || info.kill_id == oid)
 		{
-			flag = true;
+			show = true;
 		}
-		if (flag)
+		if (show)
 		{
 			_killTip.update(info);
 			DungeonSceneMan.instance.fightUI.centerMsgManager.addDisplayItem(_killTip);

@@ -416,16 +416,16 @@ public class GameActorTankSkillController
             return;
         }
 
-        bool flag = false;
+        bool showShield = false;
         float value = 1;
         if (this.isCasting)
         {
             value = 1;
-            flag = true;
+            showShield = true;
         }
         else if (!this._isActive)
         {
-            flag = true;
+            showShield = true;
             if (this._activeEndTime!=-1)
             {
                 value = (this._activeEndTime - Time.time)/ _config.activeDelay*1000;
@@ -446,16 +446,16 @@ public class GameActorTankSkillController
                 // 3000 and 1 s left, value = 1 - 1/3 ≈ 0.67, and the label below shows (1 - 0.67)
                 // * 3 = 1.0 s.
                 value = 1 - (this._unactiveEndTime - Time.time) / (this._config.unActiveDelay / 1000.0f);
-                flag = true;
+                showShield = true;
             }
             else
             {
-                flag = false;
+                showShield = false;
             }
         }
 
-        this._shield.gameObject.SetActive(flag);
-        if (flag)
+        this._shield.gameObject.SetActive(showShield);
+        if (showShield)
         {
             this._shield.fillAmount = value;
             if(this._unactiveEndTime!=-1&& this._isActive)
@@ -499,7 +499,7 @@ public class GameActorTankSkillController
             return;
         }
 
-        bool flag = false;
+        bool showShield = false;
         float value = 1;
 
         float cdTime = this._config.skillCD / 1000.0f;
@@ -507,18 +507,18 @@ public class GameActorTankSkillController
         if (time <= 0)
         {
             value = 0;
-            flag = false;
+            showShield = false;
         }
         else
         {
-            flag = true;
+            showShield = true;
             // The fill is the fraction of cooldown left. For example, skillCD 8000 with 2 s left
             // gives 0.25.
             value = time / cdTime;
         }
 
-        this._shield.gameObject.SetActive(flag);
-        if (flag)
+        this._shield.gameObject.SetActive(showShield);
+        if (showShield)
         {
             this._shield.fillAmount = value;
             _skill2TimeLabel.text = string.Format("{0:f1}", time);

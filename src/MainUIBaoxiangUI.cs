@@ -1395,10 +1395,10 @@ public class MainUIBaoxiangUI : UIItemBase
 			{
 				this.data = data;
 				// Goods flag 1 or 11 shows its large icon at 70% scale.
-				bool flag = data.goods.flag == 1 || data.goods.flag == 11;
+				bool shrink = data.goods.flag == 1 || data.goods.flag == 11;
 				IconMananger.instance.loadIcon(this._icon, "pre_ui_atlas2", data.goods.iconName);
 				IconMananger.instance.loadIcon(this._iconSmall, "pre_ui_atlas2", data.goods.iconName);
-				this._icon.transform.localScale = ((!flag) ? Vector3.one : (Vector3.one * 0.7f));
+				this._icon.transform.localScale = ((!shrink) ? Vector3.one : (Vector3.one * 0.7f));
 				this._name.text = data.goods.name;
 				this._countAdd.text = data.count.ToString();
 				this._name2.text = data.goods.name;
