@@ -279,7 +279,7 @@ public class CallbackLoader {
 					_www = new UnityEngine.WWW (_url);
 					_tryCount++;
 					}else{
-							callDelegateList (_process);
+							callDelegateList (_process, _www, _param);
 							if(_www.isDone || _www.error != null) {
 									_isFinished = true;
 					// The state is cleared before the callbacks run so a callback that calls load
@@ -289,7 +289,7 @@ public class CallbackLoader {
 					var finishedWww = _www;
 					_www = null;
 						destroy ();
-					callFinishList (orignalFinish, finishedWww, orignalParam);
+					callDelegateList (orignalFinish, finishedWww, orignalParam);
 					try {
 							finishedWww.Dispose ();
 					} catch (System.Exception e) {
@@ -301,7 +301,7 @@ public class CallbackLoader {
 		
 	  if(_curCallBackInfo != null && !_isFinished) {
 			_curCallBackInfo.updateSelf ();
-			callDelegateList (_processCallbacks);
+			callDelegateList (_processCallbacks, _curCallBackInfo, _paramLists);
 
 			if(_curCallBackInfo.isDone || _curCallBackInfo.error != null) {
 							// Only WWW-based loads are retried; a failed bundle or file read
@@ -328,7 +328,7 @@ public class CallbackLoader {
 						}catch (Exception e) {
 								MyLog.LogExption (e);
 						}
-						callFinishList (orignalFinish, orignalInfo, orignalParam);
+						callDelegateList (orignalFinish, orignalInfo, orignalParam);
 						try{
 										if(afterFinishCallBack != null) {
 												afterFinishCallBack (orignalInfo,afterFinishCallBackParam);
@@ -341,21 +341,7 @@ public class CallbackLoader {
 		}
 	}
 
-		private void callDelegateList (List<LoaderCallBack> calls) {
-				if (calls == null)
-						return;
-				for (int i = 0; i < calls.Count; i++) {
-					try{
-						if (calls [i] != null) {
-							calls [i] (_www,_param[i]);
-						}
-					}catch (Exception e) {
-							MyLog.LogExption (e);
-					}
-				}
-		}
-
-		private void callFinishList (List<LoaderCallBack> calls, WWW www, List<object> param) {
+		private void callDelegateList (List<LoaderCallBack> calls, WWW www, List<object> param) {
 				if (calls == null)
 						return;
 				for (int i = 0; i < calls.Count; i++) {
@@ -369,27 +355,13 @@ public class CallbackLoader {
 				}
 		}
 
-	private void callFinishList (List<LoaderInfoCallBack> calls, CallBackLoaderInfo info, List<object> param) {
+	private void callDelegateList (List<LoaderInfoCallBack> calls, CallBackLoaderInfo info, List<object> param) {
 		if (calls == null)
 				return;
 		for (int i = 0; i < calls.Count; i++) {
 			try{
 				if (calls [i] != null) {
 					calls [i] (info,param[i]);
-				}
-			}catch (Exception e) {
-					MyLog.LogExption (e);
-			}
-		}
-	}
-
-	private void callDelegateList (List<LoaderInfoCallBack> calls) {
-		if (calls == null)
-				return;
-		for (int i = 0; i < calls.Count; i++) {
-			try{
-				if (calls [i] != null) {
-					calls [i] (_curCallBackInfo,_paramLists[i]);
 				}
 			}catch (Exception e) {
 					MyLog.LogExption (e);
