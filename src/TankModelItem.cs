@@ -318,8 +318,8 @@ public class TankModelItem : UIItemBase
                 }
             }
         }
-        // One slot per cannon; each load passes its index so the callback fills the right slot
-        // whatever order the loads finish in.
+        // One slot per cannon; each load passes the load count and its index, so a callback of an
+        // earlier update is dropped and the others fill the right slot whatever order they finish in.
         _weaponList = new GameObject[tankConfig.cannonID.Length];
         for (int i = 0; i < tankConfig.cannonID.Length; i++)
         {
@@ -331,7 +331,7 @@ public class TankModelItem : UIItemBase
                 resName = "Weapon" + mCannonConfig.modelID;
             }
 
-            ResManager.instance.load(resName, loadedWeaponModel, new object[] { _weaponList, i });
+            ResManager.instance.load(resName, loadedWeaponModel, new object[] { _loadCount, i });
         }
     }
 
@@ -343,7 +343,7 @@ public class TankModelItem : UIItemBase
     private void loadedWeaponModel(System.Object resObj, System.Object param)
     {
         object[] args = (object[])param;
-        if (args[0] != _weaponList)
+        if ((int)args[0] != _loadCount)
         {
             return;
         }
