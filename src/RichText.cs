@@ -159,13 +159,8 @@ public class RichText : MonoBehaviour
 		}
 
 		// The label is reset here so it shows and measures the text with placeholders.
-		if (bbccode) {
-			label.text = mes;
-			label.UpdateNGUIText ();
-		} else {
-			label.text = mes;
-			label.UpdateNGUIText ();
-		}
+		label.text = mes;
+		label.UpdateNGUIText ();
 		NGUIText.PrintApproximateCharacterPositions (mes, mTempVerts, mTempIndices);
 
         GameObject parentObj = null;
