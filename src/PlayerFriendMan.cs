@@ -193,12 +193,9 @@ public class PlayerFriendMan
     {
         for (int i = 0; i < _friendList.Count; i++)
         {
-            if (_friendList.Count > i)
+            if (_friendList[i].id == id && _friendList[i].careTogether)
             {
-                if (_friendList[i].id == id && _friendList[i].careTogether)
-                {
-                    return true;
-                }
+                return true;
             }
         }
         return false;
