@@ -86,10 +86,28 @@ public class BattleJobTests
     /// </summary>
     internal static TeamDungeonPlayerInfo enterFreeBattle()
     {
+        toTankSelect();
+        return untilFighting();
+    }
+
+    /// <summary>
+    /// A free battle with the test's bot, up to its tank select.
+    /// </summary>
+    static FightUITankSelectTeam toTankSelect()
+    {
         SharedGame.toMainScreen();
         addBot(SharedGame.server.player);
         Handlers.goToBattle(link(), 1, (int)DungeonType.BATTLE_FREE);
-        Assert.True(Boot.FramesUntil(() => Object.FindObjectOfType<FightUITankSelectTeam>() != null, 300));
+        FightUITankSelectTeam select = null;
+        Assert.True(Boot.FramesUntil(() => (select = Object.FindObjectOfType<FightUITankSelectTeam>()) != null, 300));
+        return select;
+    }
+
+    /// <summary>
+    /// The battle of the tank select loaded and the player's tank built.
+    /// </summary>
+    static TeamDungeonPlayerInfo untilFighting()
+    {
         Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.FIGHTING, 900));
         Assert.True(Boot.FramesUntil(() => TeamDungeonController.instance.curMePlayerInfo != null
             && TeamDungeonController.instance.curMePlayerInfo.action != null, 300));
@@ -130,17 +148,12 @@ public class BattleJobTests
         uint battlesBefore = p.record.allBattle;
 
         // The tank select counts down while the player picks; the OK button starts the fight.
-        addBot(p);
-        Handlers.goToBattle(link(), 1, (int)DungeonType.BATTLE_FREE);
-        FightUITankSelectTeam select = null;
-        Assert.True(Boot.FramesUntil(() => (select = Object.FindObjectOfType<FightUITankSelectTeam>()) != null, 300));
+        FightUITankSelectTeam select = toTankSelect();
         Boot.Frames(60);
         Assert.True(select.gameObject.activeInHierarchy);
         Assert.NotEqual(GAME_STATE.FIGHTING, GameModeController.instance.curState);
         UICamera.Click(select.transform.Find("tankSelectObj/btnOK").gameObject);
-        Assert.True(Boot.FramesUntil(() => GameModeController.instance.curState == GAME_STATE.FIGHTING
-            && TeamDungeonController.instance.curMePlayerInfo != null && TeamDungeonController.instance.curMePlayerInfo.action != null, 900));
-        TeamDungeonPlayerInfo me = TeamDungeonController.instance.curMePlayerInfo;
+        TeamDungeonPlayerInfo me = untilFighting();
         Vector3 from = me.action.transform.position;
 
         // Hold the fire stick towards the bot, then drive right with the move stick, as the Player's
