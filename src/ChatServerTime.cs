@@ -51,12 +51,13 @@ public class ChatServerTime : Singleton<ChatServerTime>
     void onTimer()
     {
         checkHeart();
-        // More than 4 unanswered heartbeats in a row triggers this branch. The counters are then
-        // resynced, so the next error needs another 5 misses.
+        // More than 4 unanswered heartbeats in a row log in to the chat server again. The counters are
+        // then resynced, so the next retry needs another 5 misses.
         if (sendHeartCount - recvHeartCount > 4)
         {
             Debug.LogError("判断chatserver的心跳连续5次无回应了,主动断开重连");
             recvHeartCount = sendHeartCount;
+            NetManager.instance.sendProto(62, new Proto_MSG_SYS_LOGIN_CHAT(), true);
         }
     }
 
