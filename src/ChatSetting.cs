@@ -29,9 +29,9 @@ public class ChatSetting : WindowBase {
         _allChannels = new List<UIEventListener>();
         // The order of this list sets the index that the switch statements below map to a flag.
         _allChannels.Add(_transform.Find("Container/allChannel").GetComponent<UIEventListener>());
+        _allChannels.Add(_transform.Find("Container/getTeamChannel").GetComponent<UIEventListener>());
         _allChannels.Add(_transform.Find("Container/unionChannel").GetComponent<UIEventListener>());
         _allChannels.Add(_transform.Find("Container/teamChannel").GetComponent<UIEventListener>());
-        _allChannels.Add(_transform.Find("Container/getTeamChannel").GetComponent<UIEventListener>());
 
         for (int i = 0; i < _allChannels.Count; i++) {
             // Missing entries are skipped, so _channels can be shorter than _allChannels and

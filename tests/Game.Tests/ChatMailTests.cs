@@ -145,16 +145,38 @@ public class ChatMailTests
 
         Assert.Null(Boot.Run("click " + pathOf(ui.transform) + "/Container/teamChannel"));
         Assert.False(mark.activeSelf);
-        Assert.False(ChatSetting.UNIONCHANNEL);
+        Assert.False(ChatSetting.TEAMCHANNEL);
+        Assert.True(ChatSetting.UNIONCHANNEL);
         Assert.True(Boot.FramesUntil(() => Boot.Screen().Contains("\"Settings saved\""), 100));
         Assert.Null(Boot.Run("click " + pathOf(ui.transform) + "/Container/teamChannel"));
         Assert.True(mark.activeSelf);
-        Assert.True(ChatSetting.UNIONCHANNEL);
+        Assert.True(ChatSetting.TEAMCHANNEL);
 
         Assert.Null(Boot.Run("click " + pathOf(ui.transform) + "/closeBtn"));
         Assert.Null(Boot.Run("click " + window + "/chatObj/closeBtn"));
         Assert.True(Boot.FramesUntil(() => !ui.gameObject.activeInHierarchy && !chat.transform.Find("chatObj").gameObject.activeSelf
             && UIManager.instance.mainUI.gameObject.activeInHierarchy, 300));
+    }
+
+    [Fact]
+    public void FiveUnansweredChatHeartbeatsLogInToTheChatServerAgain()
+    {
+        SharedGame.toMainScreen();
+        bool relogin = false;
+        NetManager.HandlAllProtoDelegate sent = (id, data, proto) => relogin |= id == 62;
+        Handlers.HandleDelegate answer = Handlers.handlers[61];
+        Handlers.handlers[61] = (link, msg) => { };
+        NetManager.instance.addAllSendCalBack(sent);
+        try
+        {
+            // A heartbeat goes every 5 s, so the fifth one unanswered is 25 s on.
+            Assert.True(Boot.FramesUntil(() => relogin, 30 * 30));
+        }
+        finally
+        {
+            Handlers.handlers[61] = answer;
+            NetManager.instance.removeAllSendCalBack(sent);
+        }
     }
 
     [Fact]
