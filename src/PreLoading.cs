@@ -59,7 +59,7 @@ public class PreLoading : MonoBehaviour {
 		// renamed child in the prefab surfaces as a null reference at first use.
 		_loadingObj = TransformUtil.tryGetGameObject(_transform, "loadingObj");
 		_loadingBar = TransformUtil.tryGetCompoent<UIProgressBar>(_transform, "loadingObj/loadingBar");
-        _loadingBarTn = TransformUtil.tryGetCompoent<TweenProgressBar>(_transform, "loadingObj/loadingBar").GetComponent<TweenProgressBar>();
+        _loadingBarTn = TransformUtil.tryGetCompoent<TweenProgressBar>(_transform, "loadingObj/loadingBar");
 
         // The bar needs a tween for animated progress; one is added at runtime when the prefab
         // lacks it.
@@ -271,8 +271,7 @@ public class PreLoading : MonoBehaviour {
 	}
 	
     /// <summary>
-    /// A non-null _svrListLoader makes this a no-op, and the field is never cleared, so a retry
-    /// after a failed load has no effect.
+    /// A non-null _svrListLoader makes this a no-op; the retry after a failed load clears it first.
     /// </summary>
     public void loadSvrList()
     {
@@ -322,9 +321,9 @@ public class PreLoading : MonoBehaviour {
                 }
             }
             
-		    // The last entry becomes the fallback selection. An empty list after filtering throws
-		    // here.
-		    int newSvr = _svrDatas[_svrDatas.Count-1].sID;; 
+		    // The last entry becomes the fallback selection. An empty list after filtering has none,
+		    // so nothing is selected.
+		    int newSvr = _svrDatas.Count > 0 ? _svrDatas[_svrDatas.Count-1].sID : 0;; 
 
             // The saved server is used only if it is still in the filtered list; otherwise the
             // fallback applies.
@@ -460,6 +459,7 @@ public class PreLoading : MonoBehaviour {
     }
 
     void svrClick(int result, object info) {
+        _svrListLoader = null;
         loadSvrList();
     }
 

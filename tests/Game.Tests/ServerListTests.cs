@@ -1,4 +1,7 @@
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 using static SharedGame;
@@ -36,5 +39,53 @@ public class ServerListTests
         Assert.True(Boot.FramesUntil(() => UIManager.instance.mainUI != null
             && UIManager.instance.mainUI.gameObject.activeInHierarchy, 3000));
         Assert.Equal(3, PlayerPrefs.GetInt("lastSvr", 0));
+    }
+}
+
+/// <summary>
+/// Mobile login, as the phone build has it: the preloading screen asks for the server list itself.
+/// </summary>
+public class PreloadingListRetryTests
+{
+    /// <summary>
+    /// The list is asked of a listener that drops the connection once the message box is there.
+    /// </summary>
+    [Fact]
+    public void AFailedListIsAskedForAgainWhenTheRetryIsConfirmed()
+    {
+        SharedGame.start(true);
+        string svrUrl = GameResUpdateMan.instance.gameInfo.svrUrl;
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        GameResUpdateMan.instance.gameInfo.svrUrl = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/svrlist";
+        Task<TcpClient> asked = listener.AcceptTcpClientAsync();
+        Assert.True(Boot.FramesUntil(() => asked.IsCompleted && MessageBoxManager.instance._box != null, 3000));
+        asked.Result.Close();
+        listener.Stop();
+        MessageBox box = MessageBoxManager.instance._box;
+        Assert.True(Boot.FramesUntil(() => box.transform.gameObject.activeInHierarchy, 300));
+
+        GameResUpdateMan.instance.gameInfo.svrUrl = svrUrl;
+        click(box.transform, "btn0");
+        UILabel select = GameResUpdateMan.instance._preloadingUI.transform.Find("startObj/selectBtn").GetComponent<UILabel>();
+        Assert.True(Boot.FramesUntil(() => select.text == "点击选区", 300));
+    }
+}
+
+/// <summary>
+/// Mobile login with a list whose every server needs a newer app than this one.
+/// </summary>
+public class EmptyPreloadingListTests
+{
+    [Fact]
+    public void APreloadingListLeftEmptyShowsTheStartPanel()
+    {
+        SharedGame.start(true, "{\"uid\":20029,\"name\":\"Late\",\"sex\":1,\"coin\":0,\"diamond\":0,"
+            + "\"servers\":[{\"sID\":1,\"sName\":\"Alpha\",\"state\":1,\"apkversion\":\"11.0.0.0\"}]}");
+        Assert.True(Boot.FramesUntil(() => GameResUpdateMan.instance._preloadingUI != null, 3000));
+        Transform preloading = GameResUpdateMan.instance._preloadingUI.transform;
+        Assert.True(Boot.FramesUntil(() => preloading.Find("startObj/selectBtn").GetComponent<UILabel>().text == "点击选区", 3000));
+        Assert.True(preloading.Find("startObj").gameObject.activeSelf);
+        Assert.False(preloading.Find("loadingObj").gameObject.activeSelf);
     }
 }
