@@ -48,8 +48,8 @@ public class RecordIcon
         _multiKillInOne = TransformUtil.tryGetCompoent<UILabel>(tf, "mutiKill");
         _death = TransformUtil.tryGetCompoent<UILabel>(tf, "death");
         _endScore = TransformUtil.tryGetCompoent<UILabel>(tf, "endScore");
-        // The constructor never assigns listener, so this only wires a click when a subclass or
-        // later code sets it first.
+        // A row that carries a UIEventListener gets its click wired to onClick.
+        listener = tf.GetComponent<UIEventListener>();
         if (listener != null)
         {
             listener.onClick = OnClick;
