@@ -42,9 +42,11 @@ public class TweenTxtList : MonoBehaviour
         {
             _tw.enabled = false;
             NGUITools.SetActive(gameObject, false);
-			if (playFinish != null) playFinish.Execute();
-            // Cleared after running, so the callback runs once for each playText call.
+            // Cleared before running, so the callback runs once for each playText call and a new one
+            // that it sets through playText stays.
+            EventDelegate finish = playFinish;
             playFinish = null;
+			if (finish != null) finish.Execute();
         }
         else
         {
@@ -56,10 +58,13 @@ public class TweenTxtList : MonoBehaviour
             {
                 _sprite.spriteName = _playText[_curStrIdx];
 				// Each string is also used as a sprite name; if the atlas has no sprite with that
-				// name, spriteData is null and the next line throws.
+				// name, the sprite keeps its size.
 				UISpriteData spriteData = _sprite.atlas.GetSprite(_playText[_curStrIdx]);
-				_sprite.width = spriteData.width;
-				_sprite.height = spriteData.height;
+				if (spriteData != null)
+				{
+					_sprite.width = spriteData.width;
+					_sprite.height = spriteData.height;
+				}
             }
 
             _tw.ResetToBeginning();
