@@ -84,9 +84,13 @@ public class LeaveMessageIcon
             EventDelegate.Add(_unLikeBtn.onClick, btnClickHandler);
         }
         EventDelegate.Add(_headIcon.GetComponent<UIButton>().onClick, OnClick);
-        // Subscribes for the life of the icon, and every live entry reacts to the event, not only
-        // the one that sent the report.
+        // Subscribes until removeEvent, and every live entry reacts to the event, not only the one
+        // that sent the report.
         MvcEventDispatcher.instance.addEventListener("report_message_ok", refreshBtnState, false);
+    }
+    public void removeEvent()
+    {
+        MvcEventDispatcher.instance.removeEventListener("report_message_ok", refreshBtnState);
     }
     private void refreshBtnState(EventBase e)
     {

@@ -1197,6 +1197,11 @@ public class RoleInfoUI : WindowBase {
     }
 
     private void initMessageItem(List<LeaveMessageData> data) {
+        for (int i = 0; i < this._shieldedIcon.Count; i++)
+        {
+            this._shieldedIcon[i].removeEvent();
+        }
+        this._shieldedIcon.Clear();
         NGUITools.DestroyChildren(this._mGrid.transform);
         if (data == null)
             return;
@@ -1207,8 +1212,6 @@ public class RoleInfoUI : WindowBase {
             LeaveMessageIcon icon = new LeaveMessageIcon(obj.transform);
             icon.updateByMessageData(data[i]);
             icon.onClick = goRoleInfoHandleByLeaveMessage;
-            // _shieldedIcon is added to on every refresh and never cleared, so it keeps icons
-            // whose objects DestroyChildren has already removed.
             this._shieldedIcon.Add(icon);
         }
         this._mGrid.repositionNow = true;
