@@ -475,6 +475,28 @@ public class DataUtil
                 }
             }
         }
+        else if (dataTypeInfo.isDictionary)
+        {
+            IDictionary objDic = obj as IDictionary;
+            write(bw, objDic.Count);
+            bool isNotNull = dataTypeInfo.isElementCannotNull;
+            foreach (DictionaryEntry entry in objDic)
+            {
+                writeObjFromType(bw, entry.Key);
+                if (entry.Value == null)
+                {
+                    bw.Write((byte)0);
+                }
+                else
+                {
+                    if (!isNotNull)
+                    {
+                        bw.Write((byte)1);
+                    }
+                    writeObjFromType(bw, entry.Value);
+                }
+            }
+        }
         else
         {
             FieldInfo[] fields = dataTypeInfo.selfWRFields;
@@ -602,6 +624,36 @@ public class DataUtil
                 }
             }
             return arr;
+        }
+        else if (dataTypeInfo.isDictionary)
+        {
+            ConstructorInfo cinfo = type.GetConstructor(new Type[] { });
+            int len = readInt(br);
+            IDictionary dic = cinfo.Invoke(new System.Object[] { }) as IDictionary;
+            bool isNotNull = dataTypeInfo.isElementCannotNull;
+            for (int i = 0; i < len; i++)
+            {
+                System.Object key = readObjFromType(dataTypeInfo.dictionaryKeyType, br);
+                System.Object rv = null;
+                if (!isNotNull)
+                {
+                    byte nullFlag = br.ReadByte();
+                    if (nullFlag == 1)
+                    {
+                        rv = readObjFromType(dataTypeInfo.elementType, br);
+                    }
+                    else if (nullFlag != 0)
+                    {
+                        throw new Exception("null flag error type:" + type.FullName + " nullflag:" + nullFlag);
+                    }
+                }
+                else
+                {
+                    rv = readObjFromType(dataTypeInfo.elementType, br);
+                }
+                dic[key] = rv;
+            }
+            return dic;
         }
         else if (dataTypeInfo.isSelfwrType)
         {
